@@ -1,0 +1,332 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Net.Sockets;
+using System.Threading;
+using SELMERIA.Systems.Util;
+
+namespace SELMERIA.Systems.DMP.Comm
+{
+    /// <summary>
+    /// Stands in for the forward server: requests queued by SendMsgToFwdServer are answered with
+    /// scripted replies delivered through the registered RecvMsgHandler.
+    /// </summary>
+    public class FakeDeviceMngr
+    {
+        List<FakeDevice> mFakeDeviceList;
+        List<string> mSendMsgList;
+        RecvMsgHandler mMsgHandler;
+
+        public FakeDeviceMngr()
+        {
+            mFakeDeviceList = new List<FakeDevice>();
+            mSendMsgList = new List<string>();
+
+            // Each entry is one device seen by one application; the same hardware appears once per
+            // application suffix after the colon.
+            mFakeDeviceList.Add(new FakeDevice("FakeID_153:MNGR", "0", "UC-7410-CE", "Intel(R) IXP422", 93772, 15544, "V1.2.3", "Windows CE 5.0", "Additional data"));
+            mFakeDeviceList.Add(new FakeDevice("FakeID_154:MNGR", "0", "UC-7420-CE", "Intel(R) IXP422", 91040, 15544, "V1.2.5", "Windows CE 5.0", "Additional data"));
+            mFakeDeviceList.Add(new FakeDevice("FakeID_27-1:MNGR", "0", "DA-662-CE", "Intel(R) IXP4XX", 92368, 15544, "V1.1", "Windows CE 5.0", "Additional data"));
+            mFakeDeviceList.Add(new FakeDevice("FakeID_153:PTCV", "0", "UC-7410-CE", "Intel(R) IXP422", 93772, 15544, "V1.2.3", "Windows CE 5.0", "Additional data"));
+            mFakeDeviceList.Add(new FakeDevice("FakeID_27-1:PTCV", "0", "DA-662-CE", "Intel(R) IXP4XX", 92368, 15544, "V1.1", "Windows CE 5.0", "Additional data"));
+        }
+
+
+        /// <summary>
+        /// Endless loop run on its own thread; it never returns, so it must only be started through
+        /// ConnectToMsgFwdServer.
+        /// </summary>
+        public void FakeMsgDispatch()
+        {
+            using (MxTrace t = new MxTrace())
+            {
+                int scanFreq_ms = 250;
+                int scanAllDeviceStatus = 0;
+                int scanAllDeviceStatus_sec = 60;
+                DmpCommMessage rmsg;
+
+                string fDID = null;
+                string rMyDispName = null;
+                string rPwd = null;
+                string rDirName = null;
+
+                ArrayList fAl = new ArrayList();
+                FakeDevice fCurFakeDevice = null;
+
+                // Requests are handled one at a time in arrival order; the head is removed only
+                // after its replies are sent, so a request that throws stays at the head.
+                while (true)
+                {
+                    if (mSendMsgList != null && mSendMsgList.Count > 0)
+                    {
+                        int k = 0;
+                        ArrayList paramList = DvsMsgUtil.GetParamsArray(mSendMsgList[0]);
+                        int fSendMsgType = Convert.ToInt32(paramList[k++]);
+                        // Type 99 wraps a device-addressed request: the device ID and the real
+                        // type follow, and the target device is remembered for later requests too.
+                        if (fSendMsgType == 99)
+                        {
+                            fDID = ((string)paramList[k++]).Trim();
+                            fSendMsgType = Convert.ToInt32(paramList[k++]);
+                            // Stays null for an unknown device ID, and the device cases below then
+                            // throw on the call.
+                            fCurFakeDevice = GetFakeDeviceByDeviceID(fDID);
+                        }
+                        
+                        // Unlisted types fall to default and produce no reply, but are still
+                        // removed from the queue.
+                        switch (fSendMsgType)
+                        {
+                            // Replies go out grouped per application, each group closed by a
+                            // DEVICE_INFO_END naming that application.
+                            case 201: // login
+                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_USERAPP_LOGIN_OK, "\"MNGR\"", fAl);
+                                foreach (FakeDevice fd in mFakeDeviceList)
+                                {
+                                    if (fd.IsAppIDContained("MNGR"))
+                                    {
+                                        MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fAl);
+                                    }
+                                }
+                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"MNGR\"", fAl);
+                                foreach (FakeDevice fd in mFakeDeviceList)
+                                {
+                                    if (fd.IsAppIDContained("MPC"))
+                                    {
+                                        MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fAl);
+                                    }
+                                }
+                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"PTCV\"", fAl);
+                                break;
+                            case 90: // allDevice refresh
+                                foreach (FakeDevice fd in mFakeDeviceList)
+                                {
+                                    MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fAl);
+                                }
+                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"MNGR\"", fAl);
+                                foreach (FakeDevice fd in mFakeDeviceList)
+                                {
+                                    if (fd.DeviceInfo.DeviceID != "FakeID_153")
+                                    {
+                                        MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fAl);
+                                    }
+                                }
+                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"PTCV\"", fAl);
+                                break;
+                            case 20: // clock read/write
+                                DmpCommMessage rdtMsg = new DmpCommMessage();
+                                rdtMsg.MsgID = 29;
+                                // Echoes the first parameter back as the clock reply content.
+                                rdtMsg.Content = "\"" + (string)paramList[1] + "\"";
+                                fAl.Add(rdtMsg);
+                                break;
+                            // Clock info is sent whether or not the login succeeds.
+                            case 25: // check info and reply auth OK/NG
+                                rMyDispName = ((string)paramList[k++]).Trim();
+                                rPwd = ((string)paramList[k++]).Trim();
+                                bool authOK = fCurFakeDevice.AuthenticateFakeUser(rMyDispName, rPwd);
+                                if (authOK)
+                                {
+                                    fCurFakeDevice.GetFuncList(fAl);
+                                }
+                                else
+                                {
+                                    rmsg = new DmpCommMessage();
+                                    rmsg.MsgID = 100;
+                                    rmsg.Content = "\"" + fDID + "\" \"Failed to login! Invalid User/Password\"";
+                                    fAl.Add(rmsg);
+                                }
+
+                                fCurFakeDevice.GetClockInfo(fAl);
+                                break;
+                            case 421: // system information
+                                fCurFakeDevice.GetSystemInfo(fAl);
+                                break;
+                            case 210: // get function list
+                                fCurFakeDevice.GetFuncList(fAl);
+                                break;
+                            case 248: // get group list
+                                fCurFakeDevice.GetGroupList(fAl);
+                                break;
+                            case 242: // get user string
+                                // These cases read fixed positions, starting at index 4, rather
+                                // than advancing k, so they assume the type 99 wrapper was
+                                // present.
+                                rMyDispName = ((string)paramList[4]).Trim();
+                                fCurFakeDevice.GetUserList(rMyDispName, fAl);
+                                break;
+                            case 246: // add group
+                                rMyDispName = ((string)paramList[4]).Trim();
+                                fCurFakeDevice.AddGroup(rMyDispName, fAl);
+                                break;
+                            case 247: // del group
+                                rMyDispName = ((string)paramList[4]).Trim();
+                                fCurFakeDevice.DeleteGroup(rMyDispName, fAl);
+                                break;
+                            case 240: // add user
+                                string rVal1 = ((string)paramList[4]).Trim(); // user name
+                                rMyDispName = ((string)paramList[5]).Trim(); // group name
+                                fCurFakeDevice.AddUser(rVal1, rMyDispName, fAl);
+                                break;
+                            case 241: // del user
+                                string rVal2 = ((string)paramList[4]).Trim(); // user name
+                                fCurFakeDevice.DeleteUser(rVal2, fAl);
+                                break;
+                            case 251: // change user pwd
+                                string rAccName = ((string)paramList[4]).Trim();
+                                string rOldPwd = ((string)paramList[5]).Trim();
+                                string rNewPwd = ((string)paramList[6]).Trim();
+                                fCurFakeDevice.ChangeUserPwd(rAccName, rOldPwd, rNewPwd, fAl);
+                                break;
+                            case 401:
+                                fCurFakeDevice.GetProcList(fAl);
+                                break;
+                            case 404:
+                                rVal2 = ((string)paramList[k++]).Trim();
+                                fCurFakeDevice.KillProc(rVal2, fAl);
+                                break;
+                            case 471:
+                                fCurFakeDevice.GetServiceList(fAl);
+                                break;
+                            case 474:
+                                rVal1 = ((string)paramList[k++]).Trim();
+                                rVal2 = ((string)paramList[k++]).Trim();
+                                fCurFakeDevice.SetServiceState(rVal1, rVal2, fAl);
+                                break;
+                            case 300:
+                                rDirName = ((string)paramList[k++]).Trim();
+                                fCurFakeDevice.BrowseDir(rDirName, fAl);
+                                break;
+                            case 307:
+                                string rDstPath = ((string)paramList[k++]).Trim();
+                                fCurFakeDevice.DeleteFile(rDstPath, fAl);
+                                break;
+                            case 305:
+                                rDstPath = ((string)paramList[k++]).Trim();
+                                fCurFakeDevice.RemoveDir(rDstPath, fAl);
+                                break;
+                            case 303:
+                                rDstPath = ((string)paramList[k++]).Trim();
+                                fCurFakeDevice.MakeDir(rDstPath, fAl);
+                                break;
+                            case 309:
+                                string rOldPath = ((string)paramList[k++]).Trim();
+                                string rNewPath = ((string)paramList[k++]).Trim();                                
+                                fCurFakeDevice.RenamePath(rOldPath, rNewPath, fAl);                                
+                                break;
+                            case 571:
+                                fCurFakeDevice.GetAutoLaunch(fAl);
+                                break;
+                            default:
+                                break;
+                        } // end switch
+
+                        // fAl is shared across iterations, so it is cleared after every send to
+                        // keep replies from one request out of the next.
+                        sendFakeReplyArray(fAl);
+                        fAl.Clear();
+                        mSendMsgList.RemoveAt(0);
+                    }
+                    else
+                    {
+                        // Idle path: polls the queue every 250 ms.
+                        Thread.Sleep(scanFreq_ms);
+                        scanAllDeviceStatus++;
+                        // 60 s * 1000 / 250 ms = 240 idle polls, so a clock update for every
+                        // device is pushed roughly once a minute of idle time.
+                        if ((scanAllDeviceStatus % (scanAllDeviceStatus_sec * 1000 / scanFreq_ms)) == 0)
+                        {
+                            scanAllDeviceStatus = 0;
+                        }
+                        if (scanAllDeviceStatus == 0)
+                        {
+                            foreach (FakeDevice fakedev in mFakeDeviceList)
+                            {
+                                fakedev.GetClockInfo(fAl);
+                            }
+                            sendFakeReplyArray(fAl);
+                            fAl.Clear();
+                        }
+                    }
+                }
+            }
+        }
+
+        public void RegisterMsgHandler(RecvMsgHandler aMsgHandler)
+        {
+            mMsgHandler = aMsgHandler;
+        }
+
+        public FakeDevice GetFakeDeviceByDeviceID(string aDID)
+        {
+            return mFakeDeviceList.Find(fd => fd.DeviceInfo.DeviceID == aDID);
+        }
+
+        public void ConnectToMsgFwdServer()
+        {
+            SafeInvokeHelper.StartThread(this, "FakeMsgDispatch");
+        }
+
+        /// <summary>
+        /// Queued as "&lt;type&gt; &lt;message&gt;" so the dispatch loop can read the type as the
+        /// first parameter.
+        /// </summary>
+        public void SendMsgToFwdServer(int aSendMsgType, string aMsgString)
+        {
+            using (MxTrace t = new MxTrace())
+            {
+                string s = "" + aSendMsgType + " " + aMsgString;
+                mSendMsgList.Add(s);
+            }
+
+        }
+
+        /// <summary>
+        /// Handler exceptions are logged and swallowed so one failing handler cannot stop the
+        /// dispatch loop.
+        /// </summary>
+        private void callbackMsgHandler(DmpCommMessage aMsg)
+        {
+            using (MxTrace t = new MxTrace())
+            {
+                try
+                {
+                    if (mMsgHandler != null)
+                    {
+                        mMsgHandler(this, aMsg);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    t.WriteErrorLine("exception:" + ex.ToString() + "\nexceptoin stack:" + ex.StackTrace);
+                }
+            }
+        }
+
+        private void sendFakeReplyArray(ArrayList aArray)
+        {
+            using (MxTrace t = new MxTrace())
+            {
+                foreach (DmpCommMessage dcm in aArray)
+                {
+                    // Length is filled in here, so callers building messages only set MsgID and
+                    // Content.
+                    dcm.Length = dcm.Content.Length;
+                    t.WriteInfoLine("send msg (" + dcm.MsgID + ") <" + DvsMsgUtil.GetMessageIdString(dcm.MsgID) + ">, content=" + dcm.Content);
+                    callbackMsgHandler(dcm);
+                    // Spaces replies 100 ms apart; a batch of n messages takes at least n * 100
+                    // ms.
+                    Thread.Sleep(100);
+                }
+            }
+        }
+
+        private void MakeFakeMsgAndAddToList(EnumDmpMessageID aMID, string aMsg, ArrayList aList)
+        {
+            DmpCommMessage rmsg = new DmpCommMessage();
+            rmsg.MsgID = (int) aMID;
+            rmsg.Content = aMsg;
+            aList.Add(rmsg);
+        }
+    }    
+}
