@@ -133,7 +133,7 @@ namespace SELMERIA.Systems.DeviceManager
                     String lFormDLL2 = mDeviceManager.ConfigReader.GetDmpAttrByTag("FormDLL");
                     String lFormClassName = mDeviceManager.ConfigReader.GetDmpAttrByTag("FormClassName");
                     MxUtil.DllInvokeStatus lStatus =
-                        DmpGuiUtil.InitDmpMainFormByDLL(lFormDLL2, mDeviceManager, lFormClassName, ref lForm);
+                        DmpGuiUtil.InitDmpMainFormByDLL(lFormDLL2, mDeviceManager, lFormClassName, out lForm);
                     
                     if (lStatus != MxUtil.DllInvokeStatus.OK)
                     {

@@ -93,7 +93,7 @@ namespace SELMERIA.Systems.DMP.Comm
         }
 
         /// <summary>
-        /// Returns true only if the LOGIN_FWD_SERVER_OK reply arrives within 5000 ms. The
+        /// Returns true only if the MSG_USERAPP_LOGIN_OK reply arrives within 5000 ms. The
         /// dispatcher sets the event when that reply is seen.
         /// </summary>
         public Boolean ConnectToLocalGateway()
@@ -104,7 +104,7 @@ namespace SELMERIA.Systems.DMP.Comm
 
             //and login to local gateway
             mWaitLoginFwdServerDone = new AutoResetEvent(false);
-            mDmpComm.SendMsgToLocalGateway((int)EnumDmpMessageID.LOGIN_FWD_SERVER, "MNGR");
+            mDmpComm.SendMsgToLocalGateway((int)EnumDmpMessageID.MSG_USERAPP_LOGIN, "MNGR");
             return mWaitLoginFwdServerDone.WaitOne(5000, false);
         }
 
@@ -229,7 +229,7 @@ namespace SELMERIA.Systems.DMP.Comm
         }
 
         /// <summary>
-        /// The send log always records the message as SEND_TO_DEVICE, whatever aMsgID was.
+        /// The send log always records the message as MSG_AGENT_TO_PROXY, whatever aMsgID was.
         /// </summary>
         public void SendToLocalGateway(int aMsgID, String aParam)
         {
@@ -239,7 +239,7 @@ namespace SELMERIA.Systems.DMP.Comm
 
                 if (mSendLogCtrl != null)
                 {
-                    SafeInvokeHelper.Invoke(mSendLogCtrl, mLogSendMsgHandler.Method.Name, new Object[] { (int)EnumDmpMessageID.SEND_TO_DEVICE, aParam });
+                    SafeInvokeHelper.Invoke(mSendLogCtrl, mLogSendMsgHandler.Method.Name, new Object[] { (int)EnumDmpMessageID.MSG_AGENT_TO_PROXY, aParam });
                 }
             }
         }
@@ -252,7 +252,7 @@ namespace SELMERIA.Systems.DMP.Comm
                 // ID dev 1 with message PING gives "dev 1" PING.
                 String xParam = "\"" + aDeviceID + "\"" + " " + aMsg;
 
-                int xMsgID = (int)EnumDmpMessageID.SEND_TO_DEVICE;
+                int xMsgID = (int)EnumDmpMessageID.MSG_AGENT_TO_PROXY;
                 mDmpComm.SendMsgToLocalGateway(xMsgID, xParam);
 
                 if (mSendLogCtrl != null)
@@ -433,7 +433,7 @@ namespace SELMERIA.Systems.DMP.Comm
                     // login wait is not released.
                     switch (aRecvMsg.MsgID)
                     {
-                        case (int)EnumDmpMessageID.LOGIN_FWD_SERVER_OK:
+                        case (int)EnumDmpMessageID.MSG_USERAPP_LOGIN_OK:
                             // Assumes ConnectToLocalGateway has created the event; an unrequested
                             // login reply would throw and be caught.
                             mWaitLoginFwdServerDone.Set();

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using SELMERIA.Systems.Util;
-using SELMERIA.Systems.Device;
 
 namespace SELMERIA.Systems.DMP.Comm
 {

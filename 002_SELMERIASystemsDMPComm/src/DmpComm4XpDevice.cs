@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using SELMERIA.Systems.Device;
 using SELMERIA.Systems.Util;
 
 namespace SELMERIA.Systems.DMP.Comm

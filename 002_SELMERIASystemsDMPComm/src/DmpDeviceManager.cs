@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using SELMERIA.Systems.Device;
 using SELMERIA.Systems.Util;
 using SELMERIA.Systems.Util.Logging;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.Windows.Forms;
-using SELMERIA.Systems.Device;
 using SELMERIA.Systems.Util;
 
 namespace SELMERIA.Systems.DMP.Comm

@@ -23,6 +23,8 @@ namespace SELMERIA.Systems.DMP.Comm
             mDeviceInfo.FirmwareVersion = aFirm;
             mDeviceInfo.OS = aOS;
             mDeviceInfo.ExtraInfo = aExtra;
+            mDeviceInfo.MacAddr = "";
+            mDeviceInfo.HostName = aDid.Split(':')[0];
 
             Init();
 
@@ -88,6 +90,8 @@ namespace SELMERIA.Systems.DMP.Comm
                    + "\"" + mDeviceInfo.Model + "\" "
                    + "\"" + mDeviceInfo.FirmwareVersion + "\" "
                    + "\"" + mDeviceInfo.OS + "\" "
+                   + "\"" + mDeviceInfo.MacAddr + "\" "
+                   + "\"" + mDeviceInfo.HostName + "\" "
                    + "\"" + mDeviceInfo.ExtraInfo + "\"";
 
             return aStr;

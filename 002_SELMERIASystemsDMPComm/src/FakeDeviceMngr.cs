@@ -91,7 +91,7 @@ namespace SELMERIA.Systems.DMP.Comm
                                 MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"MNGR\"", fAl);
                                 foreach (FakeDevice fd in mFakeDeviceList)
                                 {
-                                    if (fd.IsAppIDContained("MPC"))
+                                    if (fd.IsAppIDContained("PTCV"))
                                     {
                                         MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fAl);
                                     }
@@ -101,12 +101,13 @@ namespace SELMERIA.Systems.DMP.Comm
                             case 90: // allDevice refresh
                                 foreach (FakeDevice fd in mFakeDeviceList)
                                 {
+                                    if (fd.IsAppIDContained("MNGR"))
                                     MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fAl);
                                 }
                                 MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"MNGR\"", fAl);
                                 foreach (FakeDevice fd in mFakeDeviceList)
                                 {
-                                    if (fd.DeviceInfo.DeviceID != "FakeID_153")
+                                    if (fd.IsAppIDContained("PTCV"))
                                     {
                                         MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fAl);
                                     }

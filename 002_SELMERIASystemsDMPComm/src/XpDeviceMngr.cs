@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Shell32;
 
-using SELMERIA.Systems.Device;
 using SELMERIA.Systems.Util;
 using SELMERIA.Systems.DMP.Comm.Properties;
 

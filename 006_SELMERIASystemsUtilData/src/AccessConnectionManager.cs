@@ -18,7 +18,7 @@ namespace SELMERIA.Systems.Util.Data
 			this.Connection = new OleDbConnection(this.ConnectionString.ToString());
 		}
 		
-		public AccessConnectionManager(AccessDbString adbs) : base(adbs)
+		public AccessConnectionManager(AccessDbString adbs) : base((IDbString)adbs)
 		{
 		}
 	

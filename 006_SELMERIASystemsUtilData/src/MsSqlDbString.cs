@@ -45,8 +45,7 @@ namespace SELMERIA.Systems.Util.Data
 			// Kept non-null so ToString does not take the integrated-security branch and equality
 			// does not throw on Password.
 			Password = ""; // not null !!
-			// The trusted flag argument is ignored; this constructor always sets Trusted to true.
-			Trusted = true;
+			Trusted = trusted;
 			Timeout = 0;
 		}
 	
@@ -75,7 +74,7 @@ namespace SELMERIA.Systems.Util.Data
 			else if (Trusted)
 			{
 				_cnstr = String.Format(
-					"Server={0}; Database={1}; Uid={2}; Trusted_Connection=Yes",
+					"Server={0}; Database={1}; Uid={2}; Trusted_Connection=Yes;",
 					Host, Database, UserId);
 			}
 			else

@@ -21,7 +21,7 @@ namespace SELMERIA.Systems.Util.Data
 		
 		/// <summary>Contructs a new manager.</summary>
 		/// <param name="dbstring">MySQL connection string</param>
-		public MySqlConnectionManager(MySqlDbString dbstring) : base(dbstring){}
+		public MySqlConnectionManager(MySqlDbString dbstring) : base((IDbString)dbstring){}
 
 		/// <summary>Contructs a new manager.</summary>
 		/// <param name="dbstring">Store the connection string for future use</param>

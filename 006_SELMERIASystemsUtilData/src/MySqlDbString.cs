@@ -140,6 +140,9 @@ namespace SELMERIA.Systems.Util.Data
 						case "database":
 							__database = __arr[1].Trim();
 							break;
+						case "data source":
+							__database = __arr[1].Trim();
+							break;
 						case "user id":
 							__uid = __arr[1].Trim();
 							break;

@@ -144,7 +144,7 @@ namespace SELMERIA.Systems.Util.Data.Config
 				if(conselected != null)
 				{
 					// Default value, kept only if Type matches none of the cases below.
-					IDbString dbs = new OleDbString(conselected.Provider, conselected.Host, conselected.Database, conselected.UserId.Text, conselected.Password);
+					IDbString dbs = new OleDbString(conselected.Provider, conselected.Host, conselected.Database, conselected.UserId == null ? null : conselected.UserId.Text, conselected.Password);
 
 					switch(conselected.Type)
 					{

@@ -1,0 +1,23 @@
+using System;
+using System.Windows.Forms;
+
+namespace SELMERIA.Systems.DMP.GUI
+{
+	/// <summary>
+	/// One application group shown in the device tree, with the context menu that the
+	/// application's plug-in fills.
+	/// </summary>
+	public class GuiAppRecord
+	{
+		public String AppID;
+		public DateTime CreateTime;
+		public ContextMenuStrip AppContextMenuStrip;
+
+		public GuiAppRecord(String aAppID, DateTime aCreateTime)
+		{
+			AppID = aAppID;
+			CreateTime = aCreateTime;
+			AppContextMenuStrip = new ContextMenuStrip();
+		}
+	}
+}
