@@ -114,17 +114,18 @@ namespace SELMERIA.Systems.DMP.Comm
                                 }
                                 MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"PTCV\"", fAl);
                                 break;
-                            case 20: // clock read/write
+                            case 20: // connect: the device asks for the password
                                 DmpCommMessage rdtMsg = new DmpCommMessage();
-                                rdtMsg.MsgID = 29;
-                                // Echoes the first parameter back as the clock reply content.
-                                rdtMsg.Content = "\"" + (string)paramList[1] + "\"";
+                                rdtMsg.MsgID = 99;
+                                // A device reply, as FakeDevice builds them: the device ID, then 29.
+                                rdtMsg.Content = "\"" + (string)paramList[1] + "\" 29";
                                 fAl.Add(rdtMsg);
                                 break;
                             // Clock info is sent whether or not the login succeeds.
                             case 25: // check info and reply auth OK/NG
                                 rMyDispName = ((string)paramList[k++]).Trim();
-                                rPwd = ((string)paramList[k++]).Trim();
+                                // An empty password leaves no parameter for it.
+                                rPwd = k < paramList.Count ? ((string)paramList[k++]).Trim() : "";
                                 bool authOK = fCurFakeDevice.AuthenticateFakeUser(rMyDispName, rPwd);
                                 if (authOK)
                                 {
@@ -133,12 +134,15 @@ namespace SELMERIA.Systems.DMP.Comm
                                 else
                                 {
                                     rmsg = new DmpCommMessage();
-                                    rmsg.MsgID = 100;
-                                    rmsg.Content = "\"" + fDID + "\" \"Failed to login! Invalid User/Password\"";
+                                    rmsg.MsgID = 99;
+                                    rmsg.Content = "\"" + fDID + "\" 27 Failed to login! Invalid User/Password";
                                     fAl.Add(rmsg);
                                 }
 
                                 fCurFakeDevice.GetClockInfo(fAl);
+                                break;
+                            case 440: // set host name
+                                fCurFakeDevice.DeviceInfo.HostName = ((string)paramList[k++]).Trim();
                                 break;
                             case 421: // system information
                                 fCurFakeDevice.GetSystemInfo(fAl);

@@ -951,8 +951,8 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     string dll = mDeviceManager.GetDmpAppFormAttrConfig("DLL");
                     string name = mDeviceManager.GetDmpAppFormAttrConfig("ClassName");
                     MxUtil.DllInvokeStatus iStatus =
-                        DmpGuiUtil.InitAppMainFormByDLL(dll, aDA, mFrmDeviceManager, this, name, ref ownerForm);
-                    if (MxUtil.DllInvokeStatus.Success != iStatus)
+                        DmpGuiUtil.InitAppMainFormByDLL(dll, aDA, mFrmDeviceManager, this, name, out ownerForm);
+                    if (MxUtil.DllInvokeStatus.OK != iStatus)
                     {
                         System.Windows.Forms.MessageBox.Show(Resources.GUI_DMP_ERROR_APP_FORM_LOAD +
                             " (Error:" + iStatus + ", DLL:" + dll + ", FormName:" + name + ")");

@@ -68,6 +68,7 @@ namespace SELMERIA.Systems.Util.Data
 			string pDriver	= null;
 			string pFilename= null;
 			string pHost	= null;
+			string pSource	= null;
 			string pDatabase= null;
 			string pUid		= null;
 			string pPassword= null;
@@ -95,10 +96,11 @@ namespace SELMERIA.Systems.Util.Data
 							pHost = kv[1].Trim();
 							break;
 
-						// For Access the file name is taken only from "dbq"; a data source value
-						// goes into pHost, which the Access result does not use.
+						// A "dbq" key wins over a data source as the Access file name; OLE DB and
+						// MySQL strings carry their catalog as the data source.
 						case "data source":// destination host, file name, or Oracle DSN
 							pHost = kv[1].Trim();
+							pSource = pHost;
 							break;
 
 						case "database":	// catalog
@@ -173,13 +175,13 @@ namespace SELMERIA.Systems.Util.Data
 			switch(cType)
 			{
 				case ConnectionType.Access:
-					return new AccessDbString(pFilename, pUid, pPassword);
+					return new AccessDbString(pFilename != null ? pFilename : pSource, pUid, pPassword);
 				case ConnectionType.MySQL:
-					return new MySqlDbString(pHost, pDatabase, pUid, pPassword);
+					return new MySqlDbString(pHost, pDatabase != null ? pDatabase : pSource, pUid, pPassword);
 				case ConnectionType.ODBC:
 					return new OdbcDbString(pDriver, pHost, pDatabase, pUid, pPassword);
 				case ConnectionType.OleDb:
-					return new OleDbString(pProvider, pHost, pDatabase, pUid, pPassword);
+					return new OleDbString(pProvider, pHost, pDatabase != null ? pDatabase : pSource, pUid, pPassword);
 				// Oracle is never chosen by the parse above, so this branch is not reached from
 				// this method.
 				case ConnectionType.Oracle:

@@ -25,8 +25,6 @@ namespace SELMERIA.Systems.Util.Data
 		public OdbcConnectionManager(IDbString dbs)
 		{
 			this.ConnectionString = dbs;
-			// The connection string comes from the IDbString's ToString, so for an OdbcDbString
-			// the catalog is not included.
 			this.Connection			= new OdbcConnection(this.ConnectionString.ToString());
 		}
 

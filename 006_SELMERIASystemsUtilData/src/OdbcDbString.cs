@@ -58,10 +58,9 @@ namespace SELMERIA.Systems.Util.Data
 			// string would have to be doubled.
 			string LeftBrace = "{";
 			string RightBrace = "}";
-			// Database is kept but never written out, so a catalog read by Parse is lost here.
-			// Example: driver "SQL Server", host "s1", user "u", password "p" gives "Driver={SQL
-			// Server}; Server=s1; Uid=u; Pwd=p".
-			return string.Format("Driver={0}{1}{2}; Server={3}; Uid={4}; Pwd={5}", LeftBrace, Driver, RightBrace, Host, UserId, Password);
+			// Example: driver "SQL Server", host "s1", database "d", user "u", password "p" gives
+			// "Driver={SQL Server}; Server=s1; Database=d; Uid=u; Pwd=p".
+			return string.Format("Driver={0}{1}{2}; Server={3}; Database={4}; Uid={5}; Pwd={6}", LeftBrace, Driver, RightBrace, Host, Database, UserId, Password);
 		}
 
 		/// <summary>Implicit cast operator.</summary>

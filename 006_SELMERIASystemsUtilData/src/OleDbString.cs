@@ -55,8 +55,7 @@ namespace SELMERIA.Systems.Util.Data
 		public override string ToString()
 		{
 			// Database is written as Data Source, so the OLE DB file or data source comes from
-			// Database while Host goes out as a separate Host key. Parse reads "data source" back
-			// into Host, so a round trip moves the value from Database to Host.
+			// Database while Host goes out as a separate Host key.
 			return string.Format("Provider={0}; Data Source={1}; Host={2}; User ID={3}; Password={4};",
 				Provider, Database, Host, UserId, Password);
 		}
@@ -156,8 +155,8 @@ namespace SELMERIA.Systems.Util.Data
 							pHost = kv[1].Trim();
 							break;
 
-						case "data source":	// host
-							pHost = kv[1].Trim();
+						case "data source":	// catalog or file, as ToString writes it
+							pDatabase = kv[1].Trim();
 							break;
 
 						case "database":	// catalog

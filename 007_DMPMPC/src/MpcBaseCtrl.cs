@@ -19,7 +19,7 @@ namespace DMP.MPC
 
         protected bool mIsPortA = true; // object port (A or B port).
 
-        protected MpcCtrlStatus mCtrlStatus = MpcCtrlStatus.Normal;
+        protected MpcCtrlStatus mCtrlStatus = MpcCtrlStatus.Empty;
 
         protected ToolTip mParentTooltip = null;
 

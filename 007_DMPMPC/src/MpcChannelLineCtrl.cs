@@ -350,7 +350,7 @@ namespace DMP.MPC
             // message and reports no match.
             if( portCtrl is MpcEthernetCtrl )
             {
-                EthEthernet ethObj = ( ( MpcEthernetCtrl )portCtrl ).EthernetObject;
+                object ethObj = ( ( MpcEthernetCtrl )portCtrl ).EthernetObject;
                 if( ethObj == portObj )
                 {
                     return true;
@@ -359,7 +359,7 @@ namespace DMP.MPC
             }
             else if( portCtrl is MpcUartCtrl )
             {
-                Comport uartObj = ( ( MpcUartCtrl )portCtrl ).UartObject;
+                PtcvUart uartObj = ( ( MpcUartCtrl )portCtrl ).UartObject;
                 if( uartObj == portObj )
                 {
                     return true;

@@ -14,7 +14,7 @@ namespace DMP.MPC
         /// </summary>
         private static String mUART_BAUDRATE = "9600";
         private static String mUART_DATABITS = "8";
-        private static String mUART_PARITY = "NONE";
+        private static String mUART_PARITY = "None";
         private static String mUART_STOPBITS = "1";
         private static String mUART_INTERFACE = "RS232";
         private static String mUART_FLOWCONTROL = "Hardware";
@@ -23,7 +23,7 @@ namespace DMP.MPC
         private static String mTCPS_BROADCAST = "NO";
         private static String mTCPS_RTTIMEOUT = "2000";
         private static String mTCPC_RTTIMEOUT = "2000";
-        private static String mTCPC_RETRYINTERVAL = "";
+        private static String mTCPC_RETRYINTERVAL = "0";
         private static String mTCPC_RETRYTIMES = "";
         private static String mDRV_TIMERINTERVAL = "";
 

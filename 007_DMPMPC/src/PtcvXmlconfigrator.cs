@@ -501,10 +501,10 @@ namespace DMP.MPC
                         newTcpc.RetryInterval = PtcvDefaultValues.TCPC_RETRYINTERVAL;
                     }//if(newTcpc.RetryInterval==null ...
                     newTcpc.RetryTimes = portElem.GetAttribute(RETRYTIMES_ATTR);                    
-                    if(newTcpc.RetryInterval==null || newTcpc.RetryInterval.Length<1)
+                    if(newTcpc.RetryTimes==null || newTcpc.RetryTimes.Length<1)
                     {
-                        newTcpc.RetryInterval = PtcvDefaultValues.TCPC_RETRYINTERVAL;
-                    }//if(newTcpc.RetryInterval==null ...
+                        newTcpc.RetryTimes = PtcvDefaultValues.TCPC_RETRYTIMES;
+                    }//if(newTcpc.RetryTimes==null ...
                     mTcpClientList.Add(newTcpc);
                 }//foreach(XmlElement portList..
             }//if(tcpcList!=null...

@@ -92,8 +92,9 @@ namespace SELMERIA.Systems.Util
             {
                 aOutput = Activator.CreateInstance(lType, aConstructorArgs);
             }
-            catch (Exception)
+            catch (Exception lEx)
             {
+                new MxTrace().WriteErrorLine("exception:" + lEx.ToString());
                 return DllInvokeStatus.CreateInstanceFailed;
             }
             return DllInvokeStatus.OK;
@@ -137,8 +138,9 @@ namespace SELMERIA.Systems.Util
             {
                 lMethod.Invoke(lInstance, aMethodArgs);
             }
-            catch (Exception)
+            catch (Exception lEx)
             {
+                new MxTrace().WriteErrorLine("exception:" + lEx.ToString());
                 return DllInvokeStatus.InvokeFailed;
             }
             aReturn = lInstance;
@@ -153,8 +155,9 @@ namespace SELMERIA.Systems.Util
             {
                 lAssembly = Assembly.LoadFrom(aDllName);
             }
-            catch (Exception)
+            catch (Exception lEx)
             {
+                new MxTrace().WriteErrorLine("exception:" + lEx.ToString());
                 return DllInvokeStatus.DllLoadFailed;
             }
 

@@ -93,7 +93,7 @@ namespace SELMERIA.Systems.DMP.GUI.Util
 
         private void SendCmdExecMsg(string aCmd)
         {
-            mDeviceAgent.SendMsgToDeviceNoWait((uint)(FrmMsgCmds.CONSOLE_EXEC_REQ), aCmd);
+            mDeviceAgent.SendMsgToDeviceNoWait((int)(FrmMsgCmds.CONSOLE_EXEC_REQ), aCmd);
         }
         #endregion
 

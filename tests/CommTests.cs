@@ -1,0 +1,99 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Threading;
+using System.Windows.Forms;
+using SELMERIA.Systems.DMP.Comm;
+using Xunit;
+
+namespace SELMERIA.Systems.DMP.Tests
+{
+    public class CommTests
+    {
+        [Fact]
+        public void SimulatedDevicesLoginListsDevicesPerApplication()
+        {
+            DmpDeviceManager lManager = new DmpDeviceManager("127.0.0.1", 7111);
+            List<string> lSeen = new List<string>();
+            lManager.RegisterGuiHandler(91, null, (s, m) => { lock (lSeen) lSeen.Add(new DeviceInfo(m).DeviceID); }, false);
+            lManager.RegisterGuiHandler(92, null, (s, m) => { lock (lSeen) lSeen.Add("end " + m.Content); }, false);
+
+            Assert.True(lManager.ConnectToLocalGateway());
+            MainWindow.Assert(() => { lock (lSeen) return lSeen.Contains("end \"PTCV\""); }, "device list");
+            Assert.Equal(new[] { "FakeID_153:MNGR", "FakeID_154:MNGR", "FakeID_27-1:MNGR", "end \"MNGR\"",
+                                 "FakeID_153:PTCV", "FakeID_27-1:PTCV", "end \"PTCV\"" }, lSeen);
+        }
+
+        [Fact]
+        public void GatewayStandInAnswersOverTcp()
+        {
+            Process lGateway = Process.Start(new ProcessStartInfo("mono", "APPSONPC.exe 7199")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = Application.StartupPath
+            });
+            try
+            {
+                lGateway.StandardOutput.ReadLine();
+                DmpComm lComm = new DmpComm("127.0.0.1", 7199);
+                List<DmpCommMessage> lReceived = new List<DmpCommMessage>();
+                lComm.RegisterMsgHandler((s, m) => { lock (lReceived) lReceived.Add(m); });
+                Assert.True(lComm.ConnectToLocalGateway());
+                Assert.True(lComm.SendMsgToLocalGateway((int)EnumDmpMessageID.MSG_USERAPP_LOGIN, "MNGR"));
+                MainWindow.Assert(() => { lock (lReceived) return lReceived.Exists(m => m.MsgID == 92 && m.Content == "\"PTCV\""); }, "device list");
+                lComm.DisconnectFromLocalGateway();
+
+                Assert.Equal(202, lReceived[0].MsgID);
+                Assert.Equal(91, lReceived[1].MsgID);
+                DeviceInfo lInfo = new DeviceInfo(new DeviceAppMsgObj { Content = lReceived[1].Content });
+                Assert.Equal("FakeID_153:MNGR", lInfo.DeviceID);
+                Assert.Equal("V1.2.3", lInfo.FirmwareVersion);
+                Assert.Equal("FakeID_153", lInfo.HostName);
+                Assert.Equal(lReceived[1].Content.Length, lReceived[1].Length);
+            }
+            finally
+            {
+                lGateway.Kill();
+            }
+        }
+
+        [Fact]
+        public void ParamsArrayQuotingAndLimit()
+        {
+            Assert.Equal(new ArrayList { "5", "a b", "c" }, DvsMsgUtil.GetParamsArray("5 \"a b\" c"));
+            Assert.Equal(new ArrayList { "1", "2", "3 4" }, DvsMsgUtil.GetParamsArray("1 2 3 4", 3));
+            Assert.Equal(new ArrayList { "x", "", "y" }, DvsMsgUtil.GetParamsArray("x \"\" y"));
+            Assert.Equal(new ArrayList { "\"FakeID_153:MNGR\" 29" }, DvsMsgUtil.GetParamsArray("99 \"FakeID_153:MNGR\" 29", 2).GetRange(1, 1));
+            Assert.Equal(new ArrayList { "" }, DvsMsgUtil.GetParamsArray("  ", 2));
+            Assert.Empty(DvsMsgUtil.GetParamsArray(""));
+            Assert.Equal(new ArrayList { "a", "", "" }, DvsMsgUtil.GetParamsArrayFixSize("a", 3));
+        }
+
+        [Fact]
+        public void ConfigReaderDefaultsAndFile()
+        {
+            DmpConfigReader lMissing = new DmpConfigReader("no-such-config.xml");
+            Assert.Equal("SELMERIA.Systems.DMP.GUI.FrmDeviceManager", lMissing.GetDmpAttrByTag("formclassname"));
+            Assert.Equal("MNGR", lMissing.GetDmpAttrByTag("LoginAppID"));
+            Assert.Null(lMissing.GetDmpAttrByTag("NoSuchTag"));
+            Assert.Equal(Application.StartupPath + "\\DLL\\ABC.dll", lMissing.GetDmpAppAttrByAppID("ABC", "DLL"));
+            Assert.Equal("DMP.ABC.EntryPoint", lMissing.GetDmpAppAttrByAppID("ABC", "EntryPointClass"));
+            Assert.Equal("SELMERIA.Systems.DMP.Dvs.GUI.FrmDesktop", lMissing.GetDmpAppFormAttrByAppID("MNGR", "ClassName"));
+
+            DmpConfigReader lShipped = new DmpConfigReader("DMPConfig.xml");
+            Assert.EndsWith("DMP.MPC.dll", lShipped.GetDmpAppAttrByAppID("PTCV", "DLL"));
+            Assert.True(System.IO.File.Exists(lShipped.GetDmpAppAttrByAppID("PTCV", "DLL")));
+            Assert.Equal("DMP.MPC.EntryPoint", lShipped.GetDmpAppAttrByAppID("PTCV", "EntryPointClass"));
+            Assert.EndsWith("SELMERIA.Systems.DMP.Dvs.GUI.dll", lShipped.GetDmpAppAttrByAppID("MNGR", "DLL"));
+        }
+
+        [Fact]
+        public void GatewayStarterReportsMissingProgram()
+        {
+            String lError = new LocalGatewayStarter("no-such-gateway.exe", "1").Start();
+            Assert.False(String.IsNullOrEmpty(lError));
+        }
+    }
+}

@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using DMP.MPC;
+using Xunit;
+
+namespace SELMERIA.Systems.DMP.Tests
+{
+    /// <summary>
+    /// The PTCV plug-in: its channel window opened from the main window's device tree, and the
+    /// port rules that Save checks.
+    /// </summary>
+    public class PtcvTests
+    {
+        static readonly BindingFlags NonPublic = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        static FrmMpcMainConfig Open(MainWindow aMain, TreeNode aNode)
+        {
+            foreach (Form lOld in Application.OpenForms)
+                if (lOld is FrmMpcMainConfig) { lOld.Close(); break; }
+            typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", NonPublic).Invoke(aMain.Tree,
+                new object[] { new TreeNodeMouseClickEventArgs(aNode, MouseButtons.Left, 2, 0, 0) });
+            FrmMpcMainConfig lFrm = null;
+            MainWindow.Assert(() => (lFrm = Find<FrmMpcMainConfig>(Application.OpenForms)) != null, "PTCV window");
+            return lFrm;
+        }
+
+        static T Find<T>(System.Collections.IEnumerable aItems) where T : class
+        {
+            foreach (object lItem in aItems)
+            {
+                if (lItem is T) return (T)lItem;
+                T lFound = (lItem is Control) ? Find<T>(((Control)lItem).Controls) : null;
+                if (lFound != null) return lFound;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void WindowSavesAndReloadsChannelWithDriver()
+        {
+            string lFile = Path.Combine(Application.StartupPath, "FakeID_153_PTCV.xml");
+            File.Delete(lFile);
+            using (MainWindow lMain = new MainWindow())
+            {
+                MainWindow.Assert(() => lMain.Group("PTCV") != null && lMain.Group("PTCV").Nodes.Count == 2, "PTCV group");
+                TreeNode lNode = lMain.Group("PTCV").Nodes[0];
+                Assert.Equal("FakeID_153:PTCV", lNode.Text);
+                MpcBoardCtrl lBoard = Find<MpcBoardCtrl>(Open(lMain, lNode).Controls);
+                Assert.Empty(lBoard.ChannelList);
+
+                // serial P1 then the first TCP server: a channel
+                MethodInfo lClick = typeof(Control).GetMethod("OnClick", NonPublic);
+                lClick.Invoke(Find<MpcUartCtrl>(lBoard.Controls), new object[] { EventArgs.Empty });
+                lClick.Invoke(Find<MpcEthernetCtrl>(lBoard.Controls), new object[] { EventArgs.Empty });
+                Assert.Single(lBoard.ChannelList);
+
+                // Add Driver, answered in its dialog
+                Timer lTimer = new Timer { Interval = 100 };
+                lTimer.Tick += delegate
+                {
+                    Form lDlg = Find<FrmConfigDriver>(Application.OpenForms);
+                    if (lDlg == null) return;
+                    lTimer.Stop();
+                    ((ComboBox)lDlg.Controls.Find("cboDriverPath", true)[0]).SelectedIndex = 0;
+                    lDlg.Controls.Find("txtDriverPrefix", true)[0].Text = "MB";
+                    ((Button)lDlg.Controls.Find("btnOK", true)[0]).PerformClick();
+                };
+                lTimer.Start();
+                MpcChannelLineCtrl lLine = null;
+                foreach (Control lCtrl in lBoard.Controls)
+                    if (lCtrl is MpcChannelLineCtrl && lCtrl.Visible) lLine = (MpcChannelLineCtrl)lCtrl;
+                lLine.ContextMenuStrip.Items["tsmiAddDriver"].PerformClick();
+
+                ((Button)lBoard.TopLevelControl.Controls.Find("btnSave", true)[0]).PerformClick();
+                Assert.True(File.Exists(lFile));
+
+                lBoard = Find<MpcBoardCtrl>(Open(lMain, lNode).Controls);
+                PtcvTrunk lChannel = Assert.Single(lBoard.ChannelList);
+                Assert.Equal("P1_S6001", lChannel.Name);
+                Assert.Equal("1", ((PtcvUart)lChannel.PortA).Port);
+                Assert.Equal("6001", ((PtcvTcpServer)lChannel.PortB).Port);
+                PtcvDriver lDriver = Assert.Single(lChannel.Drivers);
+                Assert.Equal("drivers\\modbus.dll", lDriver.DLL);
+                Assert.Equal("MB", lDriver.Prefix);
+                ((Form)lBoard.TopLevelControl).Close();
+            }
+            File.Delete(lFile);
+            File.Delete(lFile + ".bak");
+        }
+
+        [Fact]
+        public void PortValidationRules()
+        {
+            PtcvUart lUart = new PtcvUart();
+            Assert.False(lUart.HasValidAttributes());    // port "0": none chosen
+            lUart.Port = "1";
+            Assert.True(lUart.HasValidAttributes());     // the defaults
+            lUart.Parity = "NONE";
+            Assert.False(lUart.HasValidAttributes());
+            lUart.ResetToDefault();
+            lUart.BaudRate = "921601";
+            Assert.False(lUart.HasValidAttributes());
+
+            PtcvTcpServer lServer = new PtcvTcpServer();
+            Assert.True(lServer.HasValidAttributes());
+            lServer.Broadcast = "yes";
+            Assert.False(lServer.HasValidAttributes());
+            lServer = new PtcvTcpServer();
+            lServer.SetAcceptedIpsByString("127.0.0.1 no.such.ip");
+            Assert.False(lServer.HasValidAttributes());
+
+            PtcvTcpClient lClient = new PtcvTcpClient();
+            Assert.True(lClient.HasValidAttributes());   // the defaults, reconnect period included
+            lClient.Port = "127.0.0.1:65536";
+            Assert.False(lClient.HasValidAttributes());
+        }
+    }
+}
