@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using SELMERIA.Systems.DMP.Comm;
 using SELMERIA.Systems.DMP.GUI.Util;
@@ -22,6 +23,10 @@ namespace SELMERIA.Systems.DMP.Tests
         {
             if (aLogFile != null)
                 LogFile = aLogFile;
+            // MxUtil keeps one plug-in instance per process, bound to the first main window: load
+            // them fresh, as at a program start.
+            ((System.Collections.IDictionary)typeof(MxUtil).GetField("mControlInstances",
+                BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             DmpConfigReader lConfig = new DmpConfigReader("DMPConfig.xml");
             Manager = new DmpDeviceManager("127.0.0.1", 7111);
             Manager.ConfigReader = lConfig;
@@ -56,6 +61,96 @@ namespace SELMERIA.Systems.DMP.Tests
                 if (aAppID == lNode.Tag as string)
                     return lNode;
             return null;
+        }
+
+        public DataGridViewCell Cell(string aDeviceID, string aColumn)
+        {
+            foreach (DataGridViewRow lRow in Find<DataGridView>("dgvDevices").Rows)
+                if (aDeviceID == (string)lRow.Cells[0].Value)
+                    return lRow.Cells[aColumn];
+            return null;
+        }
+
+        /// <summary>
+        /// Selects the device and double-clicks it, as a user does; Dialogs answer the login.
+        /// </summary>
+        public void LogIn(string aDeviceID)
+        {
+            string lAppID = aDeviceID.Substring(aDeviceID.LastIndexOf(':') + 1);
+            foreach (TreeNode lNode in Group(lAppID).Nodes)
+            {
+                if (lNode.Text != aDeviceID)
+                    continue;
+                Tree.SelectedNode = lNode;
+                typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Tree,
+                    new object[] { new TreeNodeMouseClickEventArgs(lNode, MouseButtons.Left, 2, 0, 0) });
+            }
+        }
+
+        /// <summary>
+        /// Logs in to an MNGR device with admin/admin and returns its desktop.
+        /// </summary>
+        public Form OpenDesktop(string aDeviceID)
+        {
+            using (Dialogs lDialogs = new Dialogs())
+            {
+                LogIn(aDeviceID);
+                Assert(() => "Open" == (string)Cell(aDeviceID, "dicolStatus").Value && Desktop() != null, "desktop");
+            }
+            return Desktop();
+        }
+
+        public static Form OpenForm(string aTypeName)
+        {
+            foreach (Form lForm in Application.OpenForms)
+                if (lForm.GetType().Name == aTypeName && lForm.Visible)
+                    return lForm;
+            return null;
+        }
+
+        public static Form Desktop()
+        {
+            return OpenForm("FrmDesktop");
+        }
+
+        /// <summary>
+        /// While it lives, answers the login dialog with the given password and closes message
+        /// boxes, counting them.
+        /// </summary>
+        public sealed class Dialogs : IDisposable
+        {
+            public string Password = "admin";
+            public int MessageBoxes;
+            Timer mTimer = new Timer { Interval = 50 };
+
+            public Dialogs()
+            {
+                mTimer.Tick += delegate
+                {
+                    foreach (Form lForm in Application.OpenForms)
+                    {
+                        if (lForm.GetType().Name == "subfrmLogin" && lForm.Visible)
+                        {
+                            lForm.Controls.Find("txtUserID", true)[0].Text = "admin";
+                            lForm.Controls.Find("txtPassword", true)[0].Text = Password;
+                            ((Button)lForm.Controls.Find("btnOK", true)[0]).PerformClick();
+                            return;
+                        }
+                        if (lForm.GetType().Name.Contains("MessageBox") && lForm.Visible)
+                        {
+                            MessageBoxes++;
+                            lForm.Close();
+                            return;
+                        }
+                    }
+                };
+                mTimer.Start();
+            }
+
+            public void Dispose()
+            {
+                mTimer.Dispose();
+            }
         }
 
         /// <summary>
