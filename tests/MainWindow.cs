@@ -177,6 +177,9 @@ namespace SELMERIA.Systems.DMP.Tests
 
         public void Dispose()
         {
+            foreach (Form lOpen in new System.Collections.ArrayList(Application.OpenForms))
+                if (lOpen != Form)
+                    lOpen.Dispose();
             Form.Close();
             Form.Dispose();
             WaitFor(() => false, 200);

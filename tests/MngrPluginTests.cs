@@ -29,7 +29,7 @@ namespace SELMERIA.Systems.DMP.Tests
                 List<string> lFuncs = new List<string>();
                 foreach (ListViewItem lItem in ((ListView)MainWindow.Desktop().Controls.Find("lvwFuncs", true)[0]).Items)
                     lFuncs.Add(lItem.Text);
-                Assert.Equal(new[] { "Network Manager", "System Manager", "File Manager", "Process Manager",
+                Assert.Equal(new[] { "Network Manager", "Shell", "System Manager", "File Manager", "Process Manager",
                     "Serivice Manager", "User Management", "Time Manager", "SerialPort Manager", "AutoLaunch Manager" },
                     lFuncs);
                 MainWindow.Desktop().Close();

@@ -91,6 +91,29 @@ namespace SELMERIA.Systems.DMP.Tests
         }
 
         [Fact]
+        public void RightClickOnPortOpensItsProperties()
+        {
+            using (MainWindow lMain = new MainWindow())
+            {
+                MainWindow.Assert(() => lMain.Group("PTCV") != null && lMain.Group("PTCV").Nodes.Count == 2, "PTCV group");
+                MpcUartCtrl lUart = Find<MpcUartCtrl>(Open(lMain, lMain.Group("PTCV").Nodes[0]).Controls);
+                MainWindow.Assert(() => lUart.Visible, "port shown");
+                // right button down and up as the window system sends them: the up also raises Click
+                MethodInfo lWndProc = typeof(Control).GetMethod("WndProc", NonPublic);
+                foreach (int lMsg in new int[] { 0x204, 0x205 })
+                    lWndProc.Invoke(lUart, new object[] { Message.Create(lUart.Handle, lMsg, IntPtr.Zero, (IntPtr)0x50005) });
+                MainWindow.Assert(() => lUart.ContextMenuStrip.Visible, "port menu");
+                Form lDlg = null;
+                Timer lTimer = new Timer { Interval = 100 };
+                lTimer.Tick += delegate { if ((lDlg = Find<FrmConfigUart>(Application.OpenForms)) != null) { lTimer.Stop(); lDlg.Close(); } };
+                lTimer.Start();
+                lUart.ContextMenuStrip.Items["tsmiPortProperties"].PerformClick();
+                Assert.NotNull(lDlg);
+                ((Form)lUart.TopLevelControl).Close();
+            }
+        }
+
+        [Fact]
         public void PortValidationRules()
         {
             PtcvUart lUart = new PtcvUart();

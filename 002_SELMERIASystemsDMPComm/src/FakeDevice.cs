@@ -1,5 +1,9 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
 using SELMERIA.Systems.DMP.Comm;
 using Microsoft.Win32;
 using Shell32; // We need to add Reference to Microsoft Shell Controls
@@ -116,51 +120,50 @@ namespace SELMERIA.Systems.DMP.Comm
             DmpCommMessage aMsg = null;
 
             aMsg = new DmpCommMessage();
-            aMsg.MsgID = 422;
-            aMsg.Content = mDeviceInfo.DeviceID + " \"Firmware Version\" \"V1.2\"";
+            aMsg.MsgID = 99;
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"Firmware Version\" \"V1.2\"";
             aMsg.Length = aMsg.Content.Trim().Length;
             aArray.Add(aMsg);
 
             aMsg = new DmpCommMessage();
-            aMsg.MsgID = 422;
-            aMsg.Content = mDeviceInfo.DeviceID + " \"CPUIDe\" \"INTEL_IXP_422\"";
+            aMsg.MsgID = 99;
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"CPUIDe\" \"INTEL_IXP_422\"";
             aMsg.Length = aMsg.Content.Trim().Length;
             aArray.Add(aMsg);
 
             aMsg = new DmpCommMessage();
-            aMsg.MsgID = 422;
-            aMsg.Content = mDeviceInfo.DeviceID + " \"System Time\" \"2006-07-04 18:48:49 Pacific Standard Time\"";
+            aMsg.MsgID = 99;
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"System Time\" \"2006-07-04 18:48:49 Pacific Standard Time\"";
             aMsg.Length = aMsg.Content.Trim().Length;
             aArray.Add(aMsg);
 
             aMsg = new DmpCommMessage();
-            aMsg.MsgID = 422;
-            aMsg.Content = mDeviceInfo.DeviceID + " \"RTC Time\" \"2006-07-04 18:49:09\"";
+            aMsg.MsgID = 99;
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"RTC Time\" \"2006-07-04 18:49:09\"";
             aMsg.Length = aMsg.Content.Trim().Length;
             aArray.Add(aMsg);
 
             aMsg = new DmpCommMessage();
-            aMsg.MsgID = 422;
-            aMsg.Content = mDeviceInfo.DeviceID + " \"RAM Memory(K)\" \"16234/16880\"";
+            aMsg.MsgID = 99;
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"RAM Memory(K)\" \"16234/16880\"";
             aMsg.Length = aMsg.Content.Trim().Length;
             aArray.Add(aMsg);
 
             aMsg = new DmpCommMessage();
-            aMsg.MsgID = 422;
-            aMsg.Content = mDeviceInfo.DeviceID + " \"RAM Disk(K)\" \"15555/16456\"";
+            aMsg.MsgID = 99;
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"RAM Disk(K)\" \"15555/16456\"";
             aMsg.Length = aMsg.Content.Trim().Length;
             aArray.Add(aMsg);
 
             aMsg = new DmpCommMessage();
-            aMsg.MsgID = 422;
-            aMsg.Content = mDeviceInfo.DeviceID + " \"Flash Disk(K)\" \"7834/8000\"";
+            aMsg.MsgID = 99;
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"Flash Disk(K)\" \"7834/8000\"";
             aMsg.Length = aMsg.Content.Trim().Length;
             aArray.Add(aMsg);
 
             aMsg = new DmpCommMessage();
-            aMsg.MsgID = 426;
-            aMsg.Length = aMsg.Content.Trim().Length;
-            aMsg.Content = mDeviceInfo.DeviceID;
+            aMsg.MsgID = 99;
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 426";
             aArray.Add(aMsg);
         }
 
@@ -178,6 +181,7 @@ namespace SELMERIA.Systems.DMP.Comm
             GenerateDeviceMsgAndStore(211, "22 \"File Manager\"", aArray);
             GenerateDeviceMsgAndStore(211, "24 \"Process Manager\"", aArray);
             GenerateDeviceMsgAndStore(211, "1 \"Network Manager\"", aArray);
+            GenerateDeviceMsgAndStore(211, "2 \"Shell\"", aArray);
             GenerateDeviceMsgAndStore(211, "25 \"Serivice Manager\"", aArray);
             GenerateDeviceMsgAndStore(211, "21 \"System Manager\"", aArray);
             GenerateDeviceMsgAndStore(211, "27 \"Time Manager\"", aArray);
@@ -192,13 +196,13 @@ namespace SELMERIA.Systems.DMP.Comm
             foreach (FakeUserGroupElement aUG in mFakeUserGroup)
             {
                 aMsg = new DmpCommMessage();
-                aMsg.MsgID = 249;
-                aMsg.Content = this.DeviceInfo.DeviceID + " \"" + aUG.GroupName + "\"";
+                aMsg.MsgID = 99;
+                aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 249 \"" + aUG.GroupName + "\"";
                 aArray.Add(aMsg);
             }
             aMsg = new DmpCommMessage();
-            aMsg.MsgID = 250;
-            aMsg.Content = this.DeviceInfo.DeviceID;
+            aMsg.MsgID = 99;
+            aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 250";
             aArray.Add(aMsg);
         }
 
@@ -213,8 +217,8 @@ namespace SELMERIA.Systems.DMP.Comm
                     foreach (String aUN in aUG.GetUsersArray())
                     {
                         aMsg = new DmpCommMessage();
-                        aMsg.MsgID = 243;
-                        aMsg.Content = this.DeviceInfo.DeviceID + " \"" + aGname + "\" \"" + aUN + "\"";
+                        aMsg.MsgID = 99;
+                        aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 243 \"" + aGname + "\" \"" + aUN + "\"";
                         aArray.Add(aMsg);
                     }
                     break;
@@ -222,8 +226,8 @@ namespace SELMERIA.Systems.DMP.Comm
 
             }
             aMsg = new DmpCommMessage();
-            aMsg.MsgID = 244;
-            aMsg.Content = this.DeviceInfo.DeviceID;
+            aMsg.MsgID = 99;
+            aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 244";
             aArray.Add(aMsg);
         }
 
@@ -235,8 +239,8 @@ namespace SELMERIA.Systems.DMP.Comm
             mFakeUserGroup.Add(aUsergp);
 
             aMsg = new DmpCommMessage();
-            aMsg.MsgID = 246;
-            aMsg.Content = this.DeviceInfo.DeviceID + " " + aGname;
+            aMsg.MsgID = 99;
+            aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 246 " + aGname;
             aArray.Add(aMsg);
 
         }
@@ -253,8 +257,8 @@ namespace SELMERIA.Systems.DMP.Comm
                     {
                         mFakeUserGroup.Remove(aUG);
                         aMsg = new DmpCommMessage();
-                        aMsg.MsgID = 247;
-                        aMsg.Content = this.DeviceInfo.DeviceID + " " + aGname;
+                        aMsg.MsgID = 99;
+                        aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 247 " + aGname;
                         aArray.Add(aMsg);
                         return;
 
@@ -262,8 +266,8 @@ namespace SELMERIA.Systems.DMP.Comm
                     else
                     {
                         aMsg = new DmpCommMessage();
-                        aMsg.MsgID = 100;
-                        aMsg.Content = this.DeviceInfo.DeviceID + " \"Cannot delete non-empty group:" + aGname + "\"";
+                        aMsg.MsgID = 99;
+                        aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 100 \"Cannot delete non-empty group:" + aGname + "\"";
                         aArray.Add(aMsg);
                         return;
 
@@ -273,8 +277,8 @@ namespace SELMERIA.Systems.DMP.Comm
 
             }//end for
             aMsg = new DmpCommMessage();
-            aMsg.MsgID = 100;
-            aMsg.Content = this.DeviceInfo.DeviceID + " \"Group (" + aGname + ") does not exist. \"";
+            aMsg.MsgID = 99;
+            aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 100 \"Group (" + aGname + ") does not exist. \"";
             aArray.Add(aMsg);
 
         }
@@ -290,22 +294,23 @@ namespace SELMERIA.Systems.DMP.Comm
                 }
             }
             aMsg = new DmpCommMessage();
-            aMsg.MsgID = 240;
-            aMsg.Content = this.DeviceInfo.DeviceID + " " + aUname + " " + aGname;
+            aMsg.MsgID = 99;
+            aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 240 " + aUname + " " + aGname;
             aArray.Add(aMsg);
         }
 
-        public void DeleteUser(String aUname, ArrayList aArray)
+        public void DeleteUser(String aUname, String aGname, ArrayList aArray)
         {
             DmpCommMessage aMsg = null;
             foreach (FakeUserGroupElement aUG in mFakeUserGroup)
             {
-                aUG.DeleteUser(aUname);
+                if (aUG.GroupName.Equals(aGname))
+                    aUG.DeleteUser(aUname);
 
             }
             aMsg = new DmpCommMessage();
-            aMsg.MsgID = 241;
-            aMsg.Content = this.DeviceInfo.DeviceID + " " + aUname;
+            aMsg.MsgID = 99;
+            aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 241 " + aUname;
             aArray.Add(aMsg);
 
         }
@@ -324,18 +329,208 @@ namespace SELMERIA.Systems.DMP.Comm
             if (aOk)
             {
                 aMsg = new DmpCommMessage();
-                aMsg.MsgID = 251;
-                aMsg.Content = this.DeviceInfo.DeviceID + " " + aUname;
+                aMsg.MsgID = 99;
+                aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 251 " + aUname;
                 aArray.Add(aMsg);
             }
             else
             {
                 aMsg = new DmpCommMessage();
-                aMsg.MsgID = 100;
-                aMsg.Content = this.DeviceInfo.DeviceID + " \"Failed to change password for user:" + aUname + "\"";
+                aMsg.MsgID = 99;
+                aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 100 \"Failed to change password for user:" + aUname + "\"";
                 aArray.Add(aMsg);
             }
         }
+        /// <summary>
+        /// This machine's adapters that have an IPv4 address (502), then 503 with no advanced
+        /// attributes: DNS servers are kept per adapter.
+        /// </summary>
+        public void GetAdapterNames(ArrayList aArray)
+        {
+            foreach (NetworkInterface aNic in NetworkInterface.GetAllNetworkInterfaces())
+            {
+                if (GetIPv4Address(aNic) != null)
+                    GenerateDeviceMsgAndStore(502, aNic.Id + " \"" + aNic.Name + "\"", aArray);
+            }
+            GenerateDeviceMsgAndStore(503, "0", aArray);
+        }
+
+        public void GetAdapterInfo(String aAdapterID, ArrayList aArray)
+        {
+            foreach (NetworkInterface aNic in NetworkInterface.GetAllNetworkInterfaces())
+            {
+                if (aNic.Id == aAdapterID)
+                {
+                    string[] aSetting = GetAdapterSetting(aNic);
+                    GenerateDeviceMsgAndStore(505, aNic.Id + " \"" + aNic.Name + "\" \"" + aSetting[0] + "\" \""
+                        + aSetting[1] + "\" \"" + aSetting[2] + "\" " + aSetting[3], aArray);
+                    return;
+                }
+            }
+            GenerateDeviceMsgAndStore(100, "\"Adapter (" + aAdapterID + ") does not exist.\"", aArray);
+        }
+
+        /// <summary>
+        /// Keeps the new settings and answers them as the network comes back (505). With DHCP the
+        /// adapter keeps the addresses it has.
+        /// </summary>
+        public void SetAdapterInfo(String aAdapterID, String aAddr, String aMask, String aGateway, String aDhcp, ArrayList aArray)
+        {
+            foreach (NetworkInterface aNic in NetworkInterface.GetAllNetworkInterfaces())
+            {
+                if (aNic.Id == aAdapterID)
+                {
+                    string[] aSetting = GetAdapterSetting(aNic);
+                    if (aDhcp != "1")
+                        aSetting = new string[] { aAddr, aMask, aGateway, aDhcp };
+                    aSetting[3] = aDhcp;
+                    mAdapterSettings[aAdapterID] = aSetting;
+                }
+            }
+            GetAdapterInfo(aAdapterID, aArray);
+        }
+
+        /// <summary>
+        /// The network is back: the first adapter's settings (505).
+        /// </summary>
+        public void RestartNetwork(ArrayList aArray)
+        {
+            foreach (NetworkInterface aNic in NetworkInterface.GetAllNetworkInterfaces())
+            {
+                if (GetIPv4Address(aNic) != null)
+                {
+                    GetAdapterInfo(aNic.Id, aArray);
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The adapter's DNS servers as one space-separated token (511): those set by 512, else
+        /// this machine's.
+        /// </summary>
+        public void GetDnsList(String aAdapterName, ArrayList aArray)
+        {
+            string aDnsList;
+            if (!mDnsLists.TryGetValue(aAdapterName, out aDnsList))
+            {
+                aDnsList = "";
+                foreach (NetworkInterface aNic in NetworkInterface.GetAllNetworkInterfaces())
+                {
+                    if (aNic.Name != aAdapterName)
+                        continue;
+                    foreach (IPAddress aDns in aNic.GetIPProperties().DnsAddresses)
+                    {
+                        if (aDns.AddressFamily == AddressFamily.InterNetwork)
+                            aDnsList = (aDnsList + " " + aDns).Trim();
+                    }
+                }
+            }
+            GenerateDeviceMsgAndStore(511, "\"" + aAdapterName + "\" \"" + aDnsList + "\"", aArray);
+        }
+
+        public void SetDnsList(String aAdapterName, String aDnsList, ArrayList aArray)
+        {
+            mDnsLists[aAdapterName] = aDnsList;
+            GenerateDeviceMsgAndStore(512, "\"" + aAdapterName + "\" \"" + aDnsList + "\"", aArray);
+        }
+
+        /// <summary>
+        /// One 542 a port: id, name, then operation mode, baud rate, data bits, parity, stop bits,
+        /// flow control, DTR and RTS, as set by 544 or the defaults.
+        /// </summary>
+        public void GetSerialPorts(ArrayList aArray)
+        {
+            for (int i = 0; i < mSerialPortNames.Length; i++)
+            {
+                string aSetting;
+                if (!mSerialSettings.TryGetValue("" + (i + 1), out aSetting))
+                    aSetting = "0 9600 8 0 1 0 1 1";
+                GenerateDeviceMsgAndStore(542, (i + 1) + " \"" + mSerialPortNames[i] + "\" " + aSetting, aArray);
+            }
+            GenerateDeviceMsgAndStore(543, "", aArray);
+        }
+
+        public void SetSerialPort(String aPortID, String aSetting, ArrayList aArray)
+        {
+            mSerialSettings[aPortID] = aSetting;
+            GenerateDeviceMsgAndStore(544, aPortID, aArray);
+        }
+
+        /// <summary>
+        /// Runs the command on this machine in the device's working directory and answers its
+        /// output (371) and the working directory after it (377), which the shell prints last.
+        /// </summary>
+        public void ExecShellCmd(String aCmd, ArrayList aArray)
+        {
+            bool aUnix = Environment.OSVersion.Platform == PlatformID.Unix;
+            System.Diagnostics.ProcessStartInfo aInfo = new System.Diagnostics.ProcessStartInfo(
+                aUnix ? "/bin/sh" : "cmd.exe", aUnix ? "" : "/c " + aCmd + " & cd");
+            aInfo.UseShellExecute = false;
+            aInfo.CreateNoWindow = true;
+            aInfo.RedirectStandardInput = true;
+            aInfo.RedirectStandardOutput = true;
+            aInfo.RedirectStandardError = true;
+            aInfo.WorkingDirectory = mWorkingDir;
+            System.Diagnostics.Process aProc = System.Diagnostics.Process.Start(aInfo);
+            if (aUnix)
+                aProc.StandardInput.Write(aCmd + "\npwd\n");
+            aProc.StandardInput.Close();
+            System.Threading.Tasks.Task<string> aErr = aProc.StandardError.ReadToEndAsync();
+            string aOut = aProc.StandardOutput.ReadToEnd().TrimEnd();
+            aProc.WaitForExit();
+            int aLast = aOut.LastIndexOf('\n');
+            if (System.IO.Path.IsPathRooted(aOut.Substring(aLast + 1)) && System.IO.Directory.Exists(aOut.Substring(aLast + 1)))
+            {
+                mWorkingDir = aOut.Substring(aLast + 1);
+                aOut = aLast < 0 ? "" : aOut.Substring(0, aLast);
+            }
+            aOut = (aOut + "\n" + aErr.Result.TrimEnd()).Trim('\r', '\n');
+            if (aOut.Length > 0)
+                GenerateDeviceMsgAndStore(371, aOut, aArray);
+            GenerateDeviceMsgAndStore(377, mWorkingDir, aArray);
+        }
+
+        private static UnicastIPAddressInformation GetIPv4Address(NetworkInterface aNic)
+        {
+            foreach (UnicastIPAddressInformation aAddr in aNic.GetIPProperties().UnicastAddresses)
+            {
+                if (aAddr.Address.AddressFamily == AddressFamily.InterNetwork)
+                    return aAddr;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Address, mask, gateway and DHCP (1 or 0): those set by 506, else this machine's.
+        /// </summary>
+        private string[] GetAdapterSetting(NetworkInterface aNic)
+        {
+            string[] aSetting;
+            if (mAdapterSettings.TryGetValue(aNic.Id, out aSetting))
+                return aSetting;
+
+            IPInterfaceProperties aProps = aNic.GetIPProperties();
+            UnicastIPAddressInformation aAddr = GetIPv4Address(aNic);
+            string aGateway = "";
+            foreach (GatewayIPAddressInformation aGw in aProps.GatewayAddresses)
+            {
+                if (aGw.Address.AddressFamily == AddressFamily.InterNetwork)
+                    aGateway = aGw.Address.ToString();
+            }
+            return new string[] { aAddr.Address.ToString(), aAddr.IPv4Mask.ToString(), aGateway,
+                aProps.GetIPv4Properties().IsDhcpEnabled ? "1" : "0" };
+        }
+
+        /// <summary>
+        /// This machine's serial ports; when it has none, COM1 and COM2.
+        /// </summary>
+        private static string[] GetSerialPortNames()
+        {
+            string[] aNames = System.IO.Ports.SerialPort.GetPortNames();
+            return aNames.Length > 0 ? aNames : new string[] { "COM1", "COM2" };
+        }
+
         public void GetProcList(ArrayList aArray)
         {
             using (MxTrace aTrace = new MxTrace())
@@ -344,7 +539,7 @@ namespace SELMERIA.Systems.DMP.Comm
 
                 System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcesses();
 
-                for (int loopCnt = processes.Length - 1; loopCnt > 0; loopCnt--)
+                for (int loopCnt = processes.Length; loopCnt > 0; loopCnt--)
                 {
                     System.Diagnostics.Process proc = processes[loopCnt - 1];
 
@@ -376,16 +571,34 @@ namespace SELMERIA.Systems.DMP.Comm
                 return;
             }
 
-            proc.Kill();
+            try
+            {
+                proc.Kill();
+            }
+            catch (Exception aEx)
+            {
+                GenerateDeviceMsgAndStore(100, aEx.Message, aArray);
+                return;
+            }
             GenerateDeviceMsgAndStore(405, "", aArray);
 
         }
         public void GetServiceList(ArrayList aArray)
         {
-            System.ServiceProcess.ServiceController[] svcs = System.ServiceProcess.ServiceController.GetServices();
+            System.ServiceProcess.ServiceController[] svcs = null;
             String aFlag;
             String aContent;
 
+            try
+            {
+                svcs = System.ServiceProcess.ServiceController.GetServices();
+            }
+            catch (Exception aEx)
+            {
+                // e.g. a machine without a service manager
+                GenerateDeviceMsgAndStore(100, aEx.Message, aArray);
+                return;
+            }
             foreach (System.ServiceProcess.ServiceController svc in svcs)
             {
                 if (svc.Status == System.ServiceProcess.ServiceControllerStatus.Running)
@@ -407,18 +620,38 @@ namespace SELMERIA.Systems.DMP.Comm
         }
         public void SetServiceState(String aPrefix, String aState, ArrayList aArray)
         {
-            System.ServiceProcess.ServiceController[] svcs = System.ServiceProcess.ServiceController.GetServices();
+            System.ServiceProcess.ServiceController[] svcs = null;
 
+            try
+            {
+                svcs = System.ServiceProcess.ServiceController.GetServices();
+            }
+            catch (Exception aEx)
+            {
+                GenerateDeviceMsgAndStore(100, aEx.Message, aArray);
+                return;
+            }
             foreach (System.ServiceProcess.ServiceController svc in svcs)
             {
                 if (svc.ServiceName == aPrefix)
                 {
-                    if (aState == "1")
-                        svc.Start();
-                    else
-                        svc.Stop();
+                    try
+                    {
+                        if (aState == "1")
+                            svc.Start();
+                        else
+                            svc.Stop();
+                    }
+                    catch (Exception aEx)
+                    {
+                        GenerateDeviceMsgAndStore(100, aEx.Message, aArray);
+                        return;
+                    }
+                    GenerateDeviceMsgAndStore(475, "\"" + aPrefix + "\" " + aState, aArray);
+                    return;
                 }
             }
+            GenerateDeviceMsgAndStore(100, "Service:" + aPrefix + " is not there.", aArray);
         }
         private string getValidPath(string aPath)
         {
@@ -435,7 +668,9 @@ namespace SELMERIA.Systems.DMP.Comm
             }
             else
             {
-                aDir = aPath.Substring(1) + @"\";
+                // The first name is the drive, as this machine's "/" in "\/\tmp".
+                string[] aNames = aPath.Substring(1).Split(new char[] { '\\' }, 2);
+                aDir = System.IO.Path.Combine(aNames[0], aNames.Length > 1 ? aNames[1] : "");
             }
 
             return aDir;
@@ -611,14 +846,188 @@ namespace SELMERIA.Systems.DMP.Comm
         }
         public void GetAutoLaunch(ArrayList aArray)
         {
-            GenerateDeviceMsgAndStore(572, "1  \"demoFolder\\demo\\testProgram1.exe\" \"\"", aArray);
-            GenerateDeviceMsgAndStore(572, "1  \"demoFolder\\demo\\testProgram2.exe\" \"arg1\"", aArray);
-            GenerateDeviceMsgAndStore(572, "1  \"demoFolder\\demo\\testProgram3.exe\" \"arg2\"", aArray);
+            foreach (string[] aApp in mAutoLaunchList)
+            {
+                GenerateDeviceMsgAndStore(572, aApp[0] + " \"" + aApp[1] + "\" \"" + aApp[2] + "\"", aArray);
+            }
             GenerateDeviceMsgAndStore(573, "", aArray);
+        }
+
+        /// <summary>
+        /// Sets the order and parameters of the listed program with this path.
+        /// </summary>
+        public void UpdateAutoLaunch(String aOrder, String aPath, String aParam, ArrayList aArray)
+        {
+            foreach (string[] aApp in mAutoLaunchList)
+            {
+                if (aApp[1] == aPath)
+                {
+                    aApp[0] = aOrder;
+                    aApp[2] = aParam;
+                    GenerateDeviceMsgAndStore(575, "", aArray);
+                    return;
+                }
+            }
+            GenerateDeviceMsgAndStore(100, "Program:" + aPath + " is not in the list.", aArray);
+        }
+
+        public void AddAutoLaunch(String aOrder, String aPath, String aParam, ArrayList aArray)
+        {
+            mAutoLaunchList.Add(new string[] { aOrder, aPath, aParam });
+            GenerateDeviceMsgAndStore(575, "", aArray);
+        }
+
+        public void Reboot(ArrayList aArray)
+        {
+            GenerateDeviceMsgAndStore(425, "", aArray);
+        }
+
+        /// <summary>
+        /// This machine's time plus the offset last set, as "year month day hour minute second".
+        /// </summary>
+        public void GetSystemTime(ArrayList aArray)
+        {
+            GenerateDeviceMsgAndStore(431, (DateTime.Now + mTimeOffset).ToString("yyyy M d H m s"), aArray);
+        }
+
+        public void SetSystemTime(ArrayList aTime, ArrayList aArray)
+        {
+            mTimeOffset = ToDateTime(aTime) - DateTime.Now;
+            GetSystemTime(aArray);
+        }
+
+        public void GetRtcTime(ArrayList aArray)
+        {
+            GenerateDeviceMsgAndStore(438, (DateTime.Now + mRtcOffset).ToString("yyyy M d H m s"), aArray);
+        }
+
+        public void SetRtcTime(ArrayList aTime, ArrayList aArray)
+        {
+            mRtcOffset = ToDateTime(aTime) - DateTime.Now;
+            GetRtcTime(aArray);
+        }
+
+        private DateTime ToDateTime(ArrayList aTime)
+        {
+            return new DateTime(Convert.ToInt32(aTime[0]), Convert.ToInt32(aTime[1]), Convert.ToInt32(aTime[2]),
+                                Convert.ToInt32(aTime[3]), Convert.ToInt32(aTime[4]), Convert.ToInt32(aTime[5]));
+        }
+
+        /// <summary>
+        /// The device's time zone first, then one zone of this machine for each other offset; the
+        /// end message names the device's time zone.
+        /// </summary>
+        public void GetTimeZoneList(ArrayList aArray)
+        {
+            ArrayList aBiasList = new ArrayList();
+            aBiasList.Add(mTimeZoneBias);
+            GenerateDeviceMsgAndStore(434, "\"" + mTimeZoneBias + "\" \"" + mTimeZoneName + "\"", aArray);
+            foreach (TimeZoneInfo aZone in TimeZoneInfo.GetSystemTimeZones())
+            {
+                String aBias = GetBiasString(aZone.BaseUtcOffset);
+                if (aBiasList.Contains(aBias))
+                    continue;
+                aBiasList.Add(aBias);
+                GenerateDeviceMsgAndStore(434, "\"" + aBias + "\" \"" + aZone.Id + "\"", aArray);
+            }
+            GenerateDeviceMsgAndStore(435, "\"" + mTimeZoneBias + "\" \"" + mTimeZoneName + "\"", aArray);
+        }
+
+        public void SetTimeZone(String aBias, String aZoneName, ArrayList aArray)
+        {
+            mTimeZoneBias = aBias;
+            mTimeZoneName = aZoneName;
+            GenerateDeviceMsgAndStore(435, "\"" + mTimeZoneBias + "\" \"" + mTimeZoneName + "\"", aArray);
+        }
+
+        /// <summary>
+        /// e.g. "GMT+08:00"
+        /// </summary>
+        private static string GetBiasString(TimeSpan aOffset)
+        {
+            return "GMT" + (aOffset < TimeSpan.Zero ? "-" : "+") + aOffset.Duration().ToString(@"hh\:mm");
+        }
+
+        /// <summary>
+        /// Copies the local file into the device directory and reports this device's upload
+        /// progress (332) from none to all of it. Returns the file size, or -1 after an "FTP
+        /// Failed!" error.
+        /// </summary>
+        public long UploadFile(String aDeviceDir, String aFilename, String aLocalDir, ArrayList aArray)
+        {
+            using (MxTrace aTrace = new MxTrace())
+            {
+                try
+                {
+                    string aLocalFile = System.IO.Path.Combine(aLocalDir, aFilename);
+                    long aSize = new System.IO.FileInfo(aLocalFile).Length;
+                    System.IO.File.Copy(aLocalFile, System.IO.Path.Combine(getValidPath(aDeviceDir), aFilename), true);
+
+                    DmpCommMessage aMsg = new DmpCommMessage();
+                    aMsg.MsgID = 332;
+                    aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 0 0 " + aSize + " 0 \"" + aFilename + "\"";
+                    aArray.Add(aMsg);
+
+                    aMsg = new DmpCommMessage();
+                    aMsg.MsgID = 332;
+                    aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 0 1 " + aSize + " " + aSize + " \"" + aFilename + "\"";
+                    aArray.Add(aMsg);
+                    return aSize;
+                }
+                catch (Exception aEx)
+                {
+                    aTrace.WriteErrorLine("exception:" + aEx.ToString() + "\nexceptoin stack:" + aEx.StackTrace);
+                    GenerateDeviceMsgAndStore(100, "\"FTP Failed!\" \"" + aEx.Message + "\"", aArray);
+                    return -1;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Firmware upgrade request 50: answers 51 with the device directory the firmware file is
+        /// uploaded to (this machine's temporary directory) and the batch ID.
+        /// </summary>
+        public void GetUpfirmTarget(String aUpfirmID, ArrayList aArray)
+        {
+            string aDir = "\\" + System.IO.Path.GetTempPath().TrimEnd('\\', '/');
+            GenerateDeviceMsgAndStore(51, "\"" + aDir + "\" " + aUpfirmID, aArray);
+        }
+
+        /// <summary>
+        /// Firmware upgrade start 52: the device reads the file (53) and answers 54 with "1" if the
+        /// file is there, otherwise "0".
+        /// </summary>
+        public void StartUpfirm(String aPath, ArrayList aArray)
+        {
+            GenerateDeviceMsgAndStore(53, "", aArray);
+            bool aFound = System.IO.File.Exists(getValidPath(aPath));
+            GenerateDeviceMsgAndStore(54, aFound ? "1" : "0", aArray);
         }
 
         private DeviceInfo mDeviceInfo;
         private ArrayList mFakeUserGroup;
+        /// <summary>
+        /// Network settings set by 506, by adapter id.
+        /// </summary>
+        private Dictionary<string, string[]> mAdapterSettings = new Dictionary<string, string[]>();
+        /// <summary>
+        /// DNS servers set by 512, by adapter name.
+        /// </summary>
+        private Dictionary<string, string> mDnsLists = new Dictionary<string, string>();
+        private string[] mSerialPortNames = GetSerialPortNames();
+        /// <summary>
+        /// Serial port settings set by 544, by port id.
+        /// </summary>
+        private Dictionary<string, string> mSerialSettings = new Dictionary<string, string>();
+        private string mWorkingDir = Environment.CurrentDirectory;
+        private ArrayList mAutoLaunchList = new ArrayList(new string[][] {
+            new string[] { "1", "demoFolder\\demo\\testProgram1.exe", "" },
+            new string[] { "1", "demoFolder\\demo\\testProgram2.exe", "arg1" },
+            new string[] { "1", "demoFolder\\demo\\testProgram3.exe", "arg2" } });
+        private TimeSpan mTimeOffset = TimeSpan.Zero;
+        private TimeSpan mRtcOffset = TimeSpan.Zero;
+        private string mTimeZoneBias = GetBiasString(TimeZoneInfo.Local.BaseUtcOffset);
+        private string mTimeZoneName = TimeZoneInfo.Local.Id;
         Shell mShell;
         Folder mRootShell;
        

@@ -15,6 +15,10 @@ namespace SELMERIA.Systems.DMP.Comm
     {
         List<FakeDevice> mFakeDeviceList;
         List<string> mSendMsgList;
+        /// <summary>
+        /// The devices selected by 121 for the next 122 upload.
+        /// </summary>
+        List<FakeDevice> mUploadDeviceList = new List<FakeDevice>();
         RecvMsgHandler mMsgHandler;
 
         public FakeDeviceMngr()
@@ -53,12 +57,14 @@ namespace SELMERIA.Systems.DMP.Comm
                 ArrayList fAl = new ArrayList();
                 FakeDevice fCurFakeDevice = null;
 
-                // Requests are handled one at a time in arrival order; the head is removed only
-                // after its replies are sent, so a request that throws stays at the head.
+                // Requests are handled one at a time in arrival order; the head is removed after
+                // its replies are sent. A request that throws gets no reply and is removed too.
                 while (true)
                 {
                     if (mSendMsgList != null && mSendMsgList.Count > 0)
                     {
+                        try
+                        {
                         int k = 0;
                         ArrayList paramList = DvsMsgUtil.GetParamsArray(mSendMsgList[0]);
                         int fSendMsgType = Convert.ToInt32(paramList[k++]);
@@ -69,7 +75,7 @@ namespace SELMERIA.Systems.DMP.Comm
                             fDID = ((string)paramList[k++]).Trim();
                             fSendMsgType = Convert.ToInt32(paramList[k++]);
                             // Stays null for an unknown device ID, and the device cases below then
-                            // throw on the call.
+                            // throw on the call and get no reply.
                             fCurFakeDevice = GetFakeDeviceByDeviceID(fDID);
                         }
                         
@@ -154,34 +160,64 @@ namespace SELMERIA.Systems.DMP.Comm
                                 fCurFakeDevice.GetGroupList(fAl);
                                 break;
                             case 242: // get user string
-                                // These cases read fixed positions, starting at index 4, rather
-                                // than advancing k, so they assume the type 99 wrapper was
-                                // present.
-                                rMyDispName = ((string)paramList[4]).Trim();
+                                rMyDispName = ((string)paramList[k++]).Trim();
                                 fCurFakeDevice.GetUserList(rMyDispName, fAl);
                                 break;
                             case 246: // add group
-                                rMyDispName = ((string)paramList[4]).Trim();
+                                rMyDispName = ((string)paramList[k++]).Trim();
                                 fCurFakeDevice.AddGroup(rMyDispName, fAl);
                                 break;
                             case 247: // del group
-                                rMyDispName = ((string)paramList[4]).Trim();
+                                rMyDispName = ((string)paramList[k++]).Trim();
                                 fCurFakeDevice.DeleteGroup(rMyDispName, fAl);
                                 break;
                             case 240: // add user
-                                string rVal1 = ((string)paramList[4]).Trim(); // user name
-                                rMyDispName = ((string)paramList[5]).Trim(); // group name
+                                string rVal1 = ((string)paramList[k++]).Trim(); // user name
+                                rMyDispName = ((string)paramList[k++]).Trim(); // group name
                                 fCurFakeDevice.AddUser(rVal1, rMyDispName, fAl);
                                 break;
                             case 241: // del user
-                                string rVal2 = ((string)paramList[4]).Trim(); // user name
-                                fCurFakeDevice.DeleteUser(rVal2, fAl);
+                                string rVal2 = ((string)paramList[k++]).Trim(); // user name
+                                rMyDispName = ((string)paramList[k++]).Trim(); // group name
+                                fCurFakeDevice.DeleteUser(rVal2, rMyDispName, fAl);
                                 break;
                             case 251: // change user pwd
-                                string rAccName = ((string)paramList[4]).Trim();
-                                string rOldPwd = ((string)paramList[5]).Trim();
-                                string rNewPwd = ((string)paramList[6]).Trim();
+                                string rAccName = ((string)paramList[k++]).Trim();
+                                string rOldPwd = ((string)paramList[k++]).Trim();
+                                string rNewPwd = ((string)paramList[k++]).Trim();
                                 fCurFakeDevice.ChangeUserPwd(rAccName, rOldPwd, rNewPwd, fAl);
+                                break;
+                            case 501: // network adapter names
+                                fCurFakeDevice.GetAdapterNames(fAl);
+                                break;
+                            case 504: // one adapter's settings
+                                fCurFakeDevice.GetAdapterInfo(((string)paramList[k++]).Trim(), fAl);
+                                break;
+                            case 506: // set an adapter's settings: id, name, address, mask, gateway, DHCP
+                                rVal1 = ((string)paramList[k++]).Trim();
+                                k++;
+                                fCurFakeDevice.SetAdapterInfo(rVal1, (string)paramList[k++], (string)paramList[k++],
+                                    (string)paramList[k++], ((string)paramList[k++]).Trim(), fAl);
+                                break;
+                            case 500: // restart the network
+                                fCurFakeDevice.RestartNetwork(fAl);
+                                break;
+                            case 510: // an adapter's DNS servers
+                                fCurFakeDevice.GetDnsList(((string)paramList[k++]).Trim(), fAl);
+                                break;
+                            case 512: // set an adapter's DNS servers
+                                rVal1 = ((string)paramList[k++]).Trim();
+                                fCurFakeDevice.SetDnsList(rVal1, ((string)paramList[k++]).Trim(), fAl);
+                                break;
+                            case 541: // serial ports
+                                fCurFakeDevice.GetSerialPorts(fAl);
+                                break;
+                            case 544: // set a serial port: id, then the eight settings as 542 gives them
+                                rVal1 = ((string)paramList[k++]).Trim();
+                                fCurFakeDevice.SetSerialPort(rVal1, String.Join(" ", paramList.GetRange(k, 8).ToArray()), fAl);
+                                break;
+                            case 370: // shell command: the rest of the request, as typed
+                                fCurFakeDevice.ExecShellCmd((string)DvsMsgUtil.GetParamsArray(mSendMsgList[0], k + 1)[k], fAl);
                                 break;
                             case 401:
                                 fCurFakeDevice.GetProcList(fAl);
@@ -222,9 +258,78 @@ namespace SELMERIA.Systems.DMP.Comm
                             case 571:
                                 fCurFakeDevice.GetAutoLaunch(fAl);
                                 break;
+                            case 574: // update: order "path" "parameters"
+                            case 576: // add: order "path" "parameters"
+                                rVal1 = ((string)paramList[k++]).Trim();
+                                rVal2 = ((string)paramList[k++]).Trim();
+                                string rParam = ((string)paramList[k++]).Trim();
+                                if (fSendMsgType == 574)
+                                    fCurFakeDevice.UpdateAutoLaunch(rVal1, rVal2, rParam, fAl);
+                                else
+                                    fCurFakeDevice.AddAutoLaunch(rVal1, rVal2, rParam, fAl);
+                                break;
+                            case 424: // reboot
+                                fCurFakeDevice.Reboot(fAl);
+                                break;
+                            case 430: // system time
+                                fCurFakeDevice.GetSystemTime(fAl);
+                                break;
+                            case 432: // set system time: year month day hour minute second
+                                fCurFakeDevice.SetSystemTime(paramList.GetRange(k, 6), fAl);
+                                break;
+                            case 433: // time zones
+                                fCurFakeDevice.GetTimeZoneList(fAl);
+                                break;
+                            case 436: // set time zone: "bias" "name"
+                                rVal1 = ((string)paramList[k++]).Trim();
+                                rVal2 = ((string)paramList[k++]).Trim();
+                                fCurFakeDevice.SetTimeZone(rVal1, rVal2, fAl);
+                                break;
+                            case 437: // RTC time
+                                fCurFakeDevice.GetRtcTime(fAl);
+                                break;
+                            case 439: // set RTC time: year month day hour minute second
+                                fCurFakeDevice.SetRtcTime(paramList.GetRange(k, 6), fAl);
+                                break;
+                            case 121: // upload: one more target device
+                                mUploadDeviceList.Add(GetFakeDeviceByDeviceID(((string)paramList[k++]).Trim()));
+                                break;
+                            case 122: // upload: the file goes to each selected device's directory
+                                string rDeviceDir = ((string)paramList[k++]).Trim();
+                                string rFilename = ((string)paramList[k++]).Trim();
+                                string rLocalDir = ((string)paramList[k++]).Trim();
+                                string rPurpose = ((string)paramList[k++]).Trim();
+                                long rSize = -1;
+                                long rSent = 0;
+                                foreach (FakeDevice fd in mUploadDeviceList)
+                                {
+                                    rSize = fd.UploadFile(rDeviceDir, rFilename, rLocalDir, fAl);
+                                    if (rSize < 0)
+                                        break;
+                                    // 122 is the progress of the whole upload, for the shared window.
+                                    rSent += rSize;
+                                    MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_MXFTP_UPLOAD_MULTI_END, "\"" + fd.DeviceInfo.DeviceID + "\" 0 1 "
+                                        + (rSize * mUploadDeviceList.Count) + " " + rSent + " \"" + rFilename + "\"", fAl);
+                                }
+                                mUploadDeviceList.Clear();
+                                if (rSize >= 0)
+                                    MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_MXFTP_UPLOAD_ALL_COMPLETE, "\"" + rFilename + "\" \"" + rPurpose + "\"", fAl);
+                                break;
+                            case 50: // firmware upgrade: where the file goes
+                                fCurFakeDevice.GetUpfirmTarget(((string)paramList[k++]).Trim(), fAl);
+                                break;
+                            case 52: // firmware upgrade: read the uploaded file
+                                fCurFakeDevice.StartUpfirm(((string)paramList[k++]).Trim(), fAl);
+                                break;
                             default:
                                 break;
                         } // end switch
+                        }
+                        catch (Exception ex)
+                        {
+                            t.WriteErrorLine("exception:" + ex.ToString() + "\nexceptoin stack:" + ex.StackTrace);
+                            fAl.Clear();
+                        }
 
                         // fAl is shared across iterations, so it is cleared after every send to
                         // keep replies from one request out of the next.

@@ -40,9 +40,8 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 			DeviceID  = (string)strAry[0];
 			ExecOrder = (string)strAry[1];
 			AppPath   = (string)strAry[2];
-			// Drops the first character of the parameter token, which is the leading space shown
-			// in the comment below. An empty token throws.
-			Param     = ((string)strAry[3]).Substring(1);
+			// The parameter token is the rest of the reply, quoted ("" when there are none).
+			Param     = ((string)strAry[3]).Trim('"');
 		}
 		
 		public AutoLaunchElement(ArrayList strAry)
@@ -52,7 +51,6 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		
 		public AutoLaunchElement(DeviceAppMsgObj aRecvMsg)
 		{
-			//Params is appended by a " "
 			init(DvsMsgUtil.GetParamsArray(aRecvMsg.DeviceID + " " + aRecvMsg.Content,4));
 		}
 		
@@ -61,10 +59,6 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 			init(DvsMsgUtil.GetParamsArray(aMsg));
 		}
 		
-		/// <summary>
-		/// Param is written without its leading space, so a round trip through the string
-		/// constructor loses its first character.
-		/// </summary>
 		public string ToMsgString()
 		{
 			return (DeviceID + " " + 

@@ -687,8 +687,8 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         } // InitializeComponent
 
         /// <summary>
-        /// Asks for a local file and splits it at the last backslash, e.g. "C:\fw\a.bin" becomes
-        /// filename "a.bin" and dirname "C:\fw". When aAskTarget is set, it also asks for the
+        /// Asks for a local file and splits it at the last directory separator, e.g. "C:\fw\a.bin"
+        /// becomes filename "a.bin" and dirname "C:\fw". When aAskTarget is set, it also asks for the
         /// device directory, defaulting to "\". Returns false if either dialog is cancelled.
         /// </summary>
         bool askAndGetUploadFilename(string aTitle, ref string filename, ref string dirname, ref string devicedir, bool aAskTarget)
@@ -700,7 +700,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 
             // get file information:
             string strTitle = openFileDialog1.FileName;
-            int idx1 = strTitle.LastIndexOf('\\');
+            int idx1 = strTitle.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             filename = strTitle.Substring(idx1 + 1);
             dirname = strTitle.Substring(0, idx1);
 

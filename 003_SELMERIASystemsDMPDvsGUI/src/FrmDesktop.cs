@@ -106,17 +106,35 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 
         /// <summary>
         /// The function form's class, DLL and title come from the config by FuncID. A form already
-        /// created is shown again. A new one registers its handlers, is shown and reloaded; one
-        /// that cannot be created is reported and null is returned.
+        /// created, and not disposed (as the shell is when closed), is shown again. A new one
+        /// registers its handlers, is shown and reloaded; one that cannot be created is reported
+        /// and null is returned.
         /// </summary>
         public Form CreateOrRecallFuncForm(int aFuncID)
         {
             Form funcForm = null;
-            if (mFuncFormList.TryGetValue(aFuncID, out funcForm))
+            if (mFuncFormList.TryGetValue(aFuncID, out funcForm) && !funcForm.IsDisposed)
             {
                 funcForm.Show();
                 funcForm.Activate();
                 return funcForm;
+            }
+
+            if ((int)DvsFunctionID.FID_SHELL == aFuncID)
+            {
+                // The shell has its own constructor and registers its handlers when shown.
+                FrmShell shell = new FrmShell(false, mDeviceAgent);
+                // A closed shell is disposed: its handlers go with it, so that the replies reach
+                // the next one.
+                shell.FormClosed += delegate
+                {
+                    foreach (FrmMsgAppCmds key in new FrmMsgAppCmds[] { FrmMsgAppCmds.CONSOLE_RESULT_DLG_INFO, FrmMsgAppCmds.CURRENT_DEVICE_PATH_INFO })
+                        mDeviceAgent.DeviceAppManager.UnregisterHandlers(mDeviceAgent.DeviceInfo.DeviceID, "" + (int)key, shell, shell.CmdExecHandler);
+                };
+                shell.Show(this);
+                shell.Reload();
+                mFuncFormList[aFuncID] = shell;
+                return shell;
             }
 
             string funcID = "" + aFuncID;

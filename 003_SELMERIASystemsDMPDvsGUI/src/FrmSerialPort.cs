@@ -992,8 +992,8 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         {
             TabPage tmpPage = tbcSerial.SelectedTab;
             // Before the first load, or when the device reports no ports, there is no tab, and
-            // Resize can still call this.
-            if (tmpPage == null) return;
+            // Resize can still call this. A tab being added (Mono selects it) has no controls yet.
+            if (tmpPage == null || tmpPage.Controls["grbOption"] == null) return;
 
             tbcSerial.SuspendLayout();
             tmpPage.SuspendLayout();

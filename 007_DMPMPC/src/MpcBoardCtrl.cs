@@ -1535,6 +1535,10 @@ namespace DMP.MPC
         /// <param name="e">EventArgs</param>
         private void portCtrl_Click(object sender, EventArgs e)
         {
+            // A right-click only opens the port's context menu (changing the selection there
+            // recreates the port's handle under Mono, and the menu is lost).
+            if (e is MouseEventArgs && ((MouseEventArgs)e).Button == MouseButtons.Right)
+                return;
             // Restores the previous selection's real status before the new ctrl is marked
             // Selected.
             if (mLastSelectedCtrl != null)

@@ -240,7 +240,9 @@ namespace SELMERIA.Systems.Util
         /// <summary>
         /// Gives aCopy the template's name, look, text and position: its Name and every property
         /// the designer would store for it, except Visible (read from a template it depends on the
-        /// parent) and contents such as child controls or list items, which the callers add.
+        /// parent), contents such as child controls or list items, which the callers add, and
+        /// values the copy already has (Mono's TabPage.ImageKey setter throws inside a TabControl
+        /// without an ImageList, even for the null it holds).
         /// </summary>
         public static void CopyFormControls(Control aTemplate, Control aCopy)
         {
@@ -249,7 +251,8 @@ namespace SELMERIA.Systems.Util
             {
                 if (lProperty.IsReadOnly || lProperty.Name == "Visible" || lProperty.Name == "Name" ||
                     lProperty.SerializationVisibility != DesignerSerializationVisibility.Visible ||
-                    !lProperty.ShouldSerializeValue(aTemplate))
+                    !lProperty.ShouldSerializeValue(aTemplate) ||
+                    Equals(lProperty.GetValue(aTemplate), lProperty.GetValue(aCopy)))
                 {
                     continue;
                 }

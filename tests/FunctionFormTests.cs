@@ -1,0 +1,244 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SELMERIA.Systems.DMP.Tests
+{
+    /// <summary>
+    /// The desktop's System, File manager, Processes, Services, Clock and Auto launch forms over the
+    /// simulated devices, which report this machine.
+    /// </summary>
+    public class FunctionFormTests
+    {
+        static Form Open(Form aDesktop, int aFuncID)
+        {
+            return (Form)aDesktop.GetType().GetMethod("CreateOrRecallFuncForm").Invoke(aDesktop, new object[] { aFuncID });
+        }
+
+        static T Get<T>(Form aForm, string aName) where T : Control
+        {
+            return (T)aForm.Controls.Find(aName, true)[0];
+        }
+
+        /// <summary>
+        /// Waits until the button is enabled again (the form's answer arrived), then clicks it.
+        /// </summary>
+        static void Click(Form aForm, string aButton)
+        {
+            Button lButton = Get<Button>(aForm, aButton);
+            MainWindow.Assert(() => lButton.Enabled, aButton, 30000);
+            lButton.PerformClick();
+        }
+
+        static ListViewItem Item(Form aForm, string aList, string aText)
+        {
+            foreach (ListViewItem lItem in Get<ListView>(aForm, aList).Items)
+                if (lItem.Text == aText)
+                    return lItem;
+            return null;
+        }
+
+        [Fact]
+        public void SystemInfoListedAndRebootRemovesTheDevice()
+        {
+            using (MainWindow lMain = new MainWindow())
+            using (Timer lYes = new Timer { Interval = 50 })
+            using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
+            {
+                Form lForm = Open(lDesktop, 21);
+                MainWindow.Assert(() => Get<Button>(lForm, "btnReboot").Enabled, "system information");
+                Assert.Equal(7, Get<ListView>(lForm, "lvwSysInfo").Items.Count);
+                Assert.Equal("V1.2", Item(lForm, "lvwSysInfo", "Firmware Version").SubItems[1].Text);
+
+                // The reboot is confirmed with Yes, and the closed desktop's notice with OK.
+                lYes.Tick += delegate
+                {
+                    foreach (Form lBox in Application.OpenForms)
+                        if (lBox.GetType().Name.Contains("MessageBox"))
+                            foreach (Control lButton in lBox.Controls)
+                                if (lButton is Button && (lButton.Text.Replace("&", "") == "Yes" || lButton.Text == "OK"))
+                                {
+                                    ((Button)lButton).PerformClick();
+                                    return;
+                                }
+                };
+                lYes.Start();
+                Click(lForm, "btnReboot");
+                MainWindow.Assert(() => !lDesktop.Visible && lMain.Group("MNGR").Nodes.Count == 2, "device removed");
+            }
+        }
+
+        [Fact]
+        public void FileManagerMakesRenamesAndRemovesInATempDir()
+        {
+            string lDir = Path.Combine(Path.GetTempPath(), "dmp-fm-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Directory.CreateDirectory(lDir);
+            File.WriteAllText(Path.Combine(lDir, "a.txt"), "a");
+            try
+            {
+                using (MainWindow lMain = new MainWindow())
+                using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
+                {
+                    Form lForm = Open(lDesktop, 22);
+                    // The device's root lists this machine's drive "/".
+                    MainWindow.Assert(() => Item(lForm, "lvwFiles", "/") != null, "drives");
+                    Get<TextBox>(lForm, "txtPath").Text = "\\/" + lDir.Replace('/', '\\');
+                    Click(lForm, "btnGo");
+                    MainWindow.Assert(() => Item(lForm, "lvwFiles", "a.txt") != null, "directory listed");
+
+                    Get<TextBox>(lForm, "txtName").Text = "sub";
+                    Click(lForm, "btnMkdir");
+                    MainWindow.Assert(() => Item(lForm, "lvwFiles", "sub") != null, "made");
+                    Item(lForm, "lvwFiles", "sub").Selected = true;
+                    Get<TextBox>(lForm, "txtName").Text = "sub2";
+                    Click(lForm, "btnRename");
+                    MainWindow.Assert(() => Item(lForm, "lvwFiles", "sub2") != null, "renamed");
+                    Assert.True(Directory.Exists(Path.Combine(lDir, "sub2")));
+
+                    Item(lForm, "lvwFiles", "sub2").Selected = true;
+                    Click(lForm, "btnDelete");
+                    MainWindow.Assert(() => Item(lForm, "lvwFiles", "sub2") == null && Item(lForm, "lvwFiles", "a.txt") != null, "removed");
+                    Item(lForm, "lvwFiles", "a.txt").Selected = true;
+                    Click(lForm, "btnDelete");
+                    MainWindow.Assert(() => Item(lForm, "lvwFiles", "a.txt") == null && Get<Button>(lForm, "btnDelete").Enabled, "deleted");
+                    Assert.Empty(Directory.GetFileSystemEntries(lDir));
+                }
+            }
+            finally
+            {
+                Directory.Delete(lDir, true);
+            }
+        }
+
+        [Fact]
+        public void ProcessListedAndKilled()
+        {
+            Process lSleep = Process.Start("sleep", "60");
+            try
+            {
+                using (MainWindow lMain = new MainWindow())
+                using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
+                {
+                    Form lForm = Open(lDesktop, 24);
+                    Func<ListViewItem> lItem = () => Item(lForm, "lvwProcs", "" + lSleep.Id);
+                    MainWindow.Assert(() => lItem() != null, "process listed", 60000);
+                    Assert.Equal("sleep", lItem().SubItems[1].Text);
+                    lItem().Selected = true;
+                    Click(lForm, "btnKill");
+                    MainWindow.Assert(() => lSleep.HasExited && Get<Button>(lForm, "btnKill").Enabled && lItem() == null,
+                        "killed and listed again", 60000);
+                }
+            }
+            finally
+            {
+                if (!lSleep.HasExited)
+                    lSleep.Kill();
+            }
+        }
+
+        /// <summary>
+        /// Mono has no service manager, so the device answers the list with an error, which is
+        /// shown, and the form stays usable.
+        /// </summary>
+        [Fact]
+        public void ServiceListErrorShownAndFormUsable()
+        {
+            using (MainWindow lMain = new MainWindow())
+            using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
+            {
+                Form lForm = Open(lDesktop, 25);
+                using (MainWindow.Dialogs lDialogs = new MainWindow.Dialogs())
+                {
+                    MainWindow.Assert(() => lDialogs.MessageBoxes == 1 && Get<Button>(lForm, "btnRefresh").Enabled, "error");
+                    Assert.Empty(Get<ListView>(lForm, "lvwServices").Items);
+                    DataGridView lLog = lMain.Find<DataGridView>("dgvLogViewer");
+                    Assert.Contains("not implemented", (string)lLog.Rows[0].Cells[lLog.Columns.Count - 1].Value);
+                }
+            }
+        }
+
+        [Fact]
+        public void ClockReadAndSetKeptByTheDevice()
+        {
+            using (MainWindow lMain = new MainWindow())
+            using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
+            {
+                Form lForm = Open(lDesktop, 27);
+                DateTimePicker lTime = Get<DateTimePicker>(lForm, "dtpSystemTime");
+                DateTimePicker lRtc = Get<DateTimePicker>(lForm, "dtpRtc");
+                ComboBox lZones = Get<ComboBox>(lForm, "cboTimeZone");
+                // The RTC time is the last answer.
+                MainWindow.Assert(() => lZones.SelectedIndex == 0 && lZones.Items.Count > 1 && Get<Label>(lForm, "lblStatus").Text == "Done.", "clock");
+                Assert.True(Math.Abs((lTime.Value - DateTime.Now).TotalMinutes) < 1);
+
+                lTime.Value = new DateTime(2030, 1, 2, 3, 4, 5);
+                Click(lForm, "btnSetTime");
+                lRtc.Value = new DateTime(2031, 1, 2, 3, 4, 5);
+                Click(lForm, "btnSetRtc");
+                lZones.SelectedIndex = 1;
+                string lZone = lZones.Text;
+                Click(lForm, "btnSetZone");
+
+                Click(lForm, "btnRefresh");
+                lTime.Value = lRtc.Value = DateTime.Now;
+                MainWindow.Assert(() => lTime.Value.Year == 2030 && lRtc.Value.Year == 2031 && lZones.Text == lZone, "kept");
+            }
+        }
+
+        [Fact]
+        public void AutoLaunchListedAddedAndUpdated()
+        {
+            using (MainWindow lMain = new MainWindow())
+            using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
+            {
+                Form lForm = Open(lDesktop, 29);
+                ListView lApps = Get<ListView>(lForm, "lvwApps");
+                MainWindow.Assert(() => lApps.Items.Count == 3, "list");
+                Assert.Equal("arg1", lApps.Items[1].SubItems[2].Text);
+
+                Get<TextBox>(lForm, "txtOrder").Text = "2";
+                Get<TextBox>(lForm, "txtAppPath").Text = "bin\\new.exe";
+                Get<TextBox>(lForm, "txtParam").Text = "-a b";
+                Click(lForm, "btnAdd");
+                MainWindow.Assert(() => lApps.Items.Count == 4 && lApps.Items[3].SubItems[1].Text == "bin\\new.exe", "added");
+
+                lApps.Items[3].Selected = true;
+                Get<TextBox>(lForm, "txtOrder").Text = "0";
+                Get<TextBox>(lForm, "txtParam").Text = "-c";
+                Click(lForm, "btnUpdate");
+                MainWindow.Assert(() => lApps.Items[0].SubItems[1].Text == "bin\\new.exe" && lApps.Items[0].SubItems[2].Text == "-c", "updated");
+            }
+        }
+
+        /// <summary>
+        /// A name with a path separator, an order that is not a number and a time zone not in the
+        /// device's list are refused without a request.
+        /// </summary>
+        [Fact]
+        public void BadInputRefusedWithoutRequest()
+        {
+            using (MainWindow lMain = new MainWindow())
+            using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
+            {
+                Form lFiles = Open(lDesktop, 22);
+                Form lApps = Open(lDesktop, 29);
+                Form lClock = Open(lDesktop, 27);
+                MainWindow.Assert(() => Get<Button>(lClock, "btnSetRtc").Enabled && Get<ListView>(lApps, "lvwApps").Items.Count == 3, "forms");
+                using (MainWindow.Dialogs lDialogs = new MainWindow.Dialogs())
+                {
+                    Get<TextBox>(lFiles, "txtName").Text = "a\\b";
+                    Click(lFiles, "btnMkdir");
+                    Get<TextBox>(lApps, "txtOrder").Text = "first";
+                    Get<TextBox>(lApps, "txtAppPath").Text = "x.exe";
+                    Click(lApps, "btnAdd");
+                    Get<ComboBox>(lClock, "cboTimeZone").Text = "(GMT+01:00) Nowhere";
+                    Click(lClock, "btnSetZone");
+                    MainWindow.Assert(() => lDialogs.MessageBoxes == 3, "refused");
+                    Assert.True(Get<Button>(lFiles, "btnMkdir").Enabled && Get<Button>(lApps, "btnAdd").Enabled && Get<Button>(lClock, "btnSetZone").Enabled);
+                }
+            }
+        }
+    }
+}
