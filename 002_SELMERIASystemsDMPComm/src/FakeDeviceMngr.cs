@@ -335,7 +335,7 @@ namespace SELMERIA.Systems.DMP.Comm
                         // keep replies from one request out of the next.
                         sendFakeReplyArray(fAl);
                         fAl.Clear();
-                        mSendMsgList.RemoveAt(0);
+                        lock (mSendMsgList) mSendMsgList.RemoveAt(0);
                     }
                     else
                     {
@@ -386,7 +386,7 @@ namespace SELMERIA.Systems.DMP.Comm
             using (MxTrace t = new MxTrace())
             {
                 string s = "" + aSendMsgType + " " + aMsgString;
-                mSendMsgList.Add(s);
+                lock (mSendMsgList) mSendMsgList.Add(s);
             }
 
         }
