@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -139,24 +140,38 @@ namespace SELMERIA.Systems.DMP.Tests
         }
 
         /// <summary>
-        /// Mono has no service manager, so the device answers the list with an error, which is
-        /// shown, and the form stays usable.
+        /// Mono has no service manager: the device lists this machine's "service --status-all" and
+        /// keeps the states set on it without touching this machine's services.
         /// </summary>
         [Fact]
-        public void ServiceListErrorShownAndFormUsable()
+        public void ServicesListedAndStateSetInTheDeviceOnly()
         {
+            Func<string> lStatus = () =>
+            {
+                Process lProc = Process.Start(new ProcessStartInfo("/bin/sh", "-c \"service --status-all 2>&1\"") { UseShellExecute = false, RedirectStandardOutput = true });
+                return lProc.StandardOutput.ReadToEnd();
+            };
+            string lBefore = lStatus();
             using (MainWindow lMain = new MainWindow())
             using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
             {
                 Form lForm = Open(lDesktop, 25);
-                using (MainWindow.Dialogs lDialogs = new MainWindow.Dialogs())
-                {
-                    MainWindow.Assert(() => lDialogs.MessageBoxes == 1 && Get<Button>(lForm, "btnRefresh").Enabled, "error");
-                    Assert.Empty(Get<ListView>(lForm, "lvwServices").Items);
-                    DataGridView lLog = lMain.Find<DataGridView>("dgvLogViewer");
-                    Assert.Contains("not implemented", (string)lLog.Rows[0].Cells[lLog.Columns.Count - 1].Value);
-                }
+                ListView lList = Get<ListView>(lForm, "lvwServices");
+                MainWindow.Assert(() => Get<Button>(lForm, "btnRefresh").Enabled, "services");
+                Assert.Equal(lBefore.Split('\n').Where(l => l.Contains("]")).Select(l => l.Split(']')[1].Trim() + " " +
+                        (l.Contains("[ + ]") ? "Running" : l.Contains("[ - ]") ? "Stopped" : l.Split('[', ']')[1].Trim())).OrderBy(l => l),
+                    lList.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[2].Text).OrderBy(l => l));
+
+                ListViewItem lItem = lList.Items.Cast<ListViewItem>().First(i => i.SubItems[2].Text == "Running" || i.SubItems[2].Text == "Stopped");
+                string lName = lItem.Text;
+                bool lRunning = lItem.SubItems[2].Text == "Running";
+                lItem.Selected = true;
+                Click(lForm, lRunning ? "btnStop" : "btnStart");
+                Click(lForm, "btnRefresh");
+                MainWindow.Assert(() => Get<Button>(lForm, "btnRefresh").Enabled && Item(lForm, "lvwServices", lName) != null &&
+                    Item(lForm, "lvwServices", lName).SubItems[2].Text == (lRunning ? "Stopped" : "Running"), "new state");
             }
+            Assert.Equal(lBefore, lStatus());
         }
 
         [Fact]

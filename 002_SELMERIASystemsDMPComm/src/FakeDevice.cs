@@ -593,10 +593,12 @@ namespace SELMERIA.Systems.DMP.Comm
             {
                 svcs = System.ServiceProcess.ServiceController.GetServices();
             }
-            catch (Exception aEx)
+            catch (NotImplementedException)
             {
-                // e.g. a machine without a service manager
-                GenerateDeviceMsgAndStore(100, aEx.Message, aArray);
+                // e.g. Mono: this machine's services as this device keeps them
+                foreach (KeyValuePair<string, string> aSvc in GetServiceStates())
+                    GenerateDeviceMsgAndStore(472, "\"" + aSvc.Key + "\" \"" + aSvc.Key + "\" " + aSvc.Value, aArray);
+                GenerateDeviceMsgAndStore(473, "", aArray);
                 return;
             }
             foreach (System.ServiceProcess.ServiceController svc in svcs)
@@ -626,9 +628,16 @@ namespace SELMERIA.Systems.DMP.Comm
             {
                 svcs = System.ServiceProcess.ServiceController.GetServices();
             }
-            catch (Exception aEx)
+            catch (NotImplementedException)
             {
-                GenerateDeviceMsgAndStore(100, aEx.Message, aArray);
+                // The state is set in this device only, never on this machine.
+                if (GetServiceStates().ContainsKey(aPrefix))
+                {
+                    mServiceStates[aPrefix] = aState;
+                    GenerateDeviceMsgAndStore(475, "\"" + aPrefix + "\" " + aState, aArray);
+                }
+                else
+                    GenerateDeviceMsgAndStore(100, "Service:" + aPrefix + " is not there.", aArray);
                 return;
             }
             foreach (System.ServiceProcess.ServiceController svc in svcs)
@@ -652,6 +661,31 @@ namespace SELMERIA.Systems.DMP.Comm
                 }
             }
             GenerateDeviceMsgAndStore(100, "Service:" + aPrefix + " is not there.", aArray);
+        }
+        /// <summary>
+        /// This machine's services from "service --status-all" (lines "[ + ]  name"): "1" running,
+        /// "0" stopped, any other flag as given; the states set by 474 on this device replace them.
+        /// </summary>
+        private Dictionary<string, string> GetServiceStates()
+        {
+            System.Diagnostics.ProcessStartInfo aInfo = new System.Diagnostics.ProcessStartInfo("/bin/sh", "-c \"service --status-all 2>&1\"");
+            aInfo.UseShellExecute = false;
+            aInfo.RedirectStandardOutput = true;
+            Dictionary<string, string> aStates = new Dictionary<string, string>();
+            using (System.Diagnostics.Process aProc = System.Diagnostics.Process.Start(aInfo))
+            {
+                foreach (string aLine in aProc.StandardOutput.ReadToEnd().Split('\n'))
+                {
+                    string[] aFields = aLine.Split('[', ']');
+                    if (aFields.Length < 3)
+                        continue;
+                    string aName = aFields[2].Trim();
+                    string aFlag = aFields[1].Trim();
+                    aStates[aName] = mServiceStates.ContainsKey(aName) ? mServiceStates[aName] : aFlag == "+" ? "1" : aFlag == "-" ? "0" : aFlag;
+                }
+                aProc.WaitForExit();
+            }
+            return aStates;
         }
         private string getValidPath(string aPath)
         {
@@ -1024,6 +1058,10 @@ namespace SELMERIA.Systems.DMP.Comm
             new string[] { "1", "demoFolder\\demo\\testProgram1.exe", "" },
             new string[] { "1", "demoFolder\\demo\\testProgram2.exe", "arg1" },
             new string[] { "1", "demoFolder\\demo\\testProgram3.exe", "arg2" } });
+        /// <summary>
+        /// Service states set by 474, by service name.
+        /// </summary>
+        private Dictionary<string, string> mServiceStates = new Dictionary<string, string>();
         private TimeSpan mTimeOffset = TimeSpan.Zero;
         private TimeSpan mRtcOffset = TimeSpan.Zero;
         private string mTimeZoneBias = GetBiasString(TimeZoneInfo.Local.BaseUtcOffset);
