@@ -42,16 +42,23 @@ namespace SELMERIA.Systems.DMP.Tests
         }
 
         [Fact]
-        public void SystemInfoListedAndRebootRemovesTheDevice()
+        public void SystemInfoFromTheDeviceAndRebootedDeviceLogsInAgain()
         {
             using (MainWindow lMain = new MainWindow())
             using (Timer lYes = new Timer { Interval = 50 })
             using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
             {
+                Form lClock = Open(lDesktop, 27);
+                MainWindow.Assert(() => Get<Label>(lClock, "lblStatus").Text == "Done.", "clock");
+                Get<DateTimePicker>(lClock, "dtpSystemTime").Value = new DateTime(2030, 1, 2, 3, 4, 5);
+                Click(lClock, "btnSetTime");
+                Click(lClock, "btnRefresh");
+
                 Form lForm = Open(lDesktop, 21);
                 MainWindow.Assert(() => Get<Button>(lForm, "btnReboot").Enabled, "system information");
                 Assert.Equal(7, Get<ListView>(lForm, "lvwSysInfo").Items.Count);
-                Assert.Equal("V1.2", Item(lForm, "lvwSysInfo", "Firmware Version").SubItems[1].Text);
+                Assert.Equal("V1.2.3", Item(lForm, "lvwSysInfo", "Firmware Version").SubItems[1].Text);
+                Assert.StartsWith("2030-01-02 03:04", Item(lForm, "lvwSysInfo", "System Time").SubItems[1].Text);
 
                 // The reboot is confirmed with Yes, and the closed desktop's notice with OK.
                 lYes.Tick += delegate
@@ -68,6 +75,9 @@ namespace SELMERIA.Systems.DMP.Tests
                 lYes.Start();
                 Click(lForm, "btnReboot");
                 MainWindow.Assert(() => !lDesktop.Visible && lMain.Group("MNGR").Nodes.Count == 2, "device removed");
+                lMain.Find<Button>("btnRefresh").PerformClick();
+                MainWindow.Assert(() => lMain.Group("MNGR").Nodes.Count == 3, "device found again");
+                lMain.OpenDesktop("FakeID_153:MNGR");
             }
         }
 

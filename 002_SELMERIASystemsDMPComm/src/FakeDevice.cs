@@ -118,46 +118,47 @@ namespace SELMERIA.Systems.DMP.Comm
         public void GetSystemInfo(ArrayList aArray)
         {
             DmpCommMessage aMsg = null;
+            Microsoft.VisualBasic.Devices.ComputerInfo aMemory = new Microsoft.VisualBasic.Devices.ComputerInfo();
 
             aMsg = new DmpCommMessage();
             aMsg.MsgID = 99;
-            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"Firmware Version\" \"V1.2\"";
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"Firmware Version\" \"" + mDeviceInfo.FirmwareVersion + "\"";
             aMsg.Length = aMsg.Content.Trim().Length;
             aArray.Add(aMsg);
 
             aMsg = new DmpCommMessage();
             aMsg.MsgID = 99;
-            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"CPUIDe\" \"INTEL_IXP_422\"";
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"CPUIDe\" \"" + mDeviceInfo.CpuType + "\"";
             aMsg.Length = aMsg.Content.Trim().Length;
             aArray.Add(aMsg);
 
             aMsg = new DmpCommMessage();
             aMsg.MsgID = 99;
-            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"System Time\" \"2006-07-04 18:48:49 Pacific Standard Time\"";
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"System Time\" \"" + (DateTime.Now + mTimeOffset).ToString("yyyy-MM-dd HH:mm:ss") + " " + mTimeZoneName + "\"";
             aMsg.Length = aMsg.Content.Trim().Length;
             aArray.Add(aMsg);
 
             aMsg = new DmpCommMessage();
             aMsg.MsgID = 99;
-            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"RTC Time\" \"2006-07-04 18:49:09\"";
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"RTC Time\" \"" + (DateTime.Now + mRtcOffset).ToString("yyyy-MM-dd HH:mm:ss") + "\"";
             aMsg.Length = aMsg.Content.Trim().Length;
             aArray.Add(aMsg);
 
             aMsg = new DmpCommMessage();
             aMsg.MsgID = 99;
-            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"RAM Memory(K)\" \"16234/16880\"";
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"RAM Memory(K)\" \"" + aMemory.AvailablePhysicalMemory / 1024 + "/" + aMemory.TotalPhysicalMemory / 1024 + "\"";
             aMsg.Length = aMsg.Content.Trim().Length;
             aArray.Add(aMsg);
 
             aMsg = new DmpCommMessage();
             aMsg.MsgID = 99;
-            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"RAM Disk(K)\" \"15555/16456\"";
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"RAM Disk(K)\" \"" + GetDriveSpace(System.IO.Path.GetTempPath()) + "\"";
             aMsg.Length = aMsg.Content.Trim().Length;
             aArray.Add(aMsg);
 
             aMsg = new DmpCommMessage();
             aMsg.MsgID = 99;
-            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"Flash Disk(K)\" \"7834/8000\"";
+            aMsg.Content = "\"" + mDeviceInfo.DeviceID + "\" 422 \"Flash Disk(K)\" \"" + GetDriveSpace(mWorkingDir) + "\"";
             aMsg.Length = aMsg.Content.Trim().Length;
             aArray.Add(aMsg);
 
@@ -489,6 +490,15 @@ namespace SELMERIA.Systems.DMP.Comm
             if (aOut.Length > 0)
                 GenerateDeviceMsgAndStore(371, aOut, aArray);
             GenerateDeviceMsgAndStore(377, mWorkingDir, aArray);
+        }
+
+        /// <summary>
+        /// Free and total K of the drive that holds the path, e.g. "15555/16456".
+        /// </summary>
+        private static string GetDriveSpace(string aPath)
+        {
+            System.IO.DriveInfo aDrive = new System.IO.DriveInfo(System.IO.Path.GetPathRoot(aPath));
+            return aDrive.AvailableFreeSpace / 1024 + "/" + aDrive.TotalSize / 1024;
         }
 
         private static UnicastIPAddressInformation GetIPv4Address(NetworkInterface aNic)

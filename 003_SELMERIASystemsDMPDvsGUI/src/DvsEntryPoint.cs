@@ -356,14 +356,15 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         }
 
         /// <summary>
-        /// Reboot acknowledgement 425: closes the device's form and then removes its node from the
-        /// tree.
+        /// Reboot acknowledgement 425: closes the device's form, leaves the device Close so it can
+        /// be logged in to again, and then removes its node from the tree.
         /// </summary>
         public void RebootOkHandler(object aSender, DeviceAppMsgObj aRecvMsg)
         {
             using (MxTrace aTrace = new MxTrace())
             {
                 DeviceRebootHandler(aRecvMsg.DeviceID);
+                mDeviceManager.GetDeviceAgentByDeviceID(aRecvMsg.DeviceID).DeviceInfo.Status = (int)DeviceStatus.Close;
                 RemoveTreeNodeByDeviceID(aRecvMsg.DeviceID, mTvwDevices.Nodes);
             }
         }
