@@ -246,11 +246,21 @@ namespace SELMERIA.Systems.DMP.Tests
                 RichTextBox lShell = Get<RichTextBox>(lForm, "rtxtShell");
                 MainWindow.Assert(() => lShell.Text.EndsWith("\\> "), "prompt");
 
-                lShell.AppendText("cd / && echo $((6*7))");
-                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lShell, new object[] { new KeyEventArgs(Keys.Enter) });
-                lShell.AppendText("\n");
+                // A typed Enter: its key events, then the line break the box puts in after them.
+                Action<string> lEnter = aCmd =>
+                {
+                    lShell.AppendText(aCmd);
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lShell, new object[] { new KeyEventArgs(Keys.Enter) });
+                    typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lShell, new object[] { new KeyPressEventArgs('\r') });
+                    lShell.AppendText("\n");
+                };
+                lEnter("cd / && echo $((6*7))");
                 MainWindow.Assert(() => lShell.Text.EndsWith("\n/> "), "working directory");
                 Assert.Contains("42", lShell.Lines);
+                lEnter("");
+                MainWindow.Assert(() => lShell.Text.EndsWith("\n/> \n/> "), "a new prompt");
+                lEnter("cd /etc && echo two");
+                MainWindow.Assert(() => lShell.Text.EndsWith("\ntwo\n/etc> "), "the next command");
             }
         }
 

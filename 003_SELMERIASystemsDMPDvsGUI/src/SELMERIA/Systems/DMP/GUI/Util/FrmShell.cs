@@ -108,11 +108,12 @@ namespace SELMERIA.Systems.DMP.GUI.Util
                 switch (e.KeyChar)
                 {
                     // KeyDown runs before KeyPress. After a command is sent the flag is already
-                    // set, so a new prompt is shown here only for an Enter that sent nothing. For
-                    // a sent command, the prompt comes with the path reply.
+                    // set, so a new prompt is shown here only for an Enter that sent nothing, once
+                    // the box has put in the Enter's line break. For a sent command, the prompt
+                    // comes with the path reply.
                     case '\r':
                         if (!mInRecvResult)
-                            ShowPrompt();
+                            BeginInvoke(new MethodInvoker(ShowPrompt));
                         break;
                     default:
                         break;
