@@ -197,6 +197,11 @@ namespace SELMERIA.Systems.DMP.Tests
                     () => Modal("subfrmChangePwd") != null,
                     () => { Get<TextBox>(Modal("subfrmChangePwd"), "txtOldPwd").Text = "u1"; Get<TextBox>(Modal("subfrmChangePwd"), "txtNewPwd").Text = "p2"; return Later(Get<Button>(Modal("subfrmChangePwd"), "btnOK").PerformClick); },
                     () => Box("Change password successfully"),
+                    // An empty new password leaves the request without its last value.
+                    () => Later(lMenu.Items["mnuiSetPwd"].PerformClick),
+                    () => Modal("subfrmChangePwd") != null,
+                    () => { Get<TextBox>(Modal("subfrmChangePwd"), "txtOldPwd").Text = "p2"; Get<TextBox>(Modal("subfrmChangePwd"), "txtNewPwd").Text = ""; return Later(Get<Button>(Modal("subfrmChangePwd"), "btnOK").PerformClick); },
+                    () => Box("Change password successfully"),
                     () => Later(lMenu.Items["mnuiDelUser"].PerformClick),
                     () => Box("Delete user \"u1\" from group \"dmptest\"?", "Yes"));
                 MainWindow.Assert(() => lUsers() != null && lUsers().Nodes.Count == 0 && lDelete.Enabled, "user deleted");

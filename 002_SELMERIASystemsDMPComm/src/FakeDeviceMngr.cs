@@ -183,8 +183,8 @@ namespace SELMERIA.Systems.DMP.Comm
                                 break;
                             case 251: // change user pwd
                                 string rAccName = ((string)paramList[k++]).Trim();
-                                string rOldPwd = ((string)paramList[k++]).Trim();
-                                string rNewPwd = ((string)paramList[k++]).Trim();
+                                string rOldPwd = k < paramList.Count ? ((string)paramList[k++]).Trim() : "";
+                                string rNewPwd = k < paramList.Count ? ((string)paramList[k++]).Trim() : "";
                                 fCurFakeDevice.ChangeUserPwd(rAccName, rOldPwd, rNewPwd, fAl);
                                 break;
                             case 501: // network adapter names
