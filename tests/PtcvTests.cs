@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DMP.MPC;
@@ -138,6 +139,48 @@ namespace SELMERIA.Systems.DMP.Tests
             Assert.True(lClient.HasValidAttributes());   // the defaults, reconnect period included
             lClient.Port = "127.0.0.1:65536";
             Assert.False(lClient.HasValidAttributes());
+
+            // The dialogs: a reopened server keeps its accepted IPs and takes the model's ports;
+            // a one-character timer interval is checked.
+            using (MainWindow.Dialogs lBoxes = new MainWindow.Dialogs())
+            {
+                lServer = new PtcvTcpServer();
+                lServer.SetAcceptedIpsByString("192.168.1.10 10.0.0.30");
+                FrmConfigEthernet lEthernet = new FrmConfigEthernet(new MpcEthernetCtrl(new string[4], new string[4], new ToolTip()) { EthernetObject = lServer });
+                lEthernet.Show();
+                lEthernet.Controls.Find("txtPortNumber", true)[0].Text = "40000";
+                ((Button)lEthernet.Controls.Find("btnOK", true)[0]).PerformClick();
+                Assert.True(lEthernet.IsOK);
+                Assert.Equal("40000", lServer.Port);
+                Assert.Equal(new[] { "192.168.1.10", "10.0.0.30" }, lServer.AcceptedIPs);
+
+                PtcvDriver lDriver = new PtcvDriver { DLL = "drivers\\modbus.dll", Prefix = "MB" };
+                FrmConfigDriver lDriverDialog = new FrmConfigDriver(lDriver, new System.Collections.Generic.List<PtcvDriver> { lDriver }, null);
+                lDriverDialog.Show();
+                lDriverDialog.Controls.Find("txtTimerIntervalA2B", true)[0].Text = "x";
+                ((Button)lDriverDialog.Controls.Find("btnOK", true)[0]).PerformClick();
+                Assert.Equal(1, lBoxes.MessageBoxes);
+                Assert.Equal("", lDriver.TimerIntervalA2B);
+                lDriverDialog.Close();
+            }
+        }
+
+        [Fact]
+        public void GroupAndDeviceSelectionFillTheGrid()
+        {
+            using (MainWindow lMain = new MainWindow())
+            {
+                MainWindow.Assert(() => lMain.Group("PTCV") != null && lMain.Group("PTCV").Nodes.Count == 2, "PTCV group");
+                DataGridView lGrid = lMain.Find<DataGridView>("dgvDevices");
+                lMain.Tree.SelectedNode = lMain.Group("MNGR");
+                Assert.Equal(3, lGrid.Rows.Count);
+                lMain.Tree.SelectedNode = lMain.Group("PTCV");
+                Assert.Equal(new[] { "FakeID_153:PTCV", "FakeID_27-1:PTCV" }, new[] { lGrid.Rows[0].Cells[0].Value, lGrid.Rows[1].Cells[0].Value });
+                Assert.Equal(2, lGrid.Rows.Count);
+                lMain.Tree.SelectedNode = lMain.Group("PTCV").Nodes[1];
+                Assert.Equal(2, lGrid.Rows.Count);
+                Assert.True(Assert.Single(lGrid.SelectedRows.Cast<DataGridViewRow>()).Index == 1);
+            }
         }
     }
 }

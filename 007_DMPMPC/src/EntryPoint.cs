@@ -127,6 +127,10 @@ namespace DMP.MPC
         /// <seealso cref="Init"/>
         public void AfterNodeSelectedHandler(TreeNode aDeviceNode, ContextMenuStrip aContextMenu)
         {
+            AfterGroupSelectedHandler(aDeviceNode.Parent, aContextMenu);
+            foreach (DataGridViewRow dgvr in mDgvDevices.Rows)
+                if (dgvr.Tag == aDeviceNode.Tag)
+                    dgvr.Selected = true;
         }
 
         /// <summary>
@@ -136,6 +140,11 @@ namespace DMP.MPC
         /// <seealso cref="Init"/>
         public void AfterGroupSelectedHandler(TreeNode aGroupNode, ContextMenuStrip aContextMenu)
         {
+            // One row per device in the group, its Tag the DeviceInfo.
+            mDgvDevices.Rows.Clear();
+            foreach (TreeNode tn in aGroupNode.Nodes)
+                mDgvDevices.Rows[mDgvDevices.Rows.Add(((DeviceInfo)tn.Tag).GetDMShowStringArray())].Tag = tn.Tag;
+            mDgvDevices.ClearSelection();
         }
 
         /// <summary>

@@ -114,7 +114,7 @@ namespace DMP.MPC
             try
             {
                 int val;
-                if (txtTimerIntervalA2B.Text.Trim().Length > 1)
+                if (txtTimerIntervalA2B.Text.Trim().Length > 0)
                 {
                     val = Convert.ToInt16(txtTimerIntervalA2B.Text.Trim());
                     if (val < 0)
@@ -123,7 +123,7 @@ namespace DMP.MPC
                         return false;
                     }
                 }
-                if (txtTimerIntervalB2A.Text.Trim().Length > 1)
+                if (txtTimerIntervalB2A.Text.Trim().Length > 0)
                 {
                     val = Convert.ToInt16(txtTimerIntervalB2A.Text.Trim());
                     if (val < 0)

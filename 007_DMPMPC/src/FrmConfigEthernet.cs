@@ -178,7 +178,8 @@ namespace DMP.MPC
 			txtRTTimeout.Text = tcpsObject.RTTimeout;
 			cboTcpsBroadcast.Text = tcpsObject.Broadcast;			
 			
-			rchAcceptIP.Text = tcpsObject.GetAcceptedIpsXmlString();
+			// One accepted IP a line, as checkInputAndShowWarning and copyGuiToData read them.
+			rchAcceptIP.Text = tcpsObject.GetAcceptedIpsXmlString().Replace( ' ', '\n' );
 		}
 
 		/// <summary>
@@ -248,11 +249,12 @@ namespace DMP.MPC
 
 			try
 			{
-				// Convert.ToInt16 throws for non-numeric text and for values above 32767, and the
-				// catch below turns both into "Invalid value.". So the port is accepted only in
-				// 1..32767 and the RT timeout only in 0..32767.
-				int port = Convert.ToInt16( portNumber );
-				if( port < 1 )
+				// Convert.ToInt32/ToInt16 throw for non-numeric text and for values out of their
+				// range, and the catch below turns both into "Invalid value.". So the port is
+				// accepted in 1..65535, as the port objects take it, and the RT timeout only in
+				// 0..32767.
+				int port = Convert.ToInt32( portNumber );
+				if( port < 1 || port > 65535 )
 				{
 					MessageBox.Show( "Invalid value of port number.");
 					return false;
