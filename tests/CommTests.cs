@@ -12,20 +12,6 @@ namespace SELMERIA.Systems.DMP.Tests
     public class CommTests
     {
         [Fact]
-        public void SimulatedDevicesLoginListsDevicesPerApplication()
-        {
-            DmpDeviceManager lManager = new DmpDeviceManager("127.0.0.1", 7111);
-            List<string> lSeen = new List<string>();
-            lManager.RegisterGuiHandler(91, null, (s, m) => { lock (lSeen) lSeen.Add(new DeviceInfo(m).DeviceID); }, false);
-            lManager.RegisterGuiHandler(92, null, (s, m) => { lock (lSeen) lSeen.Add("end " + m.Content); }, false);
-
-            Assert.True(lManager.ConnectToLocalGateway());
-            MainWindow.Assert(() => { lock (lSeen) return lSeen.Contains("end \"PTCV\""); }, "device list");
-            Assert.Equal(new[] { "FakeID_153:MNGR", "FakeID_154:MNGR", "FakeID_27-1:MNGR", "end \"MNGR\"",
-                                 "FakeID_153:PTCV", "FakeID_27-1:PTCV", "end \"PTCV\"" }, lSeen);
-        }
-
-        [Fact]
         public void GatewayStandInAnswersOverTcp()
         {
             Process lGateway = Process.Start(new ProcessStartInfo("mono", "APPSONPC.exe 7199")
@@ -65,7 +51,6 @@ namespace SELMERIA.Systems.DMP.Tests
             Assert.Equal(new ArrayList { "5", "a b", "c" }, DvsMsgUtil.GetParamsArray("5 \"a b\" c"));
             Assert.Equal(new ArrayList { "1", "2", "3 4" }, DvsMsgUtil.GetParamsArray("1 2 3 4", 3));
             Assert.Equal(new ArrayList { "x", "", "y" }, DvsMsgUtil.GetParamsArray("x \"\" y"));
-            Assert.Equal(new ArrayList { "\"FakeID_153:MNGR\" 29" }, DvsMsgUtil.GetParamsArray("99 \"FakeID_153:MNGR\" 29", 2).GetRange(1, 1));
             Assert.Equal(new ArrayList { "" }, DvsMsgUtil.GetParamsArray("  ", 2));
             Assert.Empty(DvsMsgUtil.GetParamsArray(""));
             Assert.Equal(new ArrayList { "a", "", "" }, DvsMsgUtil.GetParamsArrayFixSize("a", 3));

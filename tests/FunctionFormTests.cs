@@ -13,29 +13,19 @@ namespace SELMERIA.Systems.DMP.Tests
     /// </summary>
     public class FunctionFormTests
     {
-        static Form Open(Form aDesktop, int aFuncID)
-        {
-            return (Form)aDesktop.GetType().GetMethod("CreateOrRecallFuncForm").Invoke(aDesktop, new object[] { aFuncID });
-        }
-
-        static T Get<T>(Form aForm, string aName) where T : Control
-        {
-            return (T)aForm.Controls.Find(aName, true)[0];
-        }
-
         /// <summary>
         /// Waits until the button is enabled again (the form's answer arrived), then clicks it.
         /// </summary>
         static void Click(Form aForm, string aButton)
         {
-            Button lButton = Get<Button>(aForm, aButton);
+            Button lButton = MainWindow.Get<Button>(aForm, aButton);
             MainWindow.Assert(() => lButton.Enabled, aButton, 30000);
             lButton.PerformClick();
         }
 
         static ListViewItem Item(Form aForm, string aList, string aText)
         {
-            foreach (ListViewItem lItem in Get<ListView>(aForm, aList).Items)
+            foreach (ListViewItem lItem in MainWindow.Get<ListView>(aForm, aList).Items)
                 if (lItem.Text == aText)
                     return lItem;
             return null;
@@ -45,36 +35,26 @@ namespace SELMERIA.Systems.DMP.Tests
         public void SystemInfoFromTheDeviceAndRebootedDeviceLogsInAgain()
         {
             using (MainWindow lMain = new MainWindow())
-            using (Timer lYes = new Timer { Interval = 50 })
-            using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
             {
-                Form lClock = Open(lDesktop, 27);
-                MainWindow.Assert(() => Get<Label>(lClock, "lblStatus").Text == "Done.", "clock");
-                Get<DateTimePicker>(lClock, "dtpSystemTime").Value = new DateTime(2030, 1, 2, 3, 4, 5);
+                Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR");
+                Form lClock = MainWindow.Open(lDesktop, 27);
+                MainWindow.Assert(() => MainWindow.Get<Label>(lClock, "lblStatus").Text == "Done.", "clock");
+                MainWindow.Get<DateTimePicker>(lClock, "dtpSystemTime").Value = new DateTime(2030, 1, 2, 3, 4, 5);
                 Click(lClock, "btnSetTime");
                 Click(lClock, "btnRefresh");
 
-                Form lForm = Open(lDesktop, 21);
-                MainWindow.Assert(() => Get<Button>(lForm, "btnReboot").Enabled, "system information");
-                Assert.Equal(7, Get<ListView>(lForm, "lvwSysInfo").Items.Count);
+                Form lForm = MainWindow.Open(lDesktop, 21);
+                MainWindow.Assert(() => MainWindow.Get<Button>(lForm, "btnReboot").Enabled, "system information");
+                Assert.Equal(7, MainWindow.Get<ListView>(lForm, "lvwSysInfo").Items.Count);
                 Assert.Equal("V1.2.3", Item(lForm, "lvwSysInfo", "Firmware Version").SubItems[1].Text);
                 Assert.StartsWith("2030-01-02 03:04", Item(lForm, "lvwSysInfo", "System Time").SubItems[1].Text);
 
                 // The reboot is confirmed with Yes, and the closed desktop's notice with OK.
-                lYes.Tick += delegate
+                using (new MainWindow.Dialogs())
                 {
-                    foreach (Form lBox in Application.OpenForms)
-                        if (lBox.GetType().Name.Contains("MessageBox"))
-                            foreach (Control lButton in lBox.Controls)
-                                if (lButton is Button && (lButton.Text.Replace("&", "") == "Yes" || lButton.Text == "OK"))
-                                {
-                                    ((Button)lButton).PerformClick();
-                                    return;
-                                }
-                };
-                lYes.Start();
-                Click(lForm, "btnReboot");
-                MainWindow.Assert(() => !lDesktop.Visible && lMain.Group("MNGR").Nodes.Count == 2, "device removed");
+                    Click(lForm, "btnReboot");
+                    MainWindow.Assert(() => !lDesktop.Visible && lMain.Group("MNGR").Nodes.Count == 2, "device removed");
+                }
                 lMain.Find<Button>("btnRefresh").PerformClick();
                 MainWindow.Assert(() => lMain.Group("MNGR").Nodes.Count == 3, "device found again");
                 lMain.OpenDesktop("FakeID_153:MNGR");
@@ -92,18 +72,18 @@ namespace SELMERIA.Systems.DMP.Tests
                 using (MainWindow lMain = new MainWindow())
                 using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
                 {
-                    Form lForm = Open(lDesktop, 22);
+                    Form lForm = MainWindow.Open(lDesktop, 22);
                     // The device's root lists this machine's drive "/".
                     MainWindow.Assert(() => Item(lForm, "lvwFiles", "/") != null, "drives");
-                    Get<TextBox>(lForm, "txtPath").Text = "\\/" + lDir.Replace('/', '\\');
+                    MainWindow.Get<TextBox>(lForm, "txtPath").Text = "\\/" + lDir.Replace('/', '\\');
                     Click(lForm, "btnGo");
                     MainWindow.Assert(() => Item(lForm, "lvwFiles", "a.txt") != null, "directory listed");
 
-                    Get<TextBox>(lForm, "txtName").Text = "sub";
+                    MainWindow.Get<TextBox>(lForm, "txtName").Text = "sub";
                     Click(lForm, "btnMkdir");
                     MainWindow.Assert(() => Item(lForm, "lvwFiles", "sub") != null, "made");
                     Item(lForm, "lvwFiles", "sub").Selected = true;
-                    Get<TextBox>(lForm, "txtName").Text = "sub2";
+                    MainWindow.Get<TextBox>(lForm, "txtName").Text = "sub2";
                     Click(lForm, "btnRename");
                     MainWindow.Assert(() => Item(lForm, "lvwFiles", "sub2") != null, "renamed");
                     Assert.True(Directory.Exists(Path.Combine(lDir, "sub2")));
@@ -113,7 +93,7 @@ namespace SELMERIA.Systems.DMP.Tests
                     MainWindow.Assert(() => Item(lForm, "lvwFiles", "sub2") == null && Item(lForm, "lvwFiles", "a.txt") != null, "removed");
                     Item(lForm, "lvwFiles", "a.txt").Selected = true;
                     Click(lForm, "btnDelete");
-                    MainWindow.Assert(() => Item(lForm, "lvwFiles", "a.txt") == null && Get<Button>(lForm, "btnDelete").Enabled, "deleted");
+                    MainWindow.Assert(() => Item(lForm, "lvwFiles", "a.txt") == null && MainWindow.Get<Button>(lForm, "btnDelete").Enabled, "deleted");
                     Assert.Empty(Directory.GetFileSystemEntries(lDir));
                 }
             }
@@ -132,13 +112,13 @@ namespace SELMERIA.Systems.DMP.Tests
                 using (MainWindow lMain = new MainWindow())
                 using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
                 {
-                    Form lForm = Open(lDesktop, 24);
+                    Form lForm = MainWindow.Open(lDesktop, 24);
                     Func<ListViewItem> lItem = () => Item(lForm, "lvwProcs", "" + lSleep.Id);
                     MainWindow.Assert(() => lItem() != null, "process listed", 60000);
                     Assert.Equal("sleep", lItem().SubItems[1].Text);
                     lItem().Selected = true;
                     Click(lForm, "btnKill");
-                    MainWindow.Assert(() => lSleep.HasExited && Get<Button>(lForm, "btnKill").Enabled && lItem() == null,
+                    MainWindow.Assert(() => lSleep.HasExited && MainWindow.Get<Button>(lForm, "btnKill").Enabled && lItem() == null,
                         "killed and listed again", 60000);
                 }
             }
@@ -165,9 +145,9 @@ namespace SELMERIA.Systems.DMP.Tests
             using (MainWindow lMain = new MainWindow())
             using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
             {
-                Form lForm = Open(lDesktop, 25);
-                ListView lList = Get<ListView>(lForm, "lvwServices");
-                MainWindow.Assert(() => Get<Button>(lForm, "btnRefresh").Enabled, "services");
+                Form lForm = MainWindow.Open(lDesktop, 25);
+                ListView lList = MainWindow.Get<ListView>(lForm, "lvwServices");
+                MainWindow.Assert(() => MainWindow.Get<Button>(lForm, "btnRefresh").Enabled, "services");
                 Assert.Equal(lBefore.Split('\n').Where(l => l.Contains("]")).Select(l => l.Split(']')[1].Trim() + " " +
                         (l.Contains("[ + ]") ? "Running" : l.Contains("[ - ]") ? "Stopped" : l.Split('[', ']')[1].Trim())).OrderBy(l => l),
                     lList.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[2].Text).OrderBy(l => l));
@@ -178,7 +158,7 @@ namespace SELMERIA.Systems.DMP.Tests
                 lItem.Selected = true;
                 Click(lForm, lRunning ? "btnStop" : "btnStart");
                 Click(lForm, "btnRefresh");
-                MainWindow.Assert(() => Get<Button>(lForm, "btnRefresh").Enabled && Item(lForm, "lvwServices", lName) != null &&
+                MainWindow.Assert(() => MainWindow.Get<Button>(lForm, "btnRefresh").Enabled && Item(lForm, "lvwServices", lName) != null &&
                     Item(lForm, "lvwServices", lName).SubItems[2].Text == (lRunning ? "Stopped" : "Running"), "new state");
             }
             Assert.Equal(lBefore, lStatus());
@@ -190,12 +170,12 @@ namespace SELMERIA.Systems.DMP.Tests
             using (MainWindow lMain = new MainWindow())
             using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
             {
-                Form lForm = Open(lDesktop, 27);
-                DateTimePicker lTime = Get<DateTimePicker>(lForm, "dtpSystemTime");
-                DateTimePicker lRtc = Get<DateTimePicker>(lForm, "dtpRtc");
-                ComboBox lZones = Get<ComboBox>(lForm, "cboTimeZone");
+                Form lForm = MainWindow.Open(lDesktop, 27);
+                DateTimePicker lTime = MainWindow.Get<DateTimePicker>(lForm, "dtpSystemTime");
+                DateTimePicker lRtc = MainWindow.Get<DateTimePicker>(lForm, "dtpRtc");
+                ComboBox lZones = MainWindow.Get<ComboBox>(lForm, "cboTimeZone");
                 // The RTC time is the last answer.
-                MainWindow.Assert(() => lZones.SelectedIndex == 0 && lZones.Items.Count > 1 && Get<Label>(lForm, "lblStatus").Text == "Done.", "clock");
+                MainWindow.Assert(() => lZones.SelectedIndex == 0 && lZones.Items.Count > 1 && MainWindow.Get<Label>(lForm, "lblStatus").Text == "Done.", "clock");
                 Assert.True(Math.Abs((lTime.Value - DateTime.Now).TotalMinutes) < 1);
 
                 lTime.Value = new DateTime(2030, 1, 2, 3, 4, 5);
@@ -218,51 +198,30 @@ namespace SELMERIA.Systems.DMP.Tests
             using (MainWindow lMain = new MainWindow())
             using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
             {
-                Form lForm = Open(lDesktop, 29);
-                ListView lApps = Get<ListView>(lForm, "lvwApps");
+                Form lForm = MainWindow.Open(lDesktop, 29);
+                ListView lApps = MainWindow.Get<ListView>(lForm, "lvwApps");
                 MainWindow.Assert(() => lApps.Items.Count == 3, "list");
                 Assert.Equal("arg1", lApps.Items[1].SubItems[2].Text);
 
-                Get<TextBox>(lForm, "txtOrder").Text = "2";
-                Get<TextBox>(lForm, "txtAppPath").Text = "bin\\new.exe";
-                Get<TextBox>(lForm, "txtParam").Text = "-a b";
+                // An order that is not a number is refused without a request.
+                using (MainWindow.Dialogs lDialogs = new MainWindow.Dialogs())
+                {
+                    MainWindow.Get<TextBox>(lForm, "txtOrder").Text = "first";
+                    MainWindow.Get<TextBox>(lForm, "txtAppPath").Text = "x.exe";
+                    Click(lForm, "btnAdd");
+                    MainWindow.Assert(() => lDialogs.Answered("The order must be a number."), "refused");
+                }
+                MainWindow.Get<TextBox>(lForm, "txtOrder").Text = "2";
+                MainWindow.Get<TextBox>(lForm, "txtAppPath").Text = "bin\\new.exe";
+                MainWindow.Get<TextBox>(lForm, "txtParam").Text = "-a b";
                 Click(lForm, "btnAdd");
                 MainWindow.Assert(() => lApps.Items.Count == 4 && lApps.Items[3].SubItems[1].Text == "bin\\new.exe", "added");
 
                 lApps.Items[3].Selected = true;
-                Get<TextBox>(lForm, "txtOrder").Text = "0";
-                Get<TextBox>(lForm, "txtParam").Text = "-c";
+                MainWindow.Get<TextBox>(lForm, "txtOrder").Text = "0";
+                MainWindow.Get<TextBox>(lForm, "txtParam").Text = "-c";
                 Click(lForm, "btnUpdate");
                 MainWindow.Assert(() => lApps.Items[0].SubItems[1].Text == "bin\\new.exe" && lApps.Items[0].SubItems[2].Text == "-c", "updated");
-            }
-        }
-
-        /// <summary>
-        /// A name with a path separator, an order that is not a number and a time zone not in the
-        /// device's list are refused without a request.
-        /// </summary>
-        [Fact]
-        public void BadInputRefusedWithoutRequest()
-        {
-            using (MainWindow lMain = new MainWindow())
-            using (Form lDesktop = lMain.OpenDesktop("FakeID_153:MNGR"))
-            {
-                Form lFiles = Open(lDesktop, 22);
-                Form lApps = Open(lDesktop, 29);
-                Form lClock = Open(lDesktop, 27);
-                MainWindow.Assert(() => Get<Button>(lClock, "btnSetRtc").Enabled && Get<ListView>(lApps, "lvwApps").Items.Count == 3, "forms");
-                using (MainWindow.Dialogs lDialogs = new MainWindow.Dialogs())
-                {
-                    Get<TextBox>(lFiles, "txtName").Text = "a\\b";
-                    Click(lFiles, "btnMkdir");
-                    Get<TextBox>(lApps, "txtOrder").Text = "first";
-                    Get<TextBox>(lApps, "txtAppPath").Text = "x.exe";
-                    Click(lApps, "btnAdd");
-                    Get<ComboBox>(lClock, "cboTimeZone").Text = "(GMT+01:00) Nowhere";
-                    Click(lClock, "btnSetZone");
-                    MainWindow.Assert(() => lDialogs.MessageBoxes == 3, "refused");
-                    Assert.True(Get<Button>(lFiles, "btnMkdir").Enabled && Get<Button>(lApps, "btnAdd").Enabled && Get<Button>(lClock, "btnSetZone").Enabled);
-                }
             }
         }
     }

@@ -23,10 +23,7 @@ namespace SELMERIA.Systems.DMP.Tests
         {
             if (aLogFile != null)
                 LogFile = aLogFile;
-            // MxUtil keeps one plug-in instance per process, bound to the first main window: load
-            // them fresh, as at a program start.
-            ((System.Collections.IDictionary)typeof(MxUtil).GetField("mControlInstances",
-                BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            FreshPlugIns();
             DmpConfigReader lConfig = new DmpConfigReader("DMPConfig.xml");
             Manager = new DmpDeviceManager("127.0.0.1", 7111);
             Manager.ConfigReader = lConfig;
@@ -45,9 +42,32 @@ namespace SELMERIA.Systems.DMP.Tests
             }
         }
 
+        /// <summary>
+        /// MxUtil keeps one plug-in instance per process, bound to the first main window: they are
+        /// loaded fresh, as at a program start.
+        /// </summary>
+        public static void FreshPlugIns()
+        {
+            ((System.Collections.IDictionary)typeof(MxUtil).GetField("mControlInstances",
+                BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        }
+
         public T Find<T>(string aName) where T : Control
         {
-            return (T)Form.Controls.Find(aName, true)[0];
+            return Get<T>(Form, aName);
+        }
+
+        public static T Get<T>(Control aParent, string aName) where T : Control
+        {
+            return (T)aParent.Controls.Find(aName, true)[0];
+        }
+
+        /// <summary>
+        /// The desktop's form of the function, as a double-click on it opens it.
+        /// </summary>
+        public static Form Open(Form aDesktop, int aFuncID)
+        {
+            return (Form)aDesktop.GetType().GetMethod("CreateOrRecallFuncForm").Invoke(aDesktop, new object[] { aFuncID });
         }
 
         public TreeView Tree
@@ -114,13 +134,14 @@ namespace SELMERIA.Systems.DMP.Tests
         }
 
         /// <summary>
-        /// While it lives, answers the login dialog with the given password and closes message
-        /// boxes, counting them.
+        /// While it lives, answers the login dialog with the given password and message boxes with
+        /// Yes where they ask, else closes them, counting them and noting their texts.
         /// </summary>
         public sealed class Dialogs : IDisposable
         {
             public string Password = "admin";
             public int MessageBoxes;
+            System.Collections.Generic.List<string> mTexts = new System.Collections.Generic.List<string>();
             Timer mTimer = new Timer { Interval = 50 };
 
             public Dialogs()
@@ -139,12 +160,27 @@ namespace SELMERIA.Systems.DMP.Tests
                         if (lForm.GetType().Name.Contains("MessageBox") && lForm.Visible)
                         {
                             MessageBoxes++;
+                            mTexts.Add((string)lForm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lForm));
+                            foreach (Control lButton in lForm.Controls)
+                                if (lButton.Text.Replace("&", "") == "Yes")
+                                    ((Button)lButton).PerformClick();
                             lForm.Close();
                             return;
                         }
                     }
                 };
                 mTimer.Start();
+            }
+
+            /// <summary>
+            /// True once a message box with this text was answered; each box counts once.
+            /// </summary>
+            public bool Answered(string aText)
+            {
+                int lIndex = mTexts.FindIndex(t => t.Contains(aText));
+                if (lIndex >= 0)
+                    mTexts.RemoveAt(lIndex);
+                return lIndex >= 0;
             }
 
             public void Dispose()

@@ -1,5 +1,10 @@
 using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using SELMERIA.Systems.DMP.GUI.Util;
 using SELMERIA.Systems.DMP.Comm;
 using SELMERIA.Systems.Util.Logging;
 using Xunit;
@@ -8,6 +13,48 @@ namespace SELMERIA.Systems.DMP.Tests
 {
     public class MainWindowTests
     {
+        /// <summary>
+        /// The IDs of the running gateway stand-ins (Mono names every managed program "mono").
+        /// </summary>
+        static int[] Gateways()
+        {
+            return Process.GetProcesses().Where(p =>
+            {
+                try { return File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("APPSONPC.exe"); }
+                catch (IOException) { return false; }
+            }).Select(p => p.Id).ToArray();
+        }
+
+        [Fact]
+        public void MainStartsGatewayAndWindowAndLogsStartAndStop()
+        {
+            string lLogFile = Path.Combine(Environment.CurrentDirectory, "dmp-test-main-log.xml");
+            File.Delete(lLogFile);
+            MainWindow.FreshPlugIns();
+            int[] lBefore = Gateways();
+            int[] lStarted = null;
+            using (Timer lClose = new Timer { Interval = 100 })
+            {
+                lClose.Tick += delegate
+                {
+                    Form lForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is InterfaceDmpMainForm && f.Visible);
+                    if (lForm == null)
+                        return;
+                    lClose.Stop();
+                    lStarted = Gateways().Except(lBefore).ToArray();
+                    lForm.Close();
+                };
+                lClose.Start();
+                Assembly.LoadFrom("SELMERIA.Systems.DeviceManager.exe").GetType("SELMERIA.Systems.DeviceManager.MainProgram")
+                    .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            }
+            Assert.Single(lStarted);
+            MainWindow.Assert(() => !Gateways().Contains(lStarted[0]), "gateway stopped");
+            string lLog = File.ReadAllText(lLogFile);
+            Assert.InRange(lLog.IndexOf("Device Manager started"), 0, lLog.IndexOf("Device Manager stopped"));
+            File.Delete(lLogFile);
+        }
+
         [Fact]
         public void TreeFilledPerApplicationAndDeviceSearchRefills()
         {
@@ -17,6 +64,7 @@ namespace SELMERIA.Systems.DMP.Tests
                 Assert.Equal(new[] { "FakeID_153:MNGR", "FakeID_154:MNGR", "FakeID_27-1:MNGR" },
                              Array.ConvertAll(new TreeNode[3] { lGroup.Nodes[0], lGroup.Nodes[1], lGroup.Nodes[2] }, n => n.Text));
                 MainWindow.Assert(() => lWindow.Group("PTCV") != null && lWindow.Group("PTCV").Nodes.Count == 2, "PTCV group");
+                Assert.Equal(new[] { "FakeID_153:PTCV", "FakeID_27-1:PTCV" }, new[] { lWindow.Group("PTCV").Nodes[0].Text, lWindow.Group("PTCV").Nodes[1].Text });
 
                 lGroup.Nodes[1].Remove();
                 lWindow.Find<Button>("btnRefresh").PerformClick();

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -24,7 +23,8 @@ namespace SELMERIA.Systems.DMP.Tests
                 {
                     lMain.OpenDesktop("FakeID_153:MNGR").Hide();
                     lMain.OpenDesktop("FakeID_154:MNGR").Hide();
-                    using (Answers lAnswers = new Answers(Path.Combine(lDir, "notes.txt"), "\\" + lTarget))
+                    using (new MainWindow.Dialogs())
+                    using (new Answers(Path.Combine(lDir, "notes.txt"), "\\" + lTarget))
                         ClickMenu(lMain, null, "cmenuDvsUploadSelected", "FakeID_153:MNGR", "FakeID_154:MNGR");
 
                     MainWindow.Assert(() => File.Exists(Path.Combine(lTarget, "notes.txt"))
@@ -51,7 +51,8 @@ namespace SELMERIA.Systems.DMP.Tests
                 using (MainWindow lMain = new MainWindow())
                 {
                     lMain.OpenDesktop("FakeID_153:MNGR").Hide();
-                    using (Answers lAnswers = new Answers(Path.Combine(lDir, lName), null))
+                    using (new MainWindow.Dialogs())
+                    using (new Answers(Path.Combine(lDir, lName), null))
                         ClickMenu(lMain, "FakeID_153:MNGR", "cmnuiUpfirmSelected");
 
                     MainWindow.Assert(() => "FirmwareUpgraded" == (string)lMain.Cell("FakeID_153:MNGR", "dicolStatus").Value
@@ -73,10 +74,10 @@ namespace SELMERIA.Systems.DMP.Tests
         public void UpgradeOfDevicesOfDifferentModelsIsRefused()
         {
             using (MainWindow lMain = new MainWindow())
-            using (Answers lAnswers = new Answers(null, null))
+            using (MainWindow.Dialogs lDialogs = new MainWindow.Dialogs())
             {
                 ClickMenu(lMain, null, "cmnuiUpfirmSelected", "FakeID_153:MNGR", "FakeID_154:MNGR");
-                MainWindow.Assert(() => lAnswers.Messages.Contains("All selected device(s) must be the same model!"), "refusal");
+                MainWindow.Assert(() => lDialogs.Answered("All selected device(s) must be the same model!"), "refusal");
                 Assert.NotEqual("OnFirmwareUpgrading", (string)lMain.Cell("FakeID_153:MNGR", "dicolStatus").Value);
             }
         }
@@ -99,12 +100,10 @@ namespace SELMERIA.Systems.DMP.Tests
         }
 
         /// <summary>
-        /// While it lives, answers Yes to questions, notes and closes other message boxes, picks
-        /// the file in the file dialog and enters the device directory.
+        /// While it lives, picks the file in the file dialog and enters the device directory.
         /// </summary>
         sealed class Answers : IDisposable
         {
-            public string Messages = "";
             Timer mTimer = new Timer { Interval = 50 };
 
             public Answers(string aFile, string aDeviceDir)
@@ -115,15 +114,6 @@ namespace SELMERIA.Systems.DMP.Tests
                     {
                         if (!lForm.Visible)
                             continue;
-                        if (lForm.GetType().Name == "MessageBoxForm")
-                        {
-                            Messages += (string)lForm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lForm) + "\n";
-                            foreach (Control lButton in lForm.Controls)
-                                if (lButton.Text.Replace("&", "") == "Yes")
-                                    ((Button)lButton).PerformClick();
-                            lForm.Close();
-                            return;
-                        }
                         if (lForm.GetType().Name == "DialogForm")
                         {
                             foreach (Control lControl in lForm.Controls)

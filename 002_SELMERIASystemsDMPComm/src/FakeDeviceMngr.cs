@@ -108,7 +108,9 @@ namespace SELMERIA.Systems.DMP.Comm
                                 foreach (FakeDevice fd in mFakeDeviceList)
                                 {
                                     if (fd.IsAppIDContained("MNGR"))
-                                    MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fAl);
+                                    {
+                                        MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fAl);
+                                    }
                                 }
                                 MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"MNGR\"", fAl);
                                 foreach (FakeDevice fd in mFakeDeviceList)

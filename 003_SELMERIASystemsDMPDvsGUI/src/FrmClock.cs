@@ -106,6 +106,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 			// 
 			// cboTimeZone
 			// 
+			this.cboTimeZone.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.cboTimeZone.Location = new System.Drawing.Point(105, 56);
 			this.cboTimeZone.MaxDropDownItems = 16;
 			this.cboTimeZone.Name = "cboTimeZone";
@@ -334,12 +335,6 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		{
 			using (SELMERIA.Systems.Util.MxTrace trc = new SELMERIA.Systems.Util.MxTrace())
 			{
-				// The zone is typed or picked; only one of the device's list is sent.
-				if (cboTimeZone.FindStringExact(cboTimeZone.Text) < 0)
-				{
-					MessageBox.Show("Please select a time zone from the list.");
-					return;
-				}
 				TimeZoneElement aTZE = new TimeZoneElement(cboTimeZone.Text);
 				SetupButtons(false);
 				mDeviceAgent.SendMsgToDeviceNoWait(436, "\"" + aTZE.BiasString + "\" \"" + aTZE.ZoneName + "\"");

@@ -22,8 +22,6 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 
         #region Private Members
         DeviceAppAgent mDeviceAgent = null;
-        Form mFrmDeviceManager = null;
-        DvsEntryPoint mEntryPoint = null;
         List<FuncMenuElement> mFuncList = null;
         /// <summary>
         /// The function forms created so far, by FuncID; a form is created once and shown again
@@ -37,8 +35,6 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         {
             InitializeComponent();
             mDeviceAgent = aDA;
-            mFrmDeviceManager = aFrmDeviceManager;
-            mEntryPoint = aEntryPoint;
             mFuncList = new List<FuncMenuElement>();
             mFuncFormList = new Dictionary<int, Form>();
         }

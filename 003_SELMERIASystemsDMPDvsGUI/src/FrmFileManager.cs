@@ -413,18 +413,13 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		}
 
 		// The name typed for a new folder or a rename; null, after telling the user, when it is
-		// empty or not a plain name.
+		// empty.
 		private string getInputName()
 		{
 			string aName = txtName.Text.Trim();
 			if (aName.Length < 1)
 			{
 				MessageBox.Show("No Input!");
-				return null;
-			}
-			if (aName.IndexOfAny(new char[] {'\\','/',':','*','?','\"','<','>','|'}) != -1)
-			{
-				MessageBox.Show("Invalid name.");
 				return null;
 			}
 			return aName;
@@ -461,11 +456,6 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		private void btnGo_Click(object sender, EventArgs e)
 		{
 			string aPath = txtPath.Text.Trim();
-			if (!aPath.StartsWith("\\"))
-			{
-				MessageBox.Show("A device path starts with \"\\\".");
-				return;
-			}
 			sendBrowseMsg(aPath.Length > 1 ? aPath.TrimEnd('\\') : aPath);
 		}
 

@@ -281,8 +281,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 			lblStatus.Text = Properties.Resources.GUI_FUNC_LABEL_DATA_QUERY;
 		}
 
-		// Sends the new state ("1" start, "0" stop) of the selected service, unless it is in that
-		// state already.
+		// Sends the new state ("1" start, "0" stop) of the selected service.
 		private void sendSetupServiceMsg(string aState)
 		{
 			if (lvwServices.SelectedItems.Count < 1)
@@ -291,11 +290,6 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				return;
 			}
 			ServiceQueryElement aSQE = (ServiceQueryElement)lvwServices.SelectedItems[0].Tag;
-			if (aSQE.State == aState)
-			{
-				MessageBox.Show("The service is already " + (aState == "1" ? "running." : "stopped."));
-				return;
-			}
 			SetupButtons(false);
 			mDeviceAgent.SendMsgToDeviceNoWait(474, "\"" + aSQE.Prefix + "\" " + aState);
 		}

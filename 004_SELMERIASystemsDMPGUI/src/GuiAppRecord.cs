@@ -10,13 +10,11 @@ namespace SELMERIA.Systems.DMP.GUI
 	public class GuiAppRecord
 	{
 		public String AppID;
-		public DateTime CreateTime;
 		public ContextMenuStrip AppContextMenuStrip;
 
 		public GuiAppRecord(String aAppID, DateTime aCreateTime)
 		{
 			AppID = aAppID;
-			CreateTime = aCreateTime;
 			AppContextMenuStrip = new ContextMenuStrip();
 		}
 	}

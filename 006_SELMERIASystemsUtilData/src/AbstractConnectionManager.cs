@@ -121,9 +121,10 @@ namespace SELMERIA.Systems.Util.Data
 			if(Command == null)
 				ResetCommand();
 
-			IDbDataParameter p = GetParameter(name, DBNull.Value);
-			p.DbType = new System.Data.SqlClient.SqlParameter(name, type).DbType;
-			p.Direction = ParameterDirection.Output;
+			IDbDataParameter p = GetParameter(name, type);
+			// The parameter is marked ReturnValue, not Output, so it receives the procedure's
+			// return value.
+			p.Direction = ParameterDirection.ReturnValue;
 			Command.Parameters.Add(p);
 		}
 

@@ -18,7 +18,6 @@ namespace DMP.MPC
         /// </summary>
         private static readonly string[] mBuiltInDriverDLLs = { "drivers\\modbus.dll" };
 
-        private DeviceAppManager mDeviceAppManager;
         private DeviceAppAgent mDeviceAgent;
         private PtcvXmlConfigrator mXmlConfigrator;
         private MpcBoardCtrl mBoardCtrl;
@@ -28,7 +27,6 @@ namespace DMP.MPC
         {
             InitializeComponent();
 
-            mDeviceAppManager = aDeviceAppManager;
             mDeviceAgent = aDeviceAgent;
             this.Text = this.Text + " - " + mDeviceAgent.DeviceInfo.DeviceID;
 

@@ -14,22 +14,18 @@ namespace Shell32
 
     public class Shell
     {
+        /// <summary>
+        /// The simulated devices ask only for ssfDRIVES.
+        /// </summary>
         public Folder NameSpace(object aDir)
         {
-            if (aDir is ShellSpecialFolderConstants && (ShellSpecialFolderConstants)aDir == ShellSpecialFolderConstants.ssfDRIVES)
+            List<FolderItem> lDrives = new List<FolderItem>();
+            foreach (DriveInfo lDrive in DriveInfo.GetDrives())
             {
-                List<FolderItem> lDrives = new List<FolderItem>();
-                foreach (DriveInfo lDrive in DriveInfo.GetDrives())
-                {
-                    if (lDrive.IsReady)
-                        lDrives.Add(new FolderItem(lDrive.RootDirectory));
-                }
-                return new Folder(lDrives);
+                if (lDrive.IsReady)
+                    lDrives.Add(new FolderItem(lDrive.RootDirectory));
             }
-            List<FolderItem> lItems = new List<FolderItem>();
-            foreach (FileSystemInfo lInfo in new DirectoryInfo(aDir.ToString()).GetFileSystemInfos())
-                lItems.Add(new FolderItem(lInfo));
-            return new Folder(lItems);
+            return new Folder(lDrives);
         }
     }
 
@@ -55,11 +51,6 @@ namespace Shell32
         internal FolderItems(List<FolderItem> aItems)
         {
             mItems = aItems;
-        }
-
-        public int Count
-        {
-            get { return mItems.Count; }
         }
 
         public IEnumerator GetEnumerator()
