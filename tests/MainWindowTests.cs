@@ -37,8 +37,9 @@ namespace SELMERIA.Systems.DMP.Tests
             {
                 lClose.Tick += delegate
                 {
+                    // Closed once it shows the devices of both applications, the last answer to its login.
                     Form lForm = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is InterfaceDmpMainForm && f.Visible);
-                    if (lForm == null)
+                    if (lForm == null || MainWindow.Get<TreeView>(lForm, "tvwDevices").Nodes.Cast<TreeNode>().Sum(n => n.Nodes.Count) < 5)
                         return;
                     lClose.Stop();
                     lStarted = Gateways().Except(lBefore).ToArray();
