@@ -152,9 +152,9 @@ namespace SELMERIA.Systems.DMP.Tests
                     {
                         if (lForm.GetType().Name == "subfrmLogin" && lForm.Visible)
                         {
-                            lForm.Controls.Find("txtUserID", true)[0].Text = "admin";
-                            lForm.Controls.Find("txtPassword", true)[0].Text = Password;
-                            ((Button)lForm.Controls.Find("btnOK", true)[0]).PerformClick();
+                            Get<Control>(lForm, "txtUserID").Text = "admin";
+                            Get<Control>(lForm, "txtPassword").Text = Password;
+                            Get<Button>(lForm, "btnOK").PerformClick();
                             return;
                         }
                         if (lForm.GetType().Name.Contains("MessageBox") && lForm.Visible)

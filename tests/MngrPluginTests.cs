@@ -27,7 +27,7 @@ namespace SELMERIA.Systems.DMP.Tests
                 lMain.LogIn("FakeID_153:MNGR");
                 MainWindow.Assert(() => "Open" == (string)lStatus.Value && MainWindow.Desktop() != null, "desktop");
                 List<string> lFuncs = new List<string>();
-                foreach (ListViewItem lItem in ((ListView)MainWindow.Desktop().Controls.Find("lvwFuncs", true)[0]).Items)
+                foreach (ListViewItem lItem in MainWindow.Get<ListView>(MainWindow.Desktop(), "lvwFuncs").Items)
                     lFuncs.Add(lItem.Text);
                 Assert.Equal(new[] { "Network Manager", "Shell", "System Manager", "File Manager", "Process Manager",
                     "Serivice Manager", "User Management", "Time Manager", "SerialPort Manager", "AutoLaunch Manager" },

@@ -64,9 +64,9 @@ namespace SELMERIA.Systems.DMP.Tests
                     Form lDlg = Find<FrmConfigDriver>(Application.OpenForms);
                     if (lDlg == null) return;
                     lTimer.Stop();
-                    ((ComboBox)lDlg.Controls.Find("cboDriverPath", true)[0]).SelectedIndex = 0;
-                    lDlg.Controls.Find("txtDriverPrefix", true)[0].Text = "MB";
-                    ((Button)lDlg.Controls.Find("btnOK", true)[0]).PerformClick();
+                    MainWindow.Get<ComboBox>(lDlg, "cboDriverPath").SelectedIndex = 0;
+                    MainWindow.Get<Control>(lDlg, "txtDriverPrefix").Text = "MB";
+                    MainWindow.Get<Button>(lDlg, "btnOK").PerformClick();
                 };
                 lTimer.Start();
                 MpcChannelLineCtrl lLine = null;
@@ -74,7 +74,7 @@ namespace SELMERIA.Systems.DMP.Tests
                     if (lCtrl is MpcChannelLineCtrl && lCtrl.Visible) lLine = (MpcChannelLineCtrl)lCtrl;
                 lLine.ContextMenuStrip.Items["tsmiAddDriver"].PerformClick();
 
-                ((Button)lBoard.TopLevelControl.Controls.Find("btnSave", true)[0]).PerformClick();
+                MainWindow.Get<Button>(lBoard.TopLevelControl, "btnSave").PerformClick();
                 Assert.True(File.Exists(lFile));
 
                 lBoard = Find<MpcBoardCtrl>(Open(lMain, lNode).Controls);
@@ -148,8 +148,8 @@ namespace SELMERIA.Systems.DMP.Tests
                 lServer.SetAcceptedIpsByString("192.168.1.10 10.0.0.30");
                 FrmConfigEthernet lEthernet = new FrmConfigEthernet(new MpcEthernetCtrl(new string[4], new string[4], new ToolTip()) { EthernetObject = lServer });
                 lEthernet.Show();
-                lEthernet.Controls.Find("txtPortNumber", true)[0].Text = "40000";
-                ((Button)lEthernet.Controls.Find("btnOK", true)[0]).PerformClick();
+                MainWindow.Get<Control>(lEthernet, "txtPortNumber").Text = "40000";
+                MainWindow.Get<Button>(lEthernet, "btnOK").PerformClick();
                 Assert.True(lEthernet.IsOK);
                 Assert.Equal("40000", lServer.Port);
                 Assert.Equal(new[] { "192.168.1.10", "10.0.0.30" }, lServer.AcceptedIPs);
@@ -157,8 +157,8 @@ namespace SELMERIA.Systems.DMP.Tests
                 PtcvDriver lDriver = new PtcvDriver { DLL = "drivers\\modbus.dll", Prefix = "MB" };
                 FrmConfigDriver lDriverDialog = new FrmConfigDriver(lDriver, new System.Collections.Generic.List<PtcvDriver> { lDriver }, null);
                 lDriverDialog.Show();
-                lDriverDialog.Controls.Find("txtTimerIntervalA2B", true)[0].Text = "x";
-                ((Button)lDriverDialog.Controls.Find("btnOK", true)[0]).PerformClick();
+                MainWindow.Get<Control>(lDriverDialog, "txtTimerIntervalA2B").Text = "x";
+                MainWindow.Get<Button>(lDriverDialog, "btnOK").PerformClick();
                 Assert.Equal(1, lBoxes.MessageBoxes);
                 Assert.Equal("", lDriver.TimerIntervalA2B);
                 lDriverDialog.Close();

@@ -57,7 +57,7 @@ namespace SELMERIA.Systems.DMP.Tests
 
                     MainWindow.Assert(() => "FirmwareUpgraded" == (string)lMain.Cell("FakeID_153:MNGR", "dicolStatus").Value
                         && MainWindow.OpenForm("subfrmUpfirmResult") != null, "upgrade");
-                    ListView lResult = (ListView)MainWindow.OpenForm("subfrmUpfirmResult").Controls.Find("lvwResult", true)[0];
+                    ListView lResult = MainWindow.Get<ListView>(MainWindow.OpenForm("subfrmUpfirmResult"), "lvwResult");
                     Assert.Equal("FakeID_153:MNGR", lResult.Items[0].Text);
                     Assert.Equal("Upgraded", lResult.Items[0].SubItems[1].Text);
                     Assert.True(File.Exists(Path.Combine(Path.GetTempPath(), lName)));
@@ -124,8 +124,8 @@ namespace SELMERIA.Systems.DMP.Tests
                         }
                         if (lForm.GetType().Name == "subfrmInputArgs")
                         {
-                            lForm.Controls.Find("txtArgs", true)[0].Text = aDeviceDir;
-                            ((Button)lForm.Controls.Find("btnOK", true)[0]).PerformClick();
+                            MainWindow.Get<Control>(lForm, "txtArgs").Text = aDeviceDir;
+                            MainWindow.Get<Button>(lForm, "btnOK").PerformClick();
                             return;
                         }
                     }
