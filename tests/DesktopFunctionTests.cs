@@ -169,10 +169,14 @@ namespace SELMERIA.Systems.DMP.Tests
                     () => MainWindow.OpenForm("subfrmChangePwd") != null,
                     () => { MainWindow.Get<TextBox>(MainWindow.OpenForm("subfrmChangePwd"), "txtOldPwd").Text = "u1"; MainWindow.Get<TextBox>(MainWindow.OpenForm("subfrmChangePwd"), "txtNewPwd").Text = "p2"; return Later(MainWindow.Get<Button>(MainWindow.OpenForm("subfrmChangePwd"), "btnOK").PerformClick); },
                     () => lDialogs.Answered("Change password successfully"),
-                    // An empty new password leaves the request without its last value.
+                    // An empty password keeps its place in the request, as the new one and then as the old.
                     () => Later(lMenu.Items["mnuiSetPwd"].PerformClick),
                     () => MainWindow.OpenForm("subfrmChangePwd") != null,
                     () => { MainWindow.Get<TextBox>(MainWindow.OpenForm("subfrmChangePwd"), "txtOldPwd").Text = "p2"; MainWindow.Get<TextBox>(MainWindow.OpenForm("subfrmChangePwd"), "txtNewPwd").Text = ""; return Later(MainWindow.Get<Button>(MainWindow.OpenForm("subfrmChangePwd"), "btnOK").PerformClick); },
+                    () => lDialogs.Answered("Change password successfully"),
+                    () => Later(lMenu.Items["mnuiSetPwd"].PerformClick),
+                    () => MainWindow.OpenForm("subfrmChangePwd") != null,
+                    () => { MainWindow.Get<TextBox>(MainWindow.OpenForm("subfrmChangePwd"), "txtOldPwd").Text = ""; MainWindow.Get<TextBox>(MainWindow.OpenForm("subfrmChangePwd"), "txtNewPwd").Text = "p3"; return Later(MainWindow.Get<Button>(MainWindow.OpenForm("subfrmChangePwd"), "btnOK").PerformClick); },
                     () => lDialogs.Answered("Change password successfully"),
                     () => Later(lMenu.Items["mnuiDelUser"].PerformClick),
                     () => lDialogs.Answered("Delete user \"u1\" from group \"dmptest\"?"));
@@ -236,6 +240,12 @@ namespace SELMERIA.Systems.DMP.Tests
                 MainWindow.Assert(() => lShell.Text.EndsWith("\n/> \n/> "), "a new prompt");
                 lEnter("cd /etc && echo two");
                 MainWindow.Assert(() => lShell.Text.EndsWith("\ntwo\n/etc> "), "the next command");
+
+                // A Backspace on a bare prompt is dropped, its character included.
+                KeyEventArgs lBack = new KeyEventArgs(Keys.Back);
+                lShell.Select(lShell.TextLength, 0);
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lShell, new object[] { lBack });
+                Assert.True(lBack.SuppressKeyPress);
             }
         }
 

@@ -140,8 +140,8 @@ namespace SELMERIA.Systems.DMP.Tests
             lClient.Port = "127.0.0.1:65536";
             Assert.False(lClient.HasValidAttributes());
 
-            // The dialogs: a reopened server keeps its accepted IPs and takes the model's ports;
-            // a one-character timer interval is checked.
+            // The dialogs: a reopened server keeps its accepted IPs, stores an added one trimmed and
+            // takes the model's ports; a one-character timer interval is checked.
             using (MainWindow.Dialogs lBoxes = new MainWindow.Dialogs())
             {
                 lServer = new PtcvTcpServer();
@@ -149,10 +149,11 @@ namespace SELMERIA.Systems.DMP.Tests
                 FrmConfigEthernet lEthernet = new FrmConfigEthernet(new MpcEthernetCtrl(new string[4], new string[4], new ToolTip()) { EthernetObject = lServer });
                 lEthernet.Show();
                 MainWindow.Get<Control>(lEthernet, "txtPortNumber").Text = "40000";
+                MainWindow.Get<Control>(lEthernet, "rchAcceptIP").Text += "\n 10.0.0.3 ";
                 MainWindow.Get<Button>(lEthernet, "btnOK").PerformClick();
                 Assert.True(lEthernet.IsOK);
                 Assert.Equal("40000", lServer.Port);
-                Assert.Equal(new[] { "192.168.1.10", "10.0.0.30" }, lServer.AcceptedIPs);
+                Assert.Equal(new[] { "192.168.1.10", "10.0.0.30", "10.0.0.3" }, lServer.AcceptedIPs);
 
                 PtcvDriver lDriver = new PtcvDriver { DLL = "drivers\\modbus.dll", Prefix = "MB" };
                 FrmConfigDriver lDriverDialog = new FrmConfigDriver(lDriver, new System.Collections.Generic.List<PtcvDriver> { lDriver }, null);

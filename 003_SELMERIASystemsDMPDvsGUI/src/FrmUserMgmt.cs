@@ -763,9 +763,9 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     return;
                 }
                  
-                // The user name, old password and new password are joined with single spaces and
-                // sent unquoted.
-                mDeviceAgent.SendMsgToDeviceNoWait(251, aUserName + " " + aOldPwd + " " + aNewPwd);
+                // The user name, old password and new password are each quoted, so an empty one
+                // keeps its place.
+                mDeviceAgent.SendMsgToDeviceNoWait(251, "\"" + aUserName + "\" \"" + aOldPwd + "\" \"" + aNewPwd + "\"");
             }
 		}
 

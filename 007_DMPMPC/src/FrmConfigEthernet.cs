@@ -400,7 +400,7 @@ namespace DMP.MPC
 				{
 					if( acceptedIpAdd.Trim().Length > 0 )
 					{
-						tcpsObj.AcceptedIPs.Add( acceptedIpAdd );
+						tcpsObj.AcceptedIPs.Add( acceptedIpAdd.Trim() );
 					}
 				}
 				// Only the object of the checked mode is assigned back. The other object is

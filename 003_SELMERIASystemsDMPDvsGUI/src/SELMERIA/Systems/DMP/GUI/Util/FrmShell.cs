@@ -172,6 +172,7 @@ namespace SELMERIA.Systems.DMP.GUI.Util
                         }
                         // Back space pressed
                         // Shows user cannot delete/overwrite the greeting text
+                        e.SuppressKeyPress = true;
                         e.Handled = true;
                         break;
 
