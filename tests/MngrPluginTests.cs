@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -32,7 +33,16 @@ namespace SELMERIA.Systems.DMP.Tests
                 Assert.Equal(new[] { "Network Manager", "Shell", "System Manager", "File Manager", "Process Manager",
                     "Serivice Manager", "User Management", "Time Manager", "SerialPort Manager", "AutoLaunch Manager" },
                     lFuncs);
-                MainWindow.Desktop().Close();
+
+                // The window's close button (SC_CLOSE, then WM_CLOSE from Mono's driver) only hides
+                // the desktop, and a double-click shows it again.
+                Form lDesktop = MainWindow.Desktop();
+                foreach (Message lMsg in new[] { Message.Create(lDesktop.Handle, 0x112, (IntPtr)0xF060, IntPtr.Zero), Message.Create(lDesktop.Handle, 0x10, IntPtr.Zero, IntPtr.Zero) })
+                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lDesktop, new object[] { lMsg });
+                Assert.True(!lDesktop.Visible && !lDesktop.IsDisposed);
+                lMain.LogIn("FakeID_153:MNGR");
+                Assert.True(lDesktop.Visible);
+                lDesktop.Close();
             }
         }
 

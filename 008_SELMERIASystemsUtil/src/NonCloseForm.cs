@@ -10,7 +10,9 @@ namespace SELMERIA.Systems.Util
     /// </summary>
     /// <remarks>
     /// FormClosingEventArgs.CloseReason is UserClosing for Close() from code as well, so the user's
-    /// close is told apart by the WM_SYSCOMMAND/SC_CLOSE message it starts with (on Mono too).
+    /// close is told apart by the WM_SYSCOMMAND/SC_CLOSE message it starts with. The WM_CLOSE that
+    /// follows it (from the default handling on Windows, from the window system driver on Mono)
+    /// is then cancelled.
     /// </remarks>
     public class NonCloseForm : Form
     {
@@ -24,14 +26,24 @@ namespace SELMERIA.Systems.Util
         {
         }
 
+        bool mClosedByUser;
+
         protected override void WndProc(ref Message aMsg)
         {
             if (aMsg.Msg == WM_SYSCOMMAND && (aMsg.WParam.ToInt32() & 0xFFF0) == SC_CLOSE)
-            {
-                Hide();
-                return;
-            }
+                mClosedByUser = true;
             base.WndProc(ref aMsg);
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (mClosedByUser && e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                Hide();
+            }
+            mClosedByUser = false;
+            base.OnFormClosing(e);
         }
     }
 }
