@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using SELMERIA.Systems.DMP.GUI.Util;
 using SELMERIA.Systems.DMP.Comm;
+using SELMERIA.Systems.Util;
 using SELMERIA.Systems.Util.Logging;
 using Xunit;
 
@@ -66,6 +67,10 @@ namespace SELMERIA.Systems.DMP.Tests
                              Array.ConvertAll(new TreeNode[3] { lGroup.Nodes[0], lGroup.Nodes[1], lGroup.Nodes[2] }, n => n.Text));
                 MainWindow.Assert(() => lWindow.Group("PTCV") != null && lWindow.Group("PTCV").Nodes.Count == 2, "PTCV group");
                 Assert.Equal(new[] { "FakeID_153:PTCV", "FakeID_27-1:PTCV" }, new[] { lWindow.Group("PTCV").Nodes[0].Text, lWindow.Group("PTCV").Nodes[1].Text });
+
+                // A state message from a device that has no agent here is passed over.
+                SafeInvokeHelper.Invoke(lWindow.Form, "DeviceStateHandler",
+                    new object[] { lWindow.Manager, new DeviceAppMsgObj { DeviceID = "FakeID_999", Key = "101" } });
 
                 lGroup.Nodes[1].Remove();
                 lWindow.Find<Button>("btnRefresh").PerformClick();

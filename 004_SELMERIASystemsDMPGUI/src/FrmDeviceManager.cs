@@ -215,10 +215,11 @@ namespace SELMERIA.Systems.DMP.GUI
 		public void DeviceStateHandler(object aSender,  DeviceAppMsgObj aRecvMsg)
 		{
 			// If the device is not in the tree, the AppID is null and the agent lookup is made
-			// with a null AppID.
+			// with a null AppID; a device without an agent has no state to update.
 			string appID = GetAppIDFromDeviceID(aRecvMsg.DeviceID);
 
 			DeviceAppAgent dAgent = mDmpDeviceManager.GetDeviceAppAgent(appID , aRecvMsg.DeviceID);
+			if (dAgent == null) return;
 
 			// update Agent's Alive timestamp
 			dAgent.LastRecvTime = DateTime.Now;
@@ -758,9 +759,7 @@ namespace SELMERIA.Systems.DMP.GUI
 		{
 			// Check if UsignDefault==1
 			String appID = aAppID;
-			// This looks up "UsingDefault" through the handler-name lookup rather than the
-			// per-handler default lookup used by the TreeNode overload.
-			String defaultVal = mDmpDeviceManager.ConfigReader.GetDmpAppHandlerNameByAppID(appID, "UsingDefault");
+			String defaultVal = mDmpDeviceManager.ConfigReader.GetDmpAppHandlerUsignDefaultByAppID(appID, aHandlerName);
 			if (defaultVal == "1")
 				appID = "MNGR";
 
