@@ -72,6 +72,49 @@ namespace SELMERIA.Systems.DMP.Tests
             Assert.True(System.IO.File.Exists(lShipped.GetDmpAppAttrByAppID("PTCV", "DLL")));
             Assert.Equal("DMP.MPC.EntryPoint", lShipped.GetDmpAppAttrByAppID("PTCV", "EntryPointClass"));
             Assert.EndsWith("SELMERIA.Systems.DMP.Dvs.GUI.dll", lShipped.GetDmpAppAttrByAppID("MNGR", "DLL"));
+
+            // A lookup in one application's section stays inside that section.
+            string lFile = System.IO.Path.Combine(Application.StartupPath, "comm-test-config.xml");
+            System.IO.File.WriteAllText(lFile, "<DmpConfig><DeviceApplication ID=\"AAA\"><ReleaseHandler Handler=\"AaaRelease\" /></DeviceApplication>"
+                + "<DeviceApplication ID=\"BBB\"><InitHandler Handler=\"BbbInit\" /></DeviceApplication></DmpConfig>");
+            try
+            {
+                DmpConfigReader lSections = new DmpConfigReader("comm-test-config.xml");
+                Assert.Equal("AaaRelease", lSections.GetDmpAppHandlerNameByAppID("AAA", "ReleaseHandler"));
+                Assert.Equal("Init", lSections.GetDmpAppHandlerNameByAppID("AAA", "InitHandler"));
+                Assert.Equal("BbbInit", lSections.GetDmpAppHandlerNameByAppID("BBB", "InitHandler"));
+            }
+            finally
+            {
+                System.IO.File.Delete(lFile);
+            }
+        }
+
+        [Fact]
+        public void NullKeyHandlersAndDeviceById()
+        {
+            DmpDeviceManager lManager = new DmpDeviceManager("127.0.0.1", 7111);
+            Assert.True(lManager.ConnectToLocalGateway());
+            DeviceAppManager lApp = lManager.AddOrGetAppManagerByAppID("TEST");
+            int lCount = 0, lEnds = 0;
+            RecvDeviceMsgHandler lHandler = (s, m) => Interlocked.Increment(ref lCount);
+            RecvDeviceMsgHandler lEnd = (s, m) => { if (m.Content == "250") Interlocked.Increment(ref lEnds); };
+            // A null content key registered twice is one registration, and it is removed by the same key.
+            lApp.RegisterGuiHandler("FakeID_153:MNGR", null, null, lHandler, false);
+            lApp.RegisterGuiHandler("FakeID_153:MNGR", null, null, lHandler, false);
+            lApp.RegisterGuiHandler("FakeID_153:MNGR", null, null, lEnd, false);
+            lApp.SendToDevice("FakeID_153:MNGR", "248");
+            MainWindow.Assert(() => lEnds == 1, "group list");
+            Assert.Equal(4, lCount);
+            lApp.UnregisterHandlers("FakeID_153:MNGR", null, null, lHandler);
+            lApp.SendToDevice("FakeID_153:MNGR", "248");
+            MainWindow.Assert(() => lEnds == 2, "group list again");
+            Assert.Equal(4, lCount);
+
+            // A simulated device made from its ID alone.
+            FakeDevice lLocal = new FakeDevice("LocalHost");
+            Assert.Equal("LocalHost", lLocal.DeviceInfo.DeviceID);
+            Assert.True(new FakeDevice("dev1").AuthenticateFakeUser("admin", "admin"));
         }
 
         [Fact]

@@ -103,6 +103,8 @@ namespace SELMERIA.Systems.DMP.Comm
                 return false;
 
             //and login to local gateway
+            if (mWaitLoginFwdServerDone != null)
+                mWaitLoginFwdServerDone.Close();
             mWaitLoginFwdServerDone = new AutoResetEvent(false);
             mDmpComm.SendMsgToLocalGateway((int)EnumDmpMessageID.MSG_USERAPP_LOGIN, "MNGR");
             return mWaitLoginFwdServerDone.WaitOne(5000, false);
@@ -139,12 +141,10 @@ namespace SELMERIA.Systems.DMP.Comm
                     DeviceMsgHandlerNode xNode = mRegisteredHandlers[i - 1];
                     if (xNode.DeviceID.Equals(aDeviceID) == true)
                     {
-                        // This compares the raw aContentKey, not the one turned from null into "".
-                        // Stored keys are never null, so a null key never matches here and always
-                        // leads to a new or replaced node.
+                        // A null key is compared as "", the form it is stored in.
                         if (xNode.FormControl == aCtrl &&
                             xNode.DeviceMsgHandler == aHandler &&
-                            xNode.ContentKey == aContentKey &&
+                            xNode.ContentKey == xContentKey &&
                             xNode.MsgParser == aMsgParser)
                         {
                             //reuse old handler
@@ -196,7 +196,7 @@ namespace SELMERIA.Systems.DMP.Comm
 
         /// <summary>
         /// Removes only registrations that match all five fields. As in RegisterGuiHandler, a null
-        /// aContentKey never matches a stored key.
+        /// aContentKey matches a key stored as "".
         /// </summary>
         public void UnregisterGuiHandler(String aDeviceID, String aContentKey, DeviceAppMsgParser aMsgParser,
                                          Control aCtrl, RecvDeviceMsgHandler aHandler)
@@ -219,7 +219,7 @@ namespace SELMERIA.Systems.DMP.Comm
                     if (xNode.DeviceID.Equals(aDeviceID) == true &&
                         xNode.FormControl == aCtrl &&
                         xNode.DeviceMsgHandler == aHandler &&                        
-                        xNode.ContentKey == aContentKey &&
+                        xNode.ContentKey == xContentKey &&
                         xNode.MsgParser == aMsgParser)
                     {
                         mRegisteredHandlers.RemoveAt(i - 1);
@@ -229,7 +229,7 @@ namespace SELMERIA.Systems.DMP.Comm
         }
 
         /// <summary>
-        /// The send log always records the message as MSG_AGENT_TO_PROXY, whatever aMsgID was.
+        /// The send log records the message under aMsgID.
         /// </summary>
         public void SendToLocalGateway(int aMsgID, String aParam)
         {
@@ -239,7 +239,7 @@ namespace SELMERIA.Systems.DMP.Comm
 
                 if (mSendLogCtrl != null)
                 {
-                    SafeInvokeHelper.Invoke(mSendLogCtrl, mLogSendMsgHandler.Method.Name, new Object[] { (int)EnumDmpMessageID.MSG_AGENT_TO_PROXY, aParam });
+                    SafeInvokeHelper.Invoke(mSendLogCtrl, mLogSendMsgHandler.Method.Name, new Object[] { aMsgID, aParam });
                 }
             }
         }

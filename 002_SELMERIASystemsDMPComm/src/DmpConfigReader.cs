@@ -276,8 +276,8 @@ namespace SELMERIA.Systems.DMP.Comm
         }
 
         /// <summary>
-        /// Moves the shared reader forward and returns the first matching element. It does not stop
-        /// at the end of the section, so within a section the search can run into later sections.
+        /// Moves the shared reader forward and returns the first matching element. For a section
+        /// it is given a reader of that section alone, so the search stops at the section's end.
         /// </summary>
         String GetElemAttrByAttrWithReader(XmlReader aReader, String aStartElem, String aInputAttrName, 
                                            String aInputValue, String aOutputAttrName)
@@ -370,14 +370,14 @@ namespace SELMERIA.Systems.DMP.Comm
                                 if (xCheckSectionAttrValue != null && xCheckSectionAttrValue.Length > 0 &&
                                     xCheckSectionAttrValue.ToUpper() == aSectionInputValue.ToUpper())
                                 {
-                                    xResult = GetElemAttrByAttrWithReader(xReader, aStartElem, aInputAttrName, aInputValue, aOutputAttrName);
+                                    xResult = GetElemAttrByAttrWithReader(xReader.ReadSubtree(), aStartElem, aInputAttrName, aInputValue, aOutputAttrName);
                                     xReader.Close();
                                     return xResult;
                                 }
                             }
                             else
                             {
-                                xResult = GetElemAttrByAttrWithReader(xReader, aStartElem, aInputAttrName, aInputValue, aOutputAttrName);
+                                xResult = GetElemAttrByAttrWithReader(xReader.ReadSubtree(), aStartElem, aInputAttrName, aInputValue, aOutputAttrName);
                                 xReader.Close();
                                 return xResult;
                             }

@@ -35,12 +35,10 @@ namespace SELMERIA.Systems.DMP.Comm
         }
         public FakeDevice( String aDid)
         {
-            if (aDid == "LocalHost")
-            {
-                mDeviceInfo = new DeviceInfo();
+            mDeviceInfo = new DeviceInfo();
+            mDeviceInfo.DeviceID = aDid;
 
-                Init();
-            }
+            Init();
 
         }
         public DeviceInfo DeviceInfo
@@ -291,12 +289,16 @@ namespace SELMERIA.Systems.DMP.Comm
                 if (aUG.GroupName.Equals(aGname))
                 {
                     aUG.AddUserName(aUname, aUname);
-                    break;
+                    aMsg = new DmpCommMessage();
+                    aMsg.MsgID = 99;
+                    aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 240 " + aUname + " " + aGname;
+                    aArray.Add(aMsg);
+                    return;
                 }
             }
             aMsg = new DmpCommMessage();
             aMsg.MsgID = 99;
-            aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 240 " + aUname + " " + aGname;
+            aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 100 \"Group (" + aGname + ") does not exist. \"";
             aArray.Add(aMsg);
         }
 
@@ -571,6 +573,10 @@ namespace SELMERIA.Systems.DMP.Comm
                 proc = System.Diagnostics.Process.GetProcessById(Convert.ToInt32(aProcID));
             }
             catch (ArgumentException)
+            {
+                proc = null;
+            }
+            catch (FormatException)
             {
                 proc = null;
             }

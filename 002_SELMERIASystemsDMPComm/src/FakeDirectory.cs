@@ -211,7 +211,7 @@ namespace SELMERIA.Systems.DMP.Comm
             fdqe.FileSize = "0";
             // FileType "1" marks the new element as a folder.
             fdqe.FileType = "1";
-            fdqe.ModifiedDate = DateTime.Now.ToShortTimeString();
+            fdqe.ModifiedDate = DateTime.Now.ToString("yyyy/MM/dd");
             FakeDirectory newFd = new FakeDirectory(fdqe);
             mDirList.Add(newFd);
             return true;

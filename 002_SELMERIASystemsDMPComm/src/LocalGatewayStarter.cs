@@ -56,6 +56,7 @@ namespace SELMERIA.Systems.DMP.Comm
                             aTrace.WriteWarningLine("Fwd Server instance is already running!");
                             p.Kill();
                             Thread.Sleep(1000);
+                            p.Dispose();
                         }
                         this.mLocalGatewayProc = null;
                     }
@@ -100,7 +101,9 @@ namespace SELMERIA.Systems.DMP.Comm
                 {
                     aTrace.WriteErrorLine("exception:" + e.ToString() + "\nexceptoin stack:" + e.StackTrace);
                 }
-                // The handle is cleared even if Kill fails, so a later Stop does nothing.
+                // The handle is disposed and cleared even if Kill fails; a later Stop does nothing.
+                if (this.mLocalGatewayProc != null)
+                    this.mLocalGatewayProc.Dispose();
                 this.mLocalGatewayProc = null;
             }
         }
