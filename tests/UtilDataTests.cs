@@ -36,7 +36,7 @@ namespace SELMERIA.Systems.DMP.Tests
             // Oracle strings are OLE DB provider strings to the general parser.
             OraDbString lOracle = new OraDbString("orcl", "u", "p");
             Assert.Equal(lOracle, OraDbString.Parse(lOracle.ToString()));
-            Assert.Equal("Provider=MSDAORA.1; Data Source=orcl; Host=orcl; User ID=u; Password=p;",
+            Assert.Equal("Provider=MSDAORA.1; Data Source=orcl; Initial Catalog=; User ID=u; Password=p;",
                 ConnectionStringUtility.ParseConnectionString(lOracle.ToString()).ToString());
 
             // A trusted login with a timeout is a string SqlConnection accepts, and it parses back trusted.
@@ -45,12 +45,29 @@ namespace SELMERIA.Systems.DMP.Tests
             Assert.IsType<SqlConnectionManager>(ConnectionStringUtility.GetManager((IDbString)lTrusted));
             Assert.True(MsSqlDbString.Parse(lTrusted.ToString()).Trusted);
             Assert.IsType<OdbcConnectionManager>(ConnectionStringUtility.GetManager(lStrings[2].ToString()));
+
+            // An OLE DB data source is the server or file; the catalog goes as Initial Catalog.
+            Assert.Equal("Provider=SQLOLEDB; Data Source=h; Initial Catalog=d; User ID=; Password=;",
+                OleDbString.Parse("Provider=SQLOLEDB;Data Source=h;Initial Catalog=d").ToString());
+
+            // A value may hold '=', and strings parsed without some keys compare and hash.
+            Func<string, IDbString>[] lParsers = { s => MsSqlDbString.Parse(s), s => MySqlDbString.Parse(s),
+                s => OdbcDbString.Parse(s), s => OleDbString.Parse(s), s => OraDbString.Parse(s), s => AccessDbString.Parse(s) };
+            foreach (Func<string, IDbString> lParse in lParsers)
+            {
+                IDbString lFirst = lParse("Server=h;Pwd=a=b"), lSecond = lParse("Server=h;Pwd=a=b");
+                Assert.Contains("=a=b;", lFirst + ";");
+                Assert.True(lFirst.Equals(lSecond), lFirst.GetType().Name);
+                Assert.Equal(lFirst.GetHashCode(), lSecond.GetHashCode());
+            }
+            MsSqlDbString lNoUser = MsSqlDbString.Parse("Server=h;Pwd=p");
+            Assert.True(lNoUser == MsSqlDbString.Parse("Server=h;Pwd=p") && !(lNoUser != MsSqlDbString.Parse("Server=h;Pwd=p")));
         }
 
         [Theory]
         [InlineData("Data Source=h; Initial Catalog=d; USER ID =u; Password=p;", "MsSqlDbString", "Server=h; Database=d; Uid=u; Pwd=p;")]
-        [InlineData("Server=h;Uid=u;Pwd=a=b", "MsSqlDbString", "Server=h; Database=; Uid=u; Pwd=;")]
-        [InlineData("Provider=SQLOLEDB;Server=h;Catalog=d;Username=u;Pwd=p", "OleDbString", "Provider=SQLOLEDB; Data Source=d; Host=h; User ID=u; Password=p;")]
+        [InlineData("Server=h;Uid=u;Pwd=a=b", "MsSqlDbString", "Server=h; Database=; Uid=u; Pwd=a=b;")]
+        [InlineData("Provider=SQLOLEDB;Server=h;Catalog=d;Username=u;Pwd=p", "OleDbString", "Provider=SQLOLEDB; Data Source=h; Initial Catalog=d; User ID=u; Password=p;")]
         [InlineData("Provider=microsoft.jet.oledb.4.0;Data Source=f.mdb;Database Password=p", "AccessDbString", "Provider=Microsoft.Jet.OLEDB.4.0; Data Source=f.mdb;Password=p;")]
         [InlineData("Provider=MySQLProv.3.9;Host=h;Database=d;User=u;Password=p", "MySqlDbString", "Provider=MySQLProv; Data Source=d; Host=h; User ID=u; Password=p; Command Logging=false")]
         [InlineData("Driver={Microsoft Access Driver (*.mdb)};Dbq=f.mdb", "AccessDbString", "Provider=Microsoft.Jet.OLEDB.4.0; Data Source=f.mdb;")]

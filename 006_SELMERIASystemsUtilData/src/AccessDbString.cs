@@ -62,19 +62,18 @@ namespace SELMERIA.Systems.Util.Data
 	
 		public override int GetHashCode()
 		{
-			return base.GetHashCode()+FileName.GetHashCode();
+			return base.GetHashCode()+(FileName ?? "").GetHashCode();
 		}
 	
 		public static bool operator== (AccessDbString s1,AccessDbString s2)
 		{
-			// Throws NullReferenceException when s1.FileName is null, as after parsing a string
-			// with no data source key.
-			return (s1.FileName.Equals(s2.FileName));
+			// String.Equals takes a null FileName, as after parsing a string with no data source key.
+			return (String.Equals(s1.FileName, s2.FileName));
 		}
 	
 		public static bool operator!= (AccessDbString s1,AccessDbString s2)
 		{
-			return (!s1.FileName.Equals(s2.FileName));
+			return (!String.Equals(s1.FileName, s2.FileName));
 		}
 	
 		[XmlAttribute("filename")]
@@ -98,11 +97,11 @@ namespace SELMERIA.Systems.Util.Data
 			if (dbs.EndsWith(";"))
 				dbs = dbs.Substring(0, dbs.Length - 1);
 	
-			// Each segment must split into exactly two parts on '=', so a value containing '=' is
-			// dropped; later keys overwrite earlier ones.
+			// Each segment is split on its first '=' only, so a value may contain '='; later keys
+			// overwrite earlier ones.
 			foreach (string _seg in dbs.Split(';'))
 			{
-				string[] __arr = _seg.Split('=');
+				string[] __arr = _seg.Split(new char[] {'='}, 2);
 	
 				if (__arr.Length == 2)
 				{

@@ -83,7 +83,7 @@ namespace SELMERIA.Systems.Util.Data
 			foreach(string part in parts)
 			{
 				// split the pairs
-				string[] kv = part.Split(new char[] {'='});
+				string[] kv = part.Split(new char[] {'='}, 2);
 				if(kv.Length == 2)
 				{
 					switch(kv[0].Trim().ToLower())
@@ -96,8 +96,8 @@ namespace SELMERIA.Systems.Util.Data
 							pHost = kv[1].Trim();
 							break;
 
-						// A "dbq" key wins over a data source as the Access file name; OLE DB and
-						// MySQL strings carry their catalog as the data source.
+						// A "dbq" key wins over a data source as the Access file name; MySQL
+						// strings carry their catalog as the data source.
 						case "data source":// destination host, file name, or Oracle DSN
 							pHost = kv[1].Trim();
 							pSource = pHost;
@@ -181,7 +181,7 @@ namespace SELMERIA.Systems.Util.Data
 				case ConnectionType.ODBC:
 					return new OdbcDbString(pDriver, pHost, pDatabase, pUid, pPassword);
 				case ConnectionType.OleDb:
-					return new OleDbString(pProvider, pHost, pDatabase != null ? pDatabase : pSource, pUid, pPassword);
+					return new OleDbString(pProvider, pHost, pDatabase, pUid, pPassword);
 				// Oracle is never chosen by the parse above, so this branch is not reached from
 				// this method.
 				case ConnectionType.Oracle:

@@ -144,22 +144,23 @@ namespace SELMERIA.Systems.Util.Data
 	
 		public static bool operator== (MsSqlDbString s1,MsSqlDbString s2)
 		{
-			// Trusted and Timeout are not compared, and a null field on s1 throws instead of
-			// returning false.
+			// String.Equals takes the null fields that Parse leaves for absent keys.
 			return
-				(s1.Host.Equals(s2.Host)&&
-				(s1.Database.Equals(s2.Database)&&
-				(s1.UserId.Equals(s2.UserId)&&
-				(s1.Password.Equals(s2.Password)))));
+				(String.Equals(s1.Host, s2.Host)&&
+				(String.Equals(s1.Database, s2.Database)&&
+				(String.Equals(s1.UserId, s2.UserId)&&
+				(String.Equals(s1.Password, s2.Password)&&
+				s1.Trusted == s2.Trusted && s1.Timeout == s2.Timeout))));
 		}
 	
 		public static bool operator!= (MsSqlDbString s1,MsSqlDbString s2)
 		{
 			return
-				(!s1.Host.Equals(s2.Host)||
-				(!s1.Database.Equals(s2.Database)||
-				(!s1.UserId.Equals(s2.UserId)||
-				(!s1.Password.Equals(s2.Password)))));
+				(!String.Equals(s1.Host, s2.Host)||
+				(!String.Equals(s1.Database, s2.Database)||
+				(!String.Equals(s1.UserId, s2.UserId)||
+				(!String.Equals(s1.Password, s2.Password)||
+				s1.Trusted != s2.Trusted || s1.Timeout != s2.Timeout))));
 		}
 	
 		/// <summary>
@@ -198,13 +199,14 @@ namespace SELMERIA.Systems.Util.Data
 			string __database = null;
 			string __uid = null;
 			string __pwd = null;
+			int __timeout = 0;
 	
 			if (dbs.EndsWith(";"))
 				dbs = dbs.Substring(0, dbs.Length - 1);
 	
 			foreach (string _seg in dbs.Split(';'))
 			{
-				string[] __arr = _seg.Split('=');
+				string[] __arr = _seg.Split(new char[] {'='}, 2);
 	
 				if (__arr.Length == 2)
 				{
@@ -240,6 +242,9 @@ namespace SELMERIA.Systems.Util.Data
 						case "pwd":
 							__pwd = __arr[1].Trim();
 							break;
+						case "connect timeout":
+							int.TryParse(__arr[1].Trim(), out __timeout);
+							break;
 					}
 				}
 			}
@@ -247,9 +252,9 @@ namespace SELMERIA.Systems.Util.Data
 			// A string without a password becomes a trusted connection with the parsed user id,
 			// e.g. "Server=a;Database=b" gives Trusted true and Password "".
 			if (__pwd == null)
-				return new MsSqlDbString(__host, __database, __uid, true);
+				return new MsSqlDbString(__host, __database, __uid, true, __timeout);
 			else
-				return new MsSqlDbString(__host, __database, __uid, __pwd);
+				return new MsSqlDbString(__host, __database, __uid, __pwd, __timeout);
 		}
 	}
 }

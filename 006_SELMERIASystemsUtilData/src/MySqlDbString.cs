@@ -69,32 +69,31 @@ namespace SELMERIA.Systems.Util.Data
 		/// <returns>the hash code as int</returns>
 		public override int GetHashCode()
 		{
-			// Throws NullReferenceException if any field is null, as Parse leaves unmatched keys
-			// null.
+			// A null field, as Parse leaves for unmatched keys, hashes as an empty one.
 			return
-				(this.Host).GetHashCode()+
-				(this.Database).GetHashCode()+
-				(this.UserId).GetHashCode()+
-				(this.Password).GetHashCode();
+				(this.Host ?? "").GetHashCode()+
+				(this.Database ?? "").GetHashCode()+
+				(this.UserId ?? "").GetHashCode()+
+				(this.Password ?? "").GetHashCode();
 		}
 	
 		public static bool operator== (MySqlDbString s1,MySqlDbString s2)
 		{
-			// All four fields are compared; a null field on s1 throws rather than returning false.
+			// All four fields are compared; String.Equals takes null fields.
 			return
-				(s1.Host.Equals(s2.Host)&&
-				(s1.Database.Equals(s2.Database)&&
-				(s1.UserId.Equals(s2.UserId)&&
-				(s1.Password.Equals(s2.Password)))));
+				(String.Equals(s1.Host, s2.Host)&&
+				(String.Equals(s1.Database, s2.Database)&&
+				(String.Equals(s1.UserId, s2.UserId)&&
+				(String.Equals(s1.Password, s2.Password)))));
 		}
 	
 		public static bool operator!= (MySqlDbString s1,MySqlDbString s2)
 		{
 			return
-				(!s1.Host.Equals(s2.Host)||
-				(!s1.Database.Equals(s2.Database)||
-				(!s1.UserId.Equals(s2.UserId)||
-				(!s1.Password.Equals(s2.Password)))));
+				(!String.Equals(s1.Host, s2.Host)||
+				(!String.Equals(s1.Database, s2.Database)||
+				(!String.Equals(s1.UserId, s2.UserId)||
+				(!String.Equals(s1.Password, s2.Password)))));
 		}
 	
 		[XmlAttribute("host")]
@@ -121,11 +120,10 @@ namespace SELMERIA.Systems.Util.Data
 			if (dbs.EndsWith(";"))
 				dbs = dbs.Substring(0, dbs.Length - 1);
 	
-			// Only segments with exactly one '=' are used; "user" is an alias accepted here but
-			// not by the other parsers.
+			// Segments are split on their first '=' only, so a value may contain '='.
 			foreach (string _seg in dbs.Split(';'))
 			{
-				string[] __arr = _seg.Split('=');
+				string[] __arr = _seg.Split(new char[] {'='}, 2);
 	
 				if (__arr.Length == 2)
 				{

@@ -87,30 +87,29 @@ namespace SELMERIA.Systems.Util.Data
 		public override int GetHashCode()
 		{
 			// Driver is left out of both the hash and equality, so two strings that differ only in
-			// driver compare equal. Any null field throws here.
-			return (Host.GetHashCode() + Database.GetHashCode() + UserId.GetHashCode() + Password.GetHashCode());
+			// driver compare equal. A null field hashes as an empty one.
+			return ((Host ?? "").GetHashCode() + (Database ?? "").GetHashCode() + (UserId ?? "").GetHashCode() + (Password ?? "").GetHashCode());
 		}
 
 		/// <summary>Override operator</summary>
 		public static bool operator == (OdbcDbString s1, OdbcDbString s2)
 		{
-			// Any field that is null in s1 throws NullReferenceException, and Parse leaves absent
-			// keys null.
+			// String.Equals takes the null fields that Parse leaves for absent keys.
 			return (
-				s1.Host.Equals(s2.Host)
-				&& s1.Database.Equals(s2.Database)
-				&& s1.UserId.Equals(s2.UserId)
-				&& s1.Password.Equals(s2.Password));
+				String.Equals(s1.Host, s2.Host)
+				&& String.Equals(s1.Database, s2.Database)
+				&& String.Equals(s1.UserId, s2.UserId)
+				&& String.Equals(s1.Password, s2.Password));
 		}
 
 		/// <summary>Override operator</summary>
 		public static bool operator != (OdbcDbString s1, OdbcDbString s2)
 		{
 			return (
-				!s1.Host.Equals(s2.Host)
-				|| !s1.Database.Equals(s2.Database)
-				|| !s1.UserId.Equals(s2.UserId)
-				|| !s1.Password.Equals(s2.Password));
+				!String.Equals(s1.Host, s2.Host)
+				|| !String.Equals(s1.Database, s2.Database)
+				|| !String.Equals(s1.UserId, s2.UserId)
+				|| !String.Equals(s1.Password, s2.Password));
 		}
 
 		/// <summary>
@@ -132,12 +131,11 @@ namespace SELMERIA.Systems.Util.Data
 
 			// split the string into its pieces
 			string[] parts = dbs.Split(new char[] {';'});
-			// A part is split on every '=', so a value containing '=' gives more than two pieces
-			// and is skipped without error.
+			// A part is split on its first '=' only, so a value may itself contain '='.
 			foreach(string part in parts)
 			{
 				// split the pairs
-				string[] kv = part.Split(new char[] {'='});
+				string[] kv = part.Split(new char[] {'='}, 2);
 				if(kv.Length == 2)
 				{
 					// Keys are matched after trimming and lowering, so "UID" and " uid" are read

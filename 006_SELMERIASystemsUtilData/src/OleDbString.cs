@@ -54,10 +54,9 @@ namespace SELMERIA.Systems.Util.Data
 		/// <returns>Well formed OLE DB connection string.</returns>
 		public override string ToString()
 		{
-			// Database is written as Data Source, so the OLE DB file or data source comes from
-			// Database while Host goes out as a separate Host key.
-			return string.Format("Provider={0}; Data Source={1}; Host={2}; User ID={3}; Password={4};",
-				Provider, Database, Host, UserId, Password);
+			// Host is the data source (server or file) and Database the initial catalog.
+			return string.Format("Provider={0}; Data Source={1}; Initial Catalog={2}; User ID={3}; Password={4};",
+				Provider, Host, Database, UserId, Password);
 		}
 
 		/// <summary>Implicit cast operator.</summary>
@@ -84,30 +83,29 @@ namespace SELMERIA.Systems.Util.Data
 		public override int GetHashCode()
 		{
 			// Provider is left out of both the hash and equality, so strings that differ only in
-			// provider compare equal. Any null field throws here.
-			return (Host.GetHashCode() + Database.GetHashCode() + UserId.GetHashCode() + Password.GetHashCode());
+			// provider compare equal. A null field hashes as an empty one.
+			return ((Host ?? "").GetHashCode() + (Database ?? "").GetHashCode() + (UserId ?? "").GetHashCode() + (Password ?? "").GetHashCode());
 		}
 
 		/// <summary>Override operator</summary>
 		public static bool operator == (OleDbString s1, OleDbString s2)
 		{
-			// Any field that is null in s1 throws NullReferenceException, and Parse leaves absent
-			// keys null.
+			// String.Equals takes the null fields that Parse leaves for absent keys.
 			return (
-				s1.Host.Equals(s2.Host)
-				&& s1.Database.Equals(s2.Database)
-				&& s1.UserId.Equals(s2.UserId)
-				&& s1.Password.Equals(s2.Password));
+				String.Equals(s1.Host, s2.Host)
+				&& String.Equals(s1.Database, s2.Database)
+				&& String.Equals(s1.UserId, s2.UserId)
+				&& String.Equals(s1.Password, s2.Password));
 		}
 
 		/// <summary>Override operator</summary>
 		public static bool operator != (OleDbString s1, OleDbString s2)
 		{
 			return (
-				!s1.Host.Equals(s2.Host)
-				|| !s1.Database.Equals(s2.Database)
-				|| !s1.UserId.Equals(s2.UserId)
-				|| !s1.Password.Equals(s2.Password));
+				!String.Equals(s1.Host, s2.Host)
+				|| !String.Equals(s1.Database, s2.Database)
+				|| !String.Equals(s1.UserId, s2.UserId)
+				|| !String.Equals(s1.Password, s2.Password));
 		}
 
 		/// <summary>
@@ -136,11 +134,11 @@ namespace SELMERIA.Systems.Util.Data
 
 			// split the string into it pieces
 			string[] parts = dbs.Split(new char[] {';'});
-			// A part is split on every '=', so a value containing '=' is skipped without error.
+			// A part is split on its first '=' only, so a value may itself contain '='.
 			foreach(string part in parts)
 			{
 				// split the pairs
-				string[] kv = part.Split(new char[] {'='});
+				string[] kv = part.Split(new char[] {'='}, 2);
 				if(kv.Length == 2)
 				{
 					// Keys are trimmed and lowered before matching; when a key repeats, the last
@@ -155,8 +153,8 @@ namespace SELMERIA.Systems.Util.Data
 							pHost = kv[1].Trim();
 							break;
 
-						case "data source":	// catalog or file, as ToString writes it
-							pDatabase = kv[1].Trim();
+						case "data source":	// host or file, as ToString writes it
+							pHost = kv[1].Trim();
 							break;
 
 						case "database":	// catalog

@@ -75,26 +75,26 @@ namespace SELMERIA.Systems.Util.Data
 		/// <summary>Overrides base method.</summary>
 		public override int GetHashCode()
 		{
-			// Any null field throws here, and Parse leaves absent keys null.
-			return (Host.GetHashCode() + UserId.GetHashCode() + Password.GetHashCode());
+			// A null field, as Parse leaves for absent keys, hashes as an empty one.
+			return ((Host ?? "").GetHashCode() + (UserId ?? "").GetHashCode() + (Password ?? "").GetHashCode());
 		}
 
 		/// <summary>Equality operator.</summary>
 		public static bool operator == (OraDbString s1, OraDbString s2)
 		{
 			return (
-				s1.Host.Equals(s2.Host)
-				&& s1.UserId.Equals(s2.UserId)
-				&& s1.Password.Equals(s2.Password));
+				String.Equals(s1.Host, s2.Host)
+				&& String.Equals(s1.UserId, s2.UserId)
+				&& String.Equals(s1.Password, s2.Password));
 		}
 
 		/// <summary>Inequality operator.</summary>
 		public static bool operator != (OraDbString s1, OraDbString s2)
 		{
 			return (
-				!s1.Host.Equals(s2.Host)
-				|| !s1.UserId.Equals(s2.UserId)
-				|| !s1.Password.Equals(s2.Password));
+				!String.Equals(s1.Host, s2.Host)
+				|| !String.Equals(s1.UserId, s2.UserId)
+				|| !String.Equals(s1.Password, s2.Password));
 		}
 
 		/// <summary>
@@ -114,11 +114,11 @@ namespace SELMERIA.Systems.Util.Data
 
 			// split the string into its pieces
 			string[] parts = dbs.Split(new char[] {';'});
-			// A part is split on every '=', so a value containing '=' is skipped without error.
+			// A part is split on its first '=' only, so a value may itself contain '='.
 			foreach(string part in parts)
 			{
 				// split the pairs
-				string[] kv = part.Split(new char[] {'='});
+				string[] kv = part.Split(new char[] {'='}, 2);
 				if(kv.Length == 2)
 				{
 					// A Provider key falls to the default case and is dropped.
