@@ -185,6 +185,27 @@ namespace SELMERIA.Systems.DMP.Tests
                 lTabs.SelectedTab = Tab(lTabs, "dmptest");
                 lDelete.PerformClick();
                 MainWindow.Assert(() => lTabs.TabPages.Count == 3 && Tab(lTabs, "dmptest") == null && lDelete.Enabled, "group deleted");
+
+                // Every user and then every group deleted: the device lists no groups, the empty
+                // list is shown and a group can be added again.
+                foreach (string lGroup in new[] { "administrators", "ftpd", "telnetd" })
+                {
+                    Func<TreeView> lTree = () => Tab(lTabs, lGroup) == null ? null : (TreeView)Tab(lTabs, lGroup).Controls[0];
+                    for (int lLeft = lTree().Nodes.Count - 1; lLeft >= 0; lLeft--)
+                    {
+                        lTabs.SelectedTab = Tab(lTabs, lGroup);
+                        lTree().SelectedNode = lTree().Nodes[0];
+                        Script(() => Later(lMenu.Items["mnuiDelUser"].PerformClick), () => lDialogs.Answered("Delete user"));
+                        MainWindow.Assert(() => lTree() != null && lTree().Nodes.Count == lLeft && lDelete.Enabled, "user deleted");
+                    }
+                    lTabs.SelectedTab = Tab(lTabs, lGroup);
+                    lDelete.PerformClick();
+                    MainWindow.Assert(() => Tab(lTabs, lGroup) == null && lDelete.Enabled, "group deleted");
+                }
+                Assert.Equal(0, lTabs.TabPages.Count);
+                MainWindow.Get<TextBox>(lForm, "txtNewGroupName").Text = "dmptest";
+                MainWindow.Get<Button>(lForm, "btnCreateNewGroup").PerformClick();
+                MainWindow.Assert(() => lTabs.TabPages.Count == 1 && Tab(lTabs, "dmptest") != null && lDelete.Enabled, "group added");
             }
         }
 
@@ -246,6 +267,10 @@ namespace SELMERIA.Systems.DMP.Tests
                 lShell.Select(lShell.TextLength, 0);
                 typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lShell, new object[] { lBack });
                 Assert.True(lBack.SuppressKeyPress);
+
+                // A program's output line keeps its words through its message form.
+                Assert.Equal("two words", new Dvs.GUI.ProgOutputElement(new Dvs.GUI.ProgOutputElement(
+                    new System.Collections.ArrayList { "FakeID_153:MNGR", "two words" }).ToMsgString()).OutputLine);
             }
         }
 

@@ -666,7 +666,6 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 if (tn.Nodes != null && tn.Nodes.Count > 0)
                 {
                     RemoveTreeNodeByDeviceID(aDID, tn.Nodes);
-                    return;
                 }
                 else if(tn.Tag != null && tn.Tag is DeviceInfo)
                 {
@@ -1407,7 +1406,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 
         /// <summary>
         /// Depth-first search. Children are searched before the node itself, and every node with a
-        /// Tag is treated as a device.
+        /// DeviceInfo Tag is treated as a device.
         /// </summary>
         TreeNode getTreeNodeByDeviceID(string aDID, TreeNodeCollection aTNC)
         {
@@ -1422,7 +1421,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                         return rtn;
                 }
 
-                if (null != tn.Tag)
+                if (tn.Tag is DeviceInfo)
                 {
                     di = (DeviceInfo)tn.Tag;
                     if (di.DeviceID.Equals(aDID))
@@ -1452,8 +1451,8 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 }
             }
 
-            // no device was checked
-            if (aDidList.Count < 1)
+            // no device was checked in the whole group (the outermost call only)
+            if (aDidList.Count < 1 && aTNC == getMyGroupNode().Nodes)
             {
                 if ((null != mTvwDevices.SelectedNode) && 
                     (null != mTvwDevices.SelectedNode.Tag) && 
@@ -1476,7 +1475,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
             {
                 if (tn.Nodes != null && tn.Nodes.Count > 0)
                     checkNodesWithModel(aModel, tn.Nodes);
-                else
+                else if (tn.Tag is DeviceInfo)
                 {
                     di = (DeviceInfo)tn.Tag;
                     if (di.Model == aModel)

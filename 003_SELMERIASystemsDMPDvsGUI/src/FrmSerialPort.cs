@@ -1162,7 +1162,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         /// </summary>
         private void cbo_SelectionChangeCommitted(object sender, EventArgs e)
         {
-            btnApply.Enabled = true;
+            tbcSerial.SelectedTab.Controls["btnApply"].Enabled = true;
         }
 
         /// <summary>
@@ -1170,7 +1170,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         /// </summary>
         private void rdb_CheckedChanged(object sender, System.EventArgs e)
         {
-            btnApply.Enabled = true;            
+            tbcSerial.SelectedTab.Controls["btnApply"].Enabled = true;
         }
 
         /// <summary>
@@ -1178,7 +1178,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         /// </summary>
         private void chb_CheckedChanged(object sender, System.EventArgs e)
         {
-            btnApply.Enabled = true;
+            tbcSerial.SelectedTab.Controls["btnApply"].Enabled = true;
         }
 
         /// <summary>

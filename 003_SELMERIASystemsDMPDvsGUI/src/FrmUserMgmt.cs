@@ -434,6 +434,13 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 							// The count is set after the loop, so a 244 arriving before this line
 							// would be counted against the previous value.
 							mReqCountForGroupUser = mGroupsUsers.GetUGEArray().Count;
+							// With no groups no 244 follows, so the empty list is shown now.
+							if (mReqCountForGroupUser < 1)
+							{
+								ParseGroupUserListAndDisplay(mGroupsUsers);
+								SetupButtons(true);
+								lblStatus.Text = Properties.Resources.GUI_FUNC_LABEL_DATA_QUERY_END;
+							}
 							break;
 						default:
 							throw new Exception ("Received unexpected message");
@@ -463,8 +470,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 							// The tabs are rebuilt only when the last outstanding 244 arrives.
 							// With three groups, the first two replies bring the count to 2 and
 							// then 1, and the third brings it to 0 and triggers the display. A
-							// count that is already 0 or less, as when no groups were listed, also
-							// displays on the first 244.
+							// count that is already 0 or less also displays on the first 244.
 							mReqCountForGroupUser--;
 							if (mReqCountForGroupUser  < 1) 
 							{
@@ -581,8 +587,9 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				tabGroups.Visible = true;
 				tabGroups.ResumeLayout();
 				// This restores the tab at the remembered index. The new tab set may differ in
-				// count from the old one after an add or delete.
-				tabGroups.SelectedTab = tabGroups.Controls[mSelectedTabPageIndex] as TabPage;
+				// count from the old one after an add or delete; an index past its end is left.
+				if (mSelectedTabPageIndex < tabGroups.Controls.Count)
+					tabGroups.SelectedTab = tabGroups.Controls[mSelectedTabPageIndex] as TabPage;
 				btnRefresh.Enabled   = true;
 			}
 		}
@@ -692,7 +699,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 // cancelled, so nothing is sent.
                 if (aUserName == string.Empty)
                 {
-                    aFrm.Close();
+                    aFrm.Dispose();
                     return;
                 }
 
@@ -700,7 +707,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 // The user and group names are each wrapped in double quotes and separated by a
                 // single space.
                 mDeviceAgent.SendMsgToDeviceNoWait(240, "\"" + aUserName + "\" \"" + aGroupName + "\"");
-                aFrm.Close();
+                aFrm.Dispose();
             }
 		}
 
@@ -755,7 +762,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 aFrm.ShowDialog(this);
                 string aOldPwd = aFrm.GetOldPwd();
                 string aNewPwd = aFrm.GetNewPwd();
-                aFrm.Close();
+                aFrm.Dispose();
 
                 // A null from either getter is treated as a cancelled dialog.
                 if ((aOldPwd == null) || (aNewPwd == null))

@@ -36,7 +36,8 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		
 		public ProgOutputElement(string aMsg)
 		{
-			init(DvsMsgUtil.GetParamsArray(aMsg));
+			// The device id, then the whole rest of the line as the output.
+			init(DvsMsgUtil.GetParamsArray(aMsg, 2));
 		}
 		
 		public string ToMsgString()

@@ -142,8 +142,8 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         private string GetSelectAdapterName()
         {
             // The name is trimmed and wrapped in double quotes, so " eth0 " becomes "eth0" with
-            // quotes. The device message expects this quoted form.
-            string selectAdapter = "\"\"";
+            // quotes. The device message expects this quoted form. With none selected it is empty.
+            string selectAdapter = "";
             if (cboAdapter.SelectedIndex >= 0)
             {
                 selectAdapter = "\"" + ((string)this.cboAdapter.Items[this.cboAdapter.SelectedIndex]).Trim() + "\"";
