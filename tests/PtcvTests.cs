@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -162,7 +163,83 @@ namespace SELMERIA.Systems.DMP.Tests
                 MainWindow.Get<Button>(lDriverDialog, "btnOK").PerformClick();
                 Assert.Equal(1, lBoxes.MessageBoxes);
                 Assert.Equal("", lDriver.TimerIntervalA2B);
+                MainWindow.Get<Control>(lDriverDialog, "txtTimerIntervalA2B").Text = "";
+                MainWindow.Get<Control>(lDriverDialog, "txtTimerIntervalB2A").Text = "x";
+                MainWindow.Get<Button>(lDriverDialog, "btnOK").PerformClick();
+                Assert.Equal(2, lBoxes.MessageBoxes);
+                Assert.Equal("", lDriver.TimerIntervalB2A);
                 lDriverDialog.Close();
+            }
+        }
+
+        [Fact]
+        public void BoardReusesLinesAndPlacesDrivers()
+        {
+            List<PtcvDriver> lBuiltIn = new List<PtcvDriver> { new PtcvDriver { DLL = "drivers\\modbus.dll" } };
+            ToolTip lTip = new ToolTip();
+            using (Timer lTimer = new Timer { Interval = 50 })
+            using (MainWindow.Dialogs lBoxes = new MainWindow.Dialogs())
+            using (Form lForm = new Form { ClientSize = new System.Drawing.Size(600, 500) })
+            {
+                // answers the confirmation with OK and the driver dialog with a driver "NEW"
+                lTimer.Tick += delegate
+                {
+                    Form lDlg = Find<FrmConfirm>(Application.OpenForms) ?? (Form)Find<FrmConfigDriver>(Application.OpenForms);
+                    if (lDlg is FrmConfigDriver)
+                    {
+                        MainWindow.Get<ComboBox>(lDlg, "cboDriverPath").SelectedIndex = 0;
+                        MainWindow.Get<Control>(lDlg, "txtDriverPrefix").Text = "NEW";
+                    }
+                    if (lDlg != null)
+                        MainWindow.Get<Button>(lDlg, "btnOK").PerformClick();
+                };
+                lTimer.Start();
+                // One port: two line ctrls, for a serial loop and an ethernet loop.
+                MpcBoardCtrl lBoard = new MpcBoardCtrl(1, "X", lTip) { Dock = DockStyle.Fill };
+                lForm.Controls.Add(lBoard);
+                lForm.Show();
+                lBoard.ResetValuesAndShowGui(lBuiltIn, new List<PtcvTrunk>());
+                MethodInfo lClick = typeof(Control).GetMethod("OnClick", NonPublic);
+                Action<Control> lLoop = c => { lClick.Invoke(c, new object[] { EventArgs.Empty }); lClick.Invoke(c, new object[] { EventArgs.Empty }); };
+                Func<PtcvTrunk, MpcChannelLineCtrl> lLineOf = t => lBoard.Controls.OfType<MpcChannelLineCtrl>().Single(l => l.ChannelObject == t);
+                lLoop(Find<MpcUartCtrl>(lBoard.Controls));
+                lLoop(Find<MpcEthernetCtrl>(lBoard.Controls));
+                lLineOf(lBoard.ChannelList[0]).ContextMenuStrip.Items["tsmiDeleteChannel"].PerformClick();
+                Assert.Single(lBoard.ChannelList);
+                // the deleted channel's line draws the next one
+                lLoop(Find<MpcUartCtrl>(lBoard.Controls));
+                PtcvTrunk lUartLoop = lBoard.ChannelList[1];
+                Assert.True(lLineOf(lUartLoop).Visible);
+
+                // a second port row added later, and four drivers on the serial loop: two on its
+                // top row, which runs right to left from driver 0
+                for (int i = 0; i < 4; i++)
+                    lUartLoop.Drivers.Add(new PtcvDriver { DLL = "drivers\\modbus.dll", Prefix = "D" + i });
+                lBoard.DevicePortCount = 2;
+                lBoard.ResetValuesAndShowGui(lBuiltIn, lBoard.ChannelList);
+                Assert.Equal(2, lBoard.Controls.OfType<MpcUartCtrl>().Count(c => c.Visible));
+                MpcChannelLineCtrl lLine = lLineOf(lUartLoop);
+                MethodInfo lMouseDown = typeof(Control).GetMethod("OnMouseDown", NonPublic);
+                lMouseDown.Invoke(lLine, new object[] { new MouseEventArgs(MouseButtons.Right, 1, lLine.DriverCtrlList[0].Right + 1, 1, 0) });
+                lLine.ContextMenuStrip.Items["tsmiAddDriver"].PerformClick();
+                Assert.Equal("NEW", lUartLoop.Drivers[0].Prefix);
+
+                // a channel between ports in different rows and columns, the left one lower
+                MpcEthernetCtrl lEth = new MpcEthernetCtrl(new string[4], new string[4], lTip) { Bounds = new System.Drawing.Rectangle(10, 200, 60, 40), EthernetObject = new PtcvTcpServer() };
+                MpcUartCtrl lUart = new MpcUartCtrl(new string[4], lTip) { Bounds = new System.Drawing.Rectangle(300, 100, 60, 40), UartObject = new PtcvUart() };
+                PtcvTrunk lZ = new PtcvTrunk { PortA = lEth.EthernetObject, PortB = lUart.UartObject };
+                lZ.Drivers.Add(new PtcvDriver { DLL = "drivers\\modbus.dll", Prefix = "Z" });
+                MpcChannelLineCtrl lZLine = new MpcChannelLineCtrl(lBuiltIn, lTip);
+                lForm.Controls.Add(lZLine);
+                lZLine.RedrawByNewData(lBuiltIn, new Panel { Width = 300 }, lZ, lEth, lUart);
+                foreach (string lName in new[] { "lblHorizontalLine1", "lblHorizontalLine2", "lblVerticalLine" })
+                    Assert.True(lZLine.ClientRectangle.Contains(MainWindow.Get<Control>(lZLine, lName).Bounds), lName);
+                MpcDriverCtrl lZDriver = Assert.Single(lZLine.DriverCtrlList);
+                Assert.True(lZDriver.Visible && lZLine.ClientRectangle.Contains(lZDriver.Bounds));
+                lMouseDown.Invoke(lZLine, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0) });
+                lZLine.ContextMenuStrip.Items["tsmiAddDriver"].PerformClick();
+                Assert.Equal(new[] { "NEW", "Z" }, lZ.Drivers.Select(d => d.Prefix));
+                Assert.Equal(0, lBoxes.MessageBoxes);
             }
         }
 

@@ -105,8 +105,12 @@ namespace DMP.MPC
             set
             {
                 mDevicePortCount = value;
-                // Only the free-row list is rebuilt here. The ctrl lists keep the count they were
-                // given in the constructor.
+                // The free-row list is rebuilt here, and the ctrls of rows beyond those already
+                // built are created.
+                if (mDevicePortCount > mUartCtrlList.Count)
+                {
+                    createEmptyCtrls(mDevicePortCount);
+                }
                 mNonUsedIndexList.Clear();
                 for (int i = 0; i < mDevicePortCount; i++)
                 {
@@ -335,7 +339,8 @@ namespace DMP.MPC
                 picBoard.BackgroundImage = Image.FromFile(mBoardImageName, true);
             }
 
-            for (int i = 0; i < devicePortCount; i++)
+            // Rows already built are kept, so a larger count adds only the missing ones.
+            for (int i = mUartCtrlList.Count; i < devicePortCount; i++)
             {
                 // Create Uart port controller.
                 MpcUartCtrl uartCtrl = new MpcUartCtrl(uartCtrlStateImageNames, mParentTooltip);
@@ -412,10 +417,9 @@ namespace DMP.MPC
             }
 
             // Create line ctrls to prepare drawing functions.
-            mChannelLineCtrlList.Clear();
             // Creates 2 * port count line ctrls, e.g. 8 for 4 ports. Line ctrl i is the one that
             // draws channel i.
-            for (int i = 0; i < devicePortCount * 2; i++)
+            for (int i = mChannelLineCtrlList.Count; i < devicePortCount * 2; i++)
             {
                 MpcChannelLineCtrl lineCtrl = new MpcChannelLineCtrl(mBuiltInDriverList, mParentTooltip);
                 lineCtrl.Visible = false;
@@ -1014,10 +1018,13 @@ namespace DMP.MPC
 
             // Remove channel ctrls.
             mChannelLineCtrlList.Remove(channelLine);
-            this.Controls.Remove(channelLine);
             // The line ctrl and its channel are removed together. This keeps channel i paired with
             // line ctrl i for the channels that remain.
             mChannelList.Remove(channelLine.ChannelObject);
+            // The emptied line ctrl goes back to the end of the pool, so the pool keeps its size.
+            channelLine.Visible = false;
+            channelLine.CleanData();
+            mChannelLineCtrlList.Add(channelLine);
         }
 
         /// <summary>

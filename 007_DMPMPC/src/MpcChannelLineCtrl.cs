@@ -428,11 +428,13 @@ namespace DMP.MPC
                     int rightCount = mDriverCtrlList.Count / 2;
                     if( rightCount < 1 )
                         rightCount = 1;
+                    // The top row runs right to left here (see drawHorseshoelDriversBySize), so its
+                    // slot is the first driver whose right edge lies left of the click.
                     if( loc.Y <= this.Height / 2 )
                     {
                         for( int i = 0; i < rightCount; i++ )
                         {
-                            if( loc.X < mDriverCtrlList[i].Location.X )
+                            if( loc.X > mDriverCtrlList[i].Location.X + mDriverCtrlList[i].Width )
                             {
                                 return i;
                             }
@@ -469,7 +471,7 @@ namespace DMP.MPC
             {
                 mDriverCtrlList[i].Width = drvSize;
                 mDriverCtrlList[i].Height = drvSize;
-                mDriverCtrlList[i].Location = new Point( ( int )( horiLineStartX + 5 + ( i + 1 ) * drvDist - drvSize / 2 ), ( ( int )mPortCtrl1.Height - drvSize ) / 2 );
+                mDriverCtrlList[i].Location = new Point( ( int )( horiLineStartX + 5 + ( i + 1 ) * drvDist - drvSize / 2 ), mPortCtrl1.Location.Y - this.Location.Y + ( ( int )mPortCtrl1.Height - drvSize ) / 2 );
                 mDriverCtrlList[i].Visible = true;
                 mDriverCtrlList[i].BringToFront();
             }
@@ -546,6 +548,7 @@ namespace DMP.MPC
             foreach( MpcDriverCtrl dc in mDriverCtrlList )
             {
                 this.Controls.Remove( dc );
+                dc.Dispose();
             }
             // Update paints the areas just vacated by the removed drivers before the list is
             // cleared and new controls are added.
@@ -759,7 +762,7 @@ namespace DMP.MPC
             else
             { //not vertical or horizontal , It is Z type
                 this.Width = mPortCtrl2.Location.X - mPortCtrl1.Location.X - mPortCtrl1.Width;
-                this.Height = mPortCtrl2.Location.Y - mPortCtrl1.Location.Y + mPortCtrl1.Height;
+                this.Height = Math.Abs( mPortCtrl2.Location.Y - mPortCtrl1.Location.Y ) + mPortCtrl1.Height;
 
                 lblHorizontalLine1.Visible = true;
                 lblHorizontalLine2.Visible = true;
@@ -775,10 +778,14 @@ namespace DMP.MPC
                 lblVerticalLine.Width = standardLineWidth;
 
                 int halfLineWidth = ( (int)mPortCtrl1.Height - standardLineWidth ) / 2;
-                lblHorizontalLine1.Location = new Point( 0, mPortCtrl1.Location.Y + halfLineWidth );
-                lblHorizontalLine2.Location = new Point( this.Width / 2, mPortCtrl2.Location.Y + halfLineWidth );
+                // Each line sits at its port's offset from this control's top, the upper port's Y.
+                int topY = Math.Min( mPortCtrl1.Location.Y, mPortCtrl2.Location.Y );
+                lblHorizontalLine1.Location = new Point( 0, mPortCtrl1.Location.Y - topY + halfLineWidth );
+                lblHorizontalLine2.Location = new Point( this.Width / 2, mPortCtrl2.Location.Y - topY + halfLineWidth );
                 lblVerticalLine.Location = new Point( ( this.Width - standardLineWidth ) / 2, 0 );
                 this.Location = new Point( mPortCtrl1.Location.X + mPortCtrl1.Width, Math.Min( mPortCtrl1.Location.Y, mPortCtrl2.Location.Y ) );
+                // Drivers are drawn and placed along the first line, as on a horizontal channel.
+                mLayoutType = LayoutType.Horizontal;
             }
         }
 
@@ -835,6 +842,7 @@ namespace DMP.MPC
             foreach( MpcDriverCtrl dc in mDriverCtrlList )
             {
                 this.Controls.Remove( dc );
+                dc.Dispose();
             }
             mDriverCtrlList.Clear();
             this.mLastMouseDownDriver = null;

@@ -104,9 +104,11 @@ namespace DMP.MPC
 
         public static bool ConfirmContinue(IWin32Window owner, string msg, string caption)
         {
-            FrmConfirm dlg = new FrmConfirm(caption, msg);
-            dlg.ShowDialog(owner);
-            return dlg.OK;
+            using (FrmConfirm dlg = new FrmConfirm(caption, msg))
+            {
+                dlg.ShowDialog(owner);
+                return dlg.OK;
+            }
         }
 
         public static string GetValidIPv4String(string srcIP)

@@ -210,16 +210,19 @@ namespace DMP.MPC
                         if(portType == TCPS_TAG)
                         {   //tcp server
                             portObj= findTcpsObjByPortFromList(portName,mTcpServerList);
+                            if(portObj==null) throw new Exception("Format error, failed to find the definition of "+portName);
                             thisTrunk.PortB = new PtcvTcpServer((PtcvTcpServer)portObj);
                         }
                         else if(portType == TCPC_TAG)
                         {   //tcp client
                             portObj= findTcpcObjByPortFromList(portName,mTcpClientList);
+                            if(portObj==null) throw new Exception("Format error, failed to find the definition of "+portName);
                             thisTrunk.PortB = new PtcvTcpClient((PtcvTcpClient)portObj);
                         }
                         else if(portType == UART_TAG)
                         {   //uart port
                             portObj= findUartObjByPortFromList(portName,mUartList);
+                            if(portObj==null) throw new Exception("Format error, failed to find the definition of "+portName);
                             thisTrunk.PortB = new PtcvUart((PtcvUart)portObj);
                         }
                         else
