@@ -289,10 +289,7 @@ namespace SELMERIA.Systems.DMP.Comm
                 if (aUG.GroupName.Equals(aGname))
                 {
                     aUG.AddUserName(aUname, aUname);
-                    aMsg = new DmpCommMessage();
-                    aMsg.MsgID = 99;
-                    aMsg.Content = "\"" + this.DeviceInfo.DeviceID + "\" 240 " + aUname + " " + aGname;
-                    aArray.Add(aMsg);
+                    GenerateDeviceMsgAndStore(240, aUname + " " + aGname, aArray);
                     return;
                 }
             }
