@@ -20,8 +20,8 @@ namespace SELMERIA.Systems.DeviceManager
 
         #region Member Fields
         /// <summary>
-        /// Set once by the constructor and never replaced, so MsgParser and GetDeviceManager throw
-        /// if a null manager is passed in.
+        /// Set once by the constructor and never replaced, so MsgParser throws and GetDeviceManager
+        /// returns null if a null manager is passed in.
         /// </summary>
         private DeviceAppManager mDeviceManager = null;
 
