@@ -133,7 +133,7 @@ namespace SELMERIA.Systems.DMP.Comm
                     xContentKey = "";
 
                 String xHandlerTag = aHandler == null ? "" : aHandler.Method.Name;
-                String xMsgParser = aMsgParser == null ? "" : aMsgParser.Method.Name;
+                String xParserName = aMsgParser == null ? "" : aMsgParser.Method.Name;
                 String xCtrlName = aCtrl == null ? "" : aCtrl.Name;
 
                 for (int i = mRegisteredHandlers.Count; i > 0; i--)
@@ -148,14 +148,14 @@ namespace SELMERIA.Systems.DMP.Comm
                             xNode.MsgParser == aMsgParser)
                         {
                             //reuse old handler
-                                xTrace.WriteInfoLine("Reuse old handler.  DeviceID=" + aDeviceID + ",Handler=" + xHandlerTag + ",FormControl=" + xCtrlName + ",ContentKey=" + xContentKey + ",MsgParser=" + xMsgParser);                            
+                                xTrace.WriteInfoLine("Reuse old handler.  DeviceID=" + aDeviceID + ",Handler=" + xHandlerTag + ",FormControl=" + xCtrlName + ",ContentKey=" + xContentKey + ",MsgParser=" + xParserName);                            
                             return;
                         }
                         else if (aReplaceOldHanlder == true)
                         {
                             xNode.DeviceMsgHandler = aHandler;
                             xNode.FormControl = aCtrl;
-                            xTrace.WriteInfoLine("Update old handler. DeviceID=" + aDeviceID + ",Handler=" + xHandlerTag + ",FormControl=" + xCtrlName + ",ContentKey=" + xContentKey + ",MsgParser=" + xMsgParser);
+                            xTrace.WriteInfoLine("Update old handler. DeviceID=" + aDeviceID + ",Handler=" + xHandlerTag + ",FormControl=" + xCtrlName + ",ContentKey=" + xContentKey + ",MsgParser=" + xParserName);
                             return;
                         }
                     }
@@ -171,7 +171,7 @@ namespace SELMERIA.Systems.DMP.Comm
                 xNewNode.MsgParser = aMsgParser;
                 mRegisteredHandlers.Add(xNewNode);
                 
-                xTrace.WriteInfoLine("New DeviceID=" + aDeviceID + ",Handler=" + xHandlerTag + ",FormControl=" + xCtrlName + ",ContentKey=" + xContentKey + ",MsgParser=" + xMsgParser);
+                xTrace.WriteInfoLine("New DeviceID=" + aDeviceID + ",Handler=" + xHandlerTag + ",FormControl=" + xCtrlName + ",ContentKey=" + xContentKey + ",MsgParser=" + xParserName);
             }
         }
 
@@ -210,7 +210,7 @@ namespace SELMERIA.Systems.DMP.Comm
                     xContentKey = "";
 
                 String xHandlerTag = aHandler == null ? "" : aHandler.Method.Name;
-                String xMsgParser = aMsgParser == null ? "" : aMsgParser.Method.Name;
+                String xParserName = aMsgParser == null ? "" : aMsgParser.Method.Name;
                 String xCtrlName = aCtrl == null ? "" : aCtrl.Name;
 
                 for (int i = mRegisteredHandlers.Count; i > 0; i--)
@@ -357,7 +357,7 @@ namespace SELMERIA.Systems.DMP.Comm
                     }
                     for (int i = 0; i < mRegisteredHandlers.Count; i++)
                     {
-                        xDmhn = (DeviceMsgHandlerNode)mRegisteredHandlers[i];
+                        xDmhn = mRegisteredHandlers[i];
                         if (xMessageKey.Length < 1 && xDmhn.MsgParser != null)
                         {
                             // Once a parser has found a key, xMessageKey and xMessageContent stay

@@ -29,11 +29,10 @@ namespace SELMERIA.Systems.DMP.Comm
         {
             if (obj is DeviceAppAgent)
             {
-                DeviceAppAgent anotherDM;
-                anotherDM = (DeviceAppAgent)obj;
+                DeviceAppAgent anotherAgent = (DeviceAppAgent)obj;
                 // Ordering is a string comparison of DeviceIDs and ignores the app and the
                 // timestamps.
-                return this.mDeviceInfo.DeviceID.CompareTo(anotherDM.DeviceInfo.DeviceID);
+                return this.mDeviceInfo.DeviceID.CompareTo(anotherAgent.DeviceInfo.DeviceID);
             }
             // Comparing with null or any non-agent throws ArgumentException instead of returning a
             // value.

@@ -60,8 +60,8 @@ namespace SELMERIA.Systems.DMP.Comm
                 // BinarySearch needs a sorted list; an agent whose DeviceInfo is not found is
                 // dropped.
                 aDiList.Sort();
-                int irmd = aDiList.BinarySearch(dag.DeviceInfo);
-                if (irmd < 0)
+                int aFoundIdx = aDiList.BinarySearch(dag.DeviceInfo);
+                if (aFoundIdx < 0)
                 {
                     mRecvDeviceAgentList.RemoveAt(i - 1);
                 }
@@ -101,12 +101,12 @@ namespace SELMERIA.Systems.DMP.Comm
             return GetOrAddDeviceAgentByDeviceInfo(aDI, true, true);
         }
 
-        public DeviceAppAgent UpdateDeviceStatus(string aDID, int aDSt)
+        public DeviceAppAgent UpdateDeviceStatus(string aDID, int aStatus)
         {
             DeviceAppAgent dag = GetDeviceAgentByDeviceID(aDID);
             if (dag != null)
             {
-                dag.DeviceInfo.Status = aDSt;
+                dag.DeviceInfo.Status = aStatus;
             }
             return dag;
         }
@@ -170,8 +170,7 @@ namespace SELMERIA.Systems.DMP.Comm
         private DeviceAppAgent GetOrAddDeviceAgentByDeviceInfo(DeviceInfo aDI,
             bool aAddNew, bool aUpdateWholeData)
         {
-            int fIdx;
-            fIdx = GetAgentIndex(aDI);
+            int fIdx = GetAgentIndex(aDI);
             if (fIdx < 0)
             {
                 if (aAddNew)

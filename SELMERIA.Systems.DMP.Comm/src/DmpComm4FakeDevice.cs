@@ -39,16 +39,13 @@ namespace SELMERIA.Systems.DMP.Comm
                 // number and as an enum name.
                 if (aSendMsgType == 99)
                 {
-                    string aInfoParam;
-                    aInfoParam = "";
-                    ArrayList aMsgList;
+                    string aInfoParam = "";
                     // With a limit of 3 the result holds at most three items: item 1 is the inner
                     // ID and item 2 is the rest of the text.
-                    aMsgList = DvsMsgUtil.GetParamsArray(aMsgString, 3);
-                    int aMsgId;
+                    ArrayList aMsgList = DvsMsgUtil.GetParamsArray(aMsgString, 3);
                     // This throws if the payload has fewer than two tokens or item 1 is not an
                     // integer.
-                    aMsgId = Convert.ToInt32(aMsgList[1]);
+                    int aMsgId = Convert.ToInt32(aMsgList[1]);
                     if (aMsgList.Count > 2)
                     {
                         aInfoParam = (string)aMsgList[2];

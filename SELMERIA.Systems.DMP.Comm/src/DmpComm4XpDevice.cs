@@ -40,14 +40,11 @@ namespace SELMERIA.Systems.DMP.Comm
                 // to log that ID by name as well.
                 if (aSendMsgType == 99)
                 {
-                    string aInfoParam;
-                    aInfoParam = "";
-                    ArrayList aMsgList;
-                    aMsgList = DvsMsgUtil.GetParamsArray(aMsgString, 3);
-                    int aMsgId;
+                    string aInfoParam = "";
+                    ArrayList aMsgList = DvsMsgUtil.GetParamsArray(aMsgString, 3);
                     // The split keeps at most three items, and this reads item 1 as the ID.
                     // Convert.ToInt32 throws if that item is missing or not numeric.
-                    aMsgId = Convert.ToInt32(aMsgList[1]);
+                    int aMsgId = Convert.ToInt32(aMsgList[1]);
                     if (aMsgList.Count > 2)
                     {
                         aInfoParam = (string)aMsgList[2];

@@ -289,7 +289,6 @@ namespace SELMERIA.Systems.DMP.Comm
             {
                 if (aReader.IsStartElement(aStartElem))
                 {
-                    String xResult = null;
                     if (aInputAttrName != null && aInputAttrName.Length > 0)
                     {
                         String xValue = aReader.GetAttribute(aInputAttrName);
@@ -298,15 +297,13 @@ namespace SELMERIA.Systems.DMP.Comm
                             // The attribute value comparison ignores case.
                             if (xValue.ToUpper() == aInputValue.ToUpper())
                             {
-                                xResult = aReader.GetAttribute(aOutputAttrName);
-                                return xResult; //Found!
+                                return aReader.GetAttribute(aOutputAttrName); //Found!
                             }
                         }
                     }
                     else
                     {
-                        xResult = aReader.GetAttribute(aOutputAttrName);
-                        return xResult; //Found!
+                        return aReader.GetAttribute(aOutputAttrName); //Found!
                     }
                 }
             } //while (xReader.Read())

@@ -54,8 +54,7 @@ namespace SELMERIA.Systems.DMP.Comm {
 
         private DeviceAppManager GetAppManagerByAppID(String aAppID) {
             // AppID comparison is exact and case-sensitive, and the first match wins.
-            DeviceAppManager aDM = mAppManagerList.Find(delegate(DeviceAppManager arg) { return arg.AppID == aAppID; });
-            return aDM;
+            return mAppManagerList.Find(delegate(DeviceAppManager arg) { return arg.AppID == aAppID; });
         }
 
         public DeviceAppManager AddOrGetAppManagerByAppID(String aAppID) {
@@ -70,8 +69,7 @@ namespace SELMERIA.Systems.DMP.Comm {
         }
 
         private DeviceAppManager AddAppManagerByAppID(String aAppID) {
-            DeviceAppManager aNewDM;
-            aNewDM = new DeviceAppManager(aAppID, mCommonManager);
+            DeviceAppManager aNewDM = new DeviceAppManager(aAppID, mCommonManager);
             this.mAppManagerList.Add(aNewDM);
 
             return aNewDM;
@@ -91,13 +89,13 @@ namespace SELMERIA.Systems.DMP.Comm {
             return aDM.AddOrUpdateDeviceAgent(aDI);
         }
 
-        public void RemoveUnusedAgent(String aAppID, ArrayList mTempDeviceInfoList) {
+        public void RemoveUnusedAgent(String aAppID, ArrayList aDeviceInfoList) {
             DeviceAppManager aDM = GetAppManagerByAppID(aAppID);
             // An unknown AppID is ignored, and no manager is created for it.
             if (aDM == null)
                 return;
             
-            aDM.RemoveUnusedAgentByDeviceList(mTempDeviceInfoList);
+            aDM.RemoveUnusedAgentByDeviceList(aDeviceInfoList);
         }
 
         // Variant Message Handler(for GUI)

@@ -14,8 +14,7 @@ namespace SELMERIA.Systems.DMP.Comm
         public static string GetMessageIdString(int aID)
         {
             // An ID that is not defined in the enum formats as its plain number.
-            EnumDmpMessageID aEDMID = (EnumDmpMessageID)aID;
-            return Convert.ToString(aEDMID);
+            return Convert.ToString((EnumDmpMessageID)aID);
         }
 
         public static int GetMessageId(string aMsgStr)

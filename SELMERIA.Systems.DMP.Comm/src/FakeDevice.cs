@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using SELMERIA.Systems.DMP.Comm;
 using Microsoft.Win32;
 using Shell32; // We need to add Reference to Microsoft Shell Controls
 using SELMERIA.Systems.Util.Logging;
@@ -57,13 +56,13 @@ namespace SELMERIA.Systems.DMP.Comm
 
         private void InitUserGroupList(ArrayList aUgList)
         {
-            String aCount = mDeviceInfo.DeviceID.Substring(mDeviceInfo.DeviceID.LastIndexOf('.') + 1);
+            String aIDSuffix = mDeviceInfo.DeviceID.Substring(mDeviceInfo.DeviceID.LastIndexOf('.') + 1);
 
             FakeUserGroupElement aUG = new FakeUserGroupElement();
             aUG.GroupName = "ftpd";
             aUG.AddUserName("admin", "admin");
             aUG.AddUserName("ftpuser", "ftpuser");
-            aUG.AddUserName("fake" + aCount, "fake" + aCount);
+            aUG.AddUserName("fake" + aIDSuffix, "fake" + aIDSuffix);
 
             mFakeUserGroup.Add(aUG);
 
@@ -71,19 +70,19 @@ namespace SELMERIA.Systems.DMP.Comm
             aUG.GroupName = "telnetd";
             aUG.AddUserName("admin", "admin");
             aUG.AddUserName("teluser", "teluser");
-            aUG.AddUserName("fake" + aCount, "fake" + aCount);
+            aUG.AddUserName("fake" + aIDSuffix, "fake" + aIDSuffix);
             mFakeUserGroup.Add(aUG);
 
             aUG = new FakeUserGroupElement();
             aUG.GroupName = "administrators";
             aUG.AddUserName("admin", "admin");
-            aUG.AddUserName("fake" + aCount, "fake" + aCount);
+            aUG.AddUserName("fake" + aIDSuffix, "fake" + aIDSuffix);
             mFakeUserGroup.Add(aUG);
         }
         private void InitDirectory()
         {
             mShell = new Shell32.Shell();
-            mRootShell = mShell.NameSpace(ShellSpecialFolderConstants.ssfDRIVES);
+            mRootFolder = mShell.NameSpace(ShellSpecialFolderConstants.ssfDRIVES);
         }
         public String GetDeviceInfoReply()
         {
@@ -100,11 +99,11 @@ namespace SELMERIA.Systems.DMP.Comm
         }
         public bool AuthenticateFakeUser(String aUname, String aPwd)
         {
-            foreach (FakeUserGroupElement aUser in mFakeUserGroup)
+            foreach (FakeUserGroupElement aUG in mFakeUserGroup)
             {
-                if (aUser.GroupName.Equals("administrators"))
+                if (aUG.GroupName.Equals("administrators"))
                 {
-                    return aUser.IsValidPassword(aUname, aPwd);
+                    return aUG.IsValidPassword(aUname, aPwd);
                 }
             }
             return false;
@@ -633,7 +632,7 @@ namespace SELMERIA.Systems.DMP.Comm
             }
             GenerateDeviceMsgAndStore(473, "", aArray);
         }
-        public void SetServiceState(String aPrefix, String aState, ArrayList aArray)
+        public void SetServiceState(String aServiceName, String aState, ArrayList aArray)
         {
             System.ServiceProcess.ServiceController[] svcs = null;
 
@@ -644,18 +643,18 @@ namespace SELMERIA.Systems.DMP.Comm
             catch (NotImplementedException)
             {
                 // The state is set in this device only, never on this machine.
-                if (GetServiceStates().ContainsKey(aPrefix))
+                if (GetServiceStates().ContainsKey(aServiceName))
                 {
-                    mServiceStates[aPrefix] = aState;
-                    GenerateDeviceMsgAndStore(475, "\"" + aPrefix + "\" " + aState, aArray);
+                    mServiceStates[aServiceName] = aState;
+                    GenerateDeviceMsgAndStore(475, "\"" + aServiceName + "\" " + aState, aArray);
                 }
                 else
-                    GenerateDeviceMsgAndStore(100, "Service:" + aPrefix + " is not there.", aArray);
+                    GenerateDeviceMsgAndStore(100, "Service:" + aServiceName + " is not there.", aArray);
                 return;
             }
             foreach (System.ServiceProcess.ServiceController svc in svcs)
             {
-                if (svc.ServiceName == aPrefix)
+                if (svc.ServiceName == aServiceName)
                 {
                     try
                     {
@@ -669,11 +668,11 @@ namespace SELMERIA.Systems.DMP.Comm
                         GenerateDeviceMsgAndStore(100, aEx.Message, aArray);
                         return;
                     }
-                    GenerateDeviceMsgAndStore(475, "\"" + aPrefix + "\" " + aState, aArray);
+                    GenerateDeviceMsgAndStore(475, "\"" + aServiceName + "\" " + aState, aArray);
                     return;
                 }
             }
-            GenerateDeviceMsgAndStore(100, "Service:" + aPrefix + " is not there.", aArray);
+            GenerateDeviceMsgAndStore(100, "Service:" + aServiceName + " is not there.", aArray);
         }
         /// <summary>
         /// This machine's services from "service --status-all" (lines "[ + ]  name"): "1" running,
@@ -735,7 +734,7 @@ namespace SELMERIA.Systems.DMP.Comm
                     if (aPath == @"\")
                     {
       
-                        aFolder = mRootShell;
+                        aFolder = mRootFolder;
                         FolderItems aItems = aFolder.Items();
                         foreach (FolderItem aItem in aItems)
                         {
@@ -1080,7 +1079,7 @@ namespace SELMERIA.Systems.DMP.Comm
         private string mTimeZoneBias = GetBiasString(TimeZoneInfo.Local.BaseUtcOffset);
         private string mTimeZoneName = TimeZoneInfo.Local.Id;
         Shell mShell;
-        Folder mRootShell;
+        Folder mRootFolder;
        
 
     }

@@ -61,19 +61,18 @@ namespace SELMERIA.Systems.DMP.Comm
                         this.mLocalGatewayProc = null;
                     }
 
-                    ProcessStartInfo aLocalGateway;
-                    aLocalGateway = new ProcessStartInfo(this.mPath);
-                    if (aLocalGateway == null)
+                    ProcessStartInfo aStartInfo = new ProcessStartInfo(this.mPath);
+                    if (aStartInfo == null)
                     {
                         aTrace.WriteWarningLine("Faild to find the fwd server!");
                         this.mLocalGatewayProc = null;
                         return "Failed to find the fwd server!";
                     }
 
-                    aLocalGateway.WindowStyle = ProcessWindowStyle.Minimized;
+                    aStartInfo.WindowStyle = ProcessWindowStyle.Minimized;
                     if (mHide)
-                        aLocalGateway.WindowStyle = ProcessWindowStyle.Hidden;
-                    this.mLocalGatewayProc = Process.Start(aLocalGateway);
+                        aStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                    this.mLocalGatewayProc = Process.Start(aStartInfo);
 
                     // Null means success. On failure a message is returned instead of throwing.
                     return null;

@@ -147,8 +147,7 @@ namespace SELMERIA.Systems.DMP.Comm
 
         public String GetMacShowString()
         {
-            String aStr= MacAddr;
-            return aStr;
+            return MacAddr;
         }
 
         public String[] GetDMShowStringArray()
