@@ -37,7 +37,7 @@ namespace SELMERIA.Systems.DMP.Comm
 
                 // For type 99 the payload carries an inner message ID, which is logged both as a
                 // number and as an enum name.
-                if (aSendMsgType == 99)
+                if (aSendMsgType == (int)EnumDmpMessageID.MSG_AGENT_TO_PROXY)
                 {
                     string aInfoParam = "";
                     // With a limit of 3 the result holds at most three items: item 1 is the inner

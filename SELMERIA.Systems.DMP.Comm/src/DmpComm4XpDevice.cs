@@ -38,7 +38,7 @@ namespace SELMERIA.Systems.DMP.Comm
 
                 // For type 99 the payload itself starts with a nested message ID, so it is split
                 // to log that ID by name as well.
-                if (aSendMsgType == 99)
+                if (aSendMsgType == (int)EnumDmpMessageID.MSG_AGENT_TO_PROXY)
                 {
                     string aInfoParam = "";
                     ArrayList aMsgList = DvsMsgUtil.GetParamsArray(aMsgString, 3);

@@ -50,11 +50,11 @@ namespace SELMERIA.Systems.DMP.Comm
                 DmpCommMessage rmsg;
 
                 string fDID = null;
-                string rMyDispName = null;
+                string rName = null;
                 string rPwd = null;
                 string rDirName = null;
 
-                ArrayList fAl = new ArrayList();
+                ArrayList fReplyList = new ArrayList();
                 FakeDevice fCurFakeDevice = null;
 
                 // Requests are handled one at a time in arrival order; the head is removed after
@@ -70,7 +70,7 @@ namespace SELMERIA.Systems.DMP.Comm
                         int fSendMsgType = Convert.ToInt32(paramList[k++]);
                         // Type 99 wraps a device-addressed request: the device ID and the real
                         // type follow, and the target device is remembered for later requests too.
-                        if (fSendMsgType == 99)
+                        if (fSendMsgType == (int)EnumDmpMessageID.MSG_AGENT_TO_PROXY)
                         {
                             fDID = ((string)paramList[k++]).Trim();
                             fSendMsgType = Convert.ToInt32(paramList[k++]);
@@ -85,218 +85,218 @@ namespace SELMERIA.Systems.DMP.Comm
                         {
                             // Replies go out grouped per application, each group closed by a
                             // DEVICE_INFO_END naming that application.
-                            case 201: // login
-                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_USERAPP_LOGIN_OK, "\"MNGR\"", fAl);
+                            case (int)EnumDmpMessageID.MSG_USERAPP_LOGIN: // login
+                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_USERAPP_LOGIN_OK, "\"MNGR\"", fReplyList);
                                 foreach (FakeDevice fd in mFakeDeviceList)
                                 {
                                     if (fd.IsAppIDContained("MNGR"))
                                     {
-                                        MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fAl);
+                                        MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fReplyList);
                                     }
                                 }
-                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"MNGR\"", fAl);
+                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"MNGR\"", fReplyList);
                                 foreach (FakeDevice fd in mFakeDeviceList)
                                 {
                                     if (fd.IsAppIDContained("PTCV"))
                                     {
-                                        MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fAl);
+                                        MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fReplyList);
                                     }
                                 }
-                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"PTCV\"", fAl);
+                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"PTCV\"", fReplyList);
                                 break;
-                            case 90: // allDevice refresh
+                            case (int)EnumDmpMessageID.MSG_DEVICE_INFO_GET: // allDevice refresh
                                 foreach (FakeDevice fd in mFakeDeviceList)
                                 {
                                     if (fd.IsAppIDContained("MNGR"))
                                     {
-                                        MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fAl);
+                                        MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fReplyList);
                                     }
                                 }
-                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"MNGR\"", fAl);
+                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"MNGR\"", fReplyList);
                                 foreach (FakeDevice fd in mFakeDeviceList)
                                 {
                                     if (fd.IsAppIDContained("PTCV"))
                                     {
-                                        MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fAl);
+                                        MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO, fd.GetDeviceInfoReply(), fReplyList);
                                     }
                                 }
-                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"PTCV\"", fAl);
+                                MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_DEVICE_INFO_END, "\"PTCV\"", fReplyList);
                                 break;
-                            case 20: // connect: the device asks for the password
+                            case (int)EnumDmpMessageID.MSG_PROXY_CONNECT: // connect: the device asks for the password
                                 DmpCommMessage rdtMsg = new DmpCommMessage();
                                 rdtMsg.MsgID = 99;
                                 // A device reply, as FakeDevice builds them: the device ID, then 29.
                                 rdtMsg.Content = "\"" + (string)paramList[1] + "\" 29";
-                                fAl.Add(rdtMsg);
+                                fReplyList.Add(rdtMsg);
                                 break;
                             // Clock info is sent whether or not the login succeeds.
-                            case 25: // check info and reply auth OK/NG
-                                rMyDispName = ((string)paramList[k++]).Trim();
+                            case (int)EnumDmpMessageID.MSG_PROXY_LOGIN: // check info and reply auth OK/NG
+                                rName = ((string)paramList[k++]).Trim();
                                 // An empty password leaves no parameter for it.
                                 rPwd = k < paramList.Count ? ((string)paramList[k++]).Trim() : "";
-                                bool authOK = fCurFakeDevice.AuthenticateFakeUser(rMyDispName, rPwd);
+                                bool authOK = fCurFakeDevice.AuthenticateFakeUser(rName, rPwd);
                                 if (authOK)
                                 {
-                                    fCurFakeDevice.GetFuncList(fAl);
+                                    fCurFakeDevice.GetFuncList(fReplyList);
                                 }
                                 else
                                 {
                                     rmsg = new DmpCommMessage();
                                     rmsg.MsgID = 99;
                                     rmsg.Content = "\"" + fDID + "\" 27 Failed to login! Invalid User/Password";
-                                    fAl.Add(rmsg);
+                                    fReplyList.Add(rmsg);
                                 }
 
-                                fCurFakeDevice.GetClockInfo(fAl);
+                                fCurFakeDevice.GetClockInfo(fReplyList);
                                 break;
-                            case 440: // set host name
+                            case (int)EnumDmpMessageID.MSG_SYSTEM_HOSTNAME_SET: // set host name
                                 fCurFakeDevice.DeviceInfo.HostName = ((string)paramList[k++]).Trim();
                                 break;
-                            case 421: // system information
-                                fCurFakeDevice.GetSystemInfo(fAl);
+                            case (int)EnumDmpMessageID.MSG_SYSMGR_QUERY_REQ: // system information
+                                fCurFakeDevice.GetSystemInfo(fReplyList);
                                 break;
-                            case 210: // get function list
-                                fCurFakeDevice.GetFuncList(fAl);
+                            case (int)EnumDmpMessageID.MSG_FMENU_QUERY: // get function list
+                                fCurFakeDevice.GetFuncList(fReplyList);
                                 break;
-                            case 248: // get group list
-                                fCurFakeDevice.GetGroupList(fAl);
+                            case (int)EnumDmpMessageID.MSG_UMNGR_GROUP_LIST: // get group list
+                                fCurFakeDevice.GetGroupList(fReplyList);
                                 break;
-                            case 242: // get user string
-                                rMyDispName = ((string)paramList[k++]).Trim();
-                                fCurFakeDevice.GetUserList(rMyDispName, fAl);
+                            case (int)EnumDmpMessageID.MSG_UMNGR_USER_LIST: // get user string
+                                rName = ((string)paramList[k++]).Trim();
+                                fCurFakeDevice.GetUserList(rName, fReplyList);
                                 break;
-                            case 246: // add group
-                                rMyDispName = ((string)paramList[k++]).Trim();
-                                fCurFakeDevice.AddGroup(rMyDispName, fAl);
+                            case (int)EnumDmpMessageID.MSG_UMNGR_GROUP_ADD: // add group
+                                rName = ((string)paramList[k++]).Trim();
+                                fCurFakeDevice.AddGroup(rName, fReplyList);
                                 break;
-                            case 247: // del group
-                                rMyDispName = ((string)paramList[k++]).Trim();
-                                fCurFakeDevice.DeleteGroup(rMyDispName, fAl);
+                            case (int)EnumDmpMessageID.MSG_UMNGR_GROUP_DELETE: // del group
+                                rName = ((string)paramList[k++]).Trim();
+                                fCurFakeDevice.DeleteGroup(rName, fReplyList);
                                 break;
-                            case 240: // add user
+                            case (int)EnumDmpMessageID.MSG_UMNGR_USER_ADD: // add user
                                 string rVal1 = ((string)paramList[k++]).Trim(); // user name
-                                rMyDispName = ((string)paramList[k++]).Trim(); // group name
-                                fCurFakeDevice.AddUser(rVal1, rMyDispName, fAl);
+                                rName = ((string)paramList[k++]).Trim(); // group name
+                                fCurFakeDevice.AddUser(rVal1, rName, fReplyList);
                                 break;
-                            case 241: // del user
+                            case (int)EnumDmpMessageID.MSG_UMNGR_USER_DELETE: // del user
                                 string rVal2 = ((string)paramList[k++]).Trim(); // user name
-                                rMyDispName = ((string)paramList[k++]).Trim(); // group name
-                                fCurFakeDevice.DeleteUser(rVal2, rMyDispName, fAl);
+                                rName = ((string)paramList[k++]).Trim(); // group name
+                                fCurFakeDevice.DeleteUser(rVal2, rName, fReplyList);
                                 break;
-                            case 251: // change user pwd
+                            case (int)EnumDmpMessageID.MSG_CHANGE_PASSWORD: // change user pwd
                                 string rAccName = ((string)paramList[k++]).Trim();
                                 string rOldPwd = k < paramList.Count ? ((string)paramList[k++]).Trim() : "";
                                 string rNewPwd = k < paramList.Count ? ((string)paramList[k++]).Trim() : "";
-                                fCurFakeDevice.ChangeUserPwd(rAccName, rOldPwd, rNewPwd, fAl);
+                                fCurFakeDevice.ChangeUserPwd(rAccName, rOldPwd, rNewPwd, fReplyList);
                                 break;
-                            case 501: // network adapter names
-                                fCurFakeDevice.GetAdapterNames(fAl);
+                            case (int)EnumDmpMessageID.MSG_NETMGR_ADAPTER_NAME_GET: // network adapter names
+                                fCurFakeDevice.GetAdapterNames(fReplyList);
                                 break;
-                            case 504: // one adapter's settings
-                                fCurFakeDevice.GetAdapterInfo(((string)paramList[k++]).Trim(), fAl);
+                            case (int)EnumDmpMessageID.MSG_NETMGR_ADAPTER_INFO_GET: // one adapter's settings
+                                fCurFakeDevice.GetAdapterInfo(((string)paramList[k++]).Trim(), fReplyList);
                                 break;
-                            case 506: // set an adapter's settings: id, name, address, mask, gateway, DHCP
+                            case (int)EnumDmpMessageID.MSG_NETMGR_ADAPTER_INFO_UPDATE: // set an adapter's settings: id, name, address, mask, gateway, DHCP
                                 rVal1 = ((string)paramList[k++]).Trim();
                                 k++;
                                 fCurFakeDevice.SetAdapterInfo(rVal1, (string)paramList[k++], (string)paramList[k++],
-                                    (string)paramList[k++], ((string)paramList[k++]).Trim(), fAl);
+                                    (string)paramList[k++], ((string)paramList[k++]).Trim(), fReplyList);
                                 break;
-                            case 500: // restart the network
-                                fCurFakeDevice.RestartNetwork(fAl);
+                            case (int)EnumDmpMessageID.MSG_NETMGR_NETWORK_RESTART: // restart the network
+                                fCurFakeDevice.RestartNetwork(fReplyList);
                                 break;
-                            case 510: // an adapter's DNS servers
-                                fCurFakeDevice.GetDnsList(((string)paramList[k++]).Trim(), fAl);
+                            case (int)EnumDmpMessageID.MSG_NETMGR_DNS_INFO_GET: // an adapter's DNS servers
+                                fCurFakeDevice.GetDnsList(((string)paramList[k++]).Trim(), fReplyList);
                                 break;
-                            case 512: // set an adapter's DNS servers
+                            case (int)EnumDmpMessageID.MSG_NETMGR_DNS_INFO_UPDATE: // set an adapter's DNS servers
                                 rVal1 = ((string)paramList[k++]).Trim();
-                                fCurFakeDevice.SetDnsList(rVal1, ((string)paramList[k++]).Trim(), fAl);
+                                fCurFakeDevice.SetDnsList(rVal1, ((string)paramList[k++]).Trim(), fReplyList);
                                 break;
-                            case 541: // serial ports
-                                fCurFakeDevice.GetSerialPorts(fAl);
+                            case (int)EnumDmpMessageID.MSG_SERIPORTMGR_COM_INFO_GET: // serial ports
+                                fCurFakeDevice.GetSerialPorts(fReplyList);
                                 break;
-                            case 544: // set a serial port: id, then the eight settings as 542 gives them
+                            case (int)EnumDmpMessageID.MSG_SERIPORTMGR_COM_INFO_UPDATE: // set a serial port: id, then the eight settings as 542 gives them
                                 rVal1 = ((string)paramList[k++]).Trim();
-                                fCurFakeDevice.SetSerialPort(rVal1, String.Join(" ", paramList.GetRange(k, 8).ToArray()), fAl);
+                                fCurFakeDevice.SetSerialPort(rVal1, String.Join(" ", paramList.GetRange(k, 8).ToArray()), fReplyList);
                                 break;
-                            case 370: // shell command: the rest of the request, as typed
-                                fCurFakeDevice.ExecShellCmd((string)DvsMsgUtil.GetParamsArray(mSendMsgList[0], k + 1)[k], fAl);
+                            case (int)EnumDmpMessageID.MSG_SHELL_CMD_EXEC: // shell command: the rest of the request, as typed
+                                fCurFakeDevice.ExecShellCmd((string)DvsMsgUtil.GetParamsArray(mSendMsgList[0], k + 1)[k], fReplyList);
                                 break;
-                            case 401:
-                                fCurFakeDevice.GetProcList(fAl);
+                            case (int)EnumDmpMessageID.MSG_PROCMGR_QUERY_REQ:
+                                fCurFakeDevice.GetProcList(fReplyList);
                                 break;
-                            case 404:
+                            case (int)EnumDmpMessageID.MSG_PROCMGR_KILL_PROC:
                                 rVal2 = ((string)paramList[k++]).Trim();
-                                fCurFakeDevice.KillProc(rVal2, fAl);
+                                fCurFakeDevice.KillProc(rVal2, fReplyList);
                                 break;
-                            case 471:
-                                fCurFakeDevice.GetServiceList(fAl);
+                            case (int)EnumDmpMessageID.MSG_SVRICEMGR_QUERY_REQ:
+                                fCurFakeDevice.GetServiceList(fReplyList);
                                 break;
-                            case 474:
+                            case (int)EnumDmpMessageID.MSG_SVRICEMGR_SETUP_SERVICE:
                                 rVal1 = ((string)paramList[k++]).Trim();
                                 rVal2 = ((string)paramList[k++]).Trim();
-                                fCurFakeDevice.SetServiceState(rVal1, rVal2, fAl);
+                                fCurFakeDevice.SetServiceState(rVal1, rVal2, fReplyList);
                                 break;
-                            case 300:
+                            case (int)EnumDmpMessageID.MSG_FMNGR_REMOTE_BROWSE:
                                 rDirName = ((string)paramList[k++]).Trim();
-                                fCurFakeDevice.BrowseDir(rDirName, fAl);
+                                fCurFakeDevice.BrowseDir(rDirName, fReplyList);
                                 break;
-                            case 307:
+                            case (int)EnumDmpMessageID.MSG_FMNGR_REMOTE_DELETE:
                                 string rDstPath = ((string)paramList[k++]).Trim();
-                                fCurFakeDevice.DeleteFile(rDstPath, fAl);
+                                fCurFakeDevice.DeleteFile(rDstPath, fReplyList);
                                 break;
-                            case 305:
+                            case (int)EnumDmpMessageID.MSG_FMNGR_REMOTE_RMDIR:
                                 rDstPath = ((string)paramList[k++]).Trim();
-                                fCurFakeDevice.RemoveDir(rDstPath, fAl);
+                                fCurFakeDevice.RemoveDir(rDstPath, fReplyList);
                                 break;
-                            case 303:
+                            case (int)EnumDmpMessageID.MSG_FMNGR_REMOTE_MKDIR:
                                 rDstPath = ((string)paramList[k++]).Trim();
-                                fCurFakeDevice.MakeDir(rDstPath, fAl);
+                                fCurFakeDevice.MakeDir(rDstPath, fReplyList);
                                 break;
-                            case 309:
+                            case (int)EnumDmpMessageID.MSG_FMNGR_REMOTE_RENAME:
                                 string rOldPath = ((string)paramList[k++]).Trim();
                                 string rNewPath = ((string)paramList[k++]).Trim();                                
-                                fCurFakeDevice.RenamePath(rOldPath, rNewPath, fAl);                                
+                                fCurFakeDevice.RenamePath(rOldPath, rNewPath, fReplyList);                                
                                 break;
-                            case 571:
-                                fCurFakeDevice.GetAutoLaunch(fAl);
+                            case (int)EnumDmpMessageID.MSG_LAUNCHMGR_INFO_GET:
+                                fCurFakeDevice.GetAutoLaunch(fReplyList);
                                 break;
-                            case 574: // update: order "path" "parameters"
-                            case 576: // add: order "path" "parameters"
+                            case (int)EnumDmpMessageID.MSG_LAUNCHMGR_INFO_UPDATE: // update: order "path" "parameters"
+                            case (int)EnumDmpMessageID.MSG_LAUNCHMGR_ADD_APP: // add: order "path" "parameters"
                                 rVal1 = ((string)paramList[k++]).Trim();
                                 rVal2 = ((string)paramList[k++]).Trim();
                                 string rParam = ((string)paramList[k++]).Trim();
-                                if (fSendMsgType == 574)
-                                    fCurFakeDevice.UpdateAutoLaunch(rVal1, rVal2, rParam, fAl);
+                                if (fSendMsgType == (int)EnumDmpMessageID.MSG_LAUNCHMGR_INFO_UPDATE)
+                                    fCurFakeDevice.UpdateAutoLaunch(rVal1, rVal2, rParam, fReplyList);
                                 else
-                                    fCurFakeDevice.AddAutoLaunch(rVal1, rVal2, rParam, fAl);
+                                    fCurFakeDevice.AddAutoLaunch(rVal1, rVal2, rParam, fReplyList);
                                 break;
-                            case 424: // reboot
-                                fCurFakeDevice.Reboot(fAl);
+                            case (int)EnumDmpMessageID.MSG_SYSMGR_REBOOT: // reboot
+                                fCurFakeDevice.Reboot(fReplyList);
                                 break;
-                            case 430: // system time
-                                fCurFakeDevice.GetSystemTime(fAl);
+                            case (int)EnumDmpMessageID.MSG_SYSTEM_TIME_CPU_GET: // system time
+                                fCurFakeDevice.GetSystemTime(fReplyList);
                                 break;
-                            case 432: // set system time: year month day hour minute second
-                                fCurFakeDevice.SetSystemTime(paramList.GetRange(k, 6), fAl);
+                            case (int)EnumDmpMessageID.MSG_SYSTEM_TIME_CPU_SET: // set system time: year month day hour minute second
+                                fCurFakeDevice.SetSystemTime(paramList.GetRange(k, 6), fReplyList);
                                 break;
-                            case 433: // time zones
-                                fCurFakeDevice.GetTimeZoneList(fAl);
+                            case (int)EnumDmpMessageID.MSG_SYSTEM_TIME_ZONE_GET: // time zones
+                                fCurFakeDevice.GetTimeZoneList(fReplyList);
                                 break;
-                            case 436: // set time zone: "bias" "name"
+                            case (int)EnumDmpMessageID.MSG_SYSTEM_TIME_ZONE_SET: // set time zone: "bias" "name"
                                 rVal1 = ((string)paramList[k++]).Trim();
                                 rVal2 = ((string)paramList[k++]).Trim();
-                                fCurFakeDevice.SetTimeZone(rVal1, rVal2, fAl);
+                                fCurFakeDevice.SetTimeZone(rVal1, rVal2, fReplyList);
                                 break;
-                            case 437: // RTC time
-                                fCurFakeDevice.GetRtcTime(fAl);
+                            case (int)EnumDmpMessageID.MSG_SYSTEM_TIME_RTC_GET: // RTC time
+                                fCurFakeDevice.GetRtcTime(fReplyList);
                                 break;
-                            case 439: // set RTC time: year month day hour minute second
-                                fCurFakeDevice.SetRtcTime(paramList.GetRange(k, 6), fAl);
+                            case (int)EnumDmpMessageID.MSG_SYSTEM_TIME_RTC_SET: // set RTC time: year month day hour minute second
+                                fCurFakeDevice.SetRtcTime(paramList.GetRange(k, 6), fReplyList);
                                 break;
-                            case 121: // upload: one more target device
+                            case (int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_MULTI: // upload: one more target device
                                 mUploadDeviceList.Add(GetFakeDeviceByDeviceID(((string)paramList[k++]).Trim()));
                                 break;
-                            case 122: // upload: the file goes to each selected device's directory
+                            case (int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_MULTI_END: // upload: the file goes to each selected device's directory
                                 string rDeviceDir = ((string)paramList[k++]).Trim();
                                 string rFilename = ((string)paramList[k++]).Trim();
                                 string rLocalDir = ((string)paramList[k++]).Trim();
@@ -305,23 +305,23 @@ namespace SELMERIA.Systems.DMP.Comm
                                 long rSent = 0;
                                 foreach (FakeDevice fd in mUploadDeviceList)
                                 {
-                                    rSize = fd.UploadFile(rDeviceDir, rFilename, rLocalDir, fAl);
+                                    rSize = fd.UploadFile(rDeviceDir, rFilename, rLocalDir, fReplyList);
                                     if (rSize < 0)
                                         break;
                                     // 122 is the progress of the whole upload, for the shared window.
                                     rSent += rSize;
                                     MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_MXFTP_UPLOAD_MULTI_END, "\"" + fd.DeviceInfo.DeviceID + "\" 0 1 "
-                                        + (rSize * mUploadDeviceList.Count) + " " + rSent + " \"" + rFilename + "\"", fAl);
+                                        + (rSize * mUploadDeviceList.Count) + " " + rSent + " \"" + rFilename + "\"", fReplyList);
                                 }
                                 mUploadDeviceList.Clear();
                                 if (rSize >= 0)
-                                    MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_MXFTP_UPLOAD_ALL_COMPLETE, "\"" + rFilename + "\" \"" + rPurpose + "\"", fAl);
+                                    MakeFakeMsgAndAddToList(EnumDmpMessageID.MSG_MXFTP_UPLOAD_ALL_COMPLETE, "\"" + rFilename + "\" \"" + rPurpose + "\"", fReplyList);
                                 break;
-                            case 50: // firmware upgrade: where the file goes
-                                fCurFakeDevice.GetUpfirmTarget(((string)paramList[k++]).Trim(), fAl);
+                            case (int)EnumDmpMessageID.MSG_UPFIRM_GET_TARGET: // firmware upgrade: where the file goes
+                                fCurFakeDevice.GetUpfirmTarget(((string)paramList[k++]).Trim(), fReplyList);
                                 break;
-                            case 52: // firmware upgrade: read the uploaded file
-                                fCurFakeDevice.StartUpfirm(((string)paramList[k++]).Trim(), fAl);
+                            case (int)EnumDmpMessageID.MSG_UPFIRM_START: // firmware upgrade: read the uploaded file
+                                fCurFakeDevice.StartUpfirm(((string)paramList[k++]).Trim(), fReplyList);
                                 break;
                             default:
                                 break;
@@ -330,13 +330,13 @@ namespace SELMERIA.Systems.DMP.Comm
                         catch (Exception ex)
                         {
                             t.WriteErrorLine("exception:" + ex.ToString() + "\nexceptoin stack:" + ex.StackTrace);
-                            fAl.Clear();
+                            fReplyList.Clear();
                         }
 
-                        // fAl is shared across iterations, so it is cleared after every send to
+                        // fReplyList is shared across iterations, so it is cleared after every send to
                         // keep replies from one request out of the next.
-                        sendFakeReplyArray(fAl);
-                        fAl.Clear();
+                        sendFakeReplyArray(fReplyList);
+                        fReplyList.Clear();
                         lock (mSendMsgList) mSendMsgList.RemoveAt(0);
                     }
                     else
@@ -354,10 +354,10 @@ namespace SELMERIA.Systems.DMP.Comm
                         {
                             foreach (FakeDevice fakedev in mFakeDeviceList)
                             {
-                                fakedev.GetClockInfo(fAl);
+                                fakedev.GetClockInfo(fReplyList);
                             }
-                            sendFakeReplyArray(fAl);
-                            fAl.Clear();
+                            sendFakeReplyArray(fReplyList);
+                            fReplyList.Clear();
                         }
                     }
                 }
