@@ -38,16 +38,13 @@ namespace SELMERIA.Systems.DMP.Comm
 
                 // For type 99 the payload itself starts with a nested message ID, so it is split
                 // to log that ID by name as well.
-                if (aSendMsgType == 99)
+                if (aSendMsgType == (int)EnumDmpMessageID.MSG_AGENT_TO_PROXY)
                 {
-                    string aInfoParam;
-                    aInfoParam = "";
-                    ArrayList aMsgList;
-                    aMsgList = DvsMsgUtil.GetParamsArray(aMsgString, 3);
-                    int aMsgId;
+                    string aInfoParam = "";
+                    ArrayList aMsgList = DvsMsgUtil.GetParamsArray(aMsgString, 3);
                     // The split keeps at most three items, and this reads item 1 as the ID.
                     // Convert.ToInt32 throws if that item is missing or not numeric.
-                    aMsgId = Convert.ToInt32(aMsgList[1]);
+                    int aMsgId = Convert.ToInt32(aMsgList[1]);
                     if (aMsgList.Count > 2)
                     {
                         aInfoParam = (string)aMsgList[2];
