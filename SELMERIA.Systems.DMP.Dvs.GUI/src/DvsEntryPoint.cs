@@ -12,10 +12,6 @@ using SELMERIA.Systems.DMP.Comm;
 
 namespace SELMERIA.Systems.DMP.Dvs.GUI
 {
-    using System.Collections.Generic;
-    using System.Drawing;
-    using System.Windows.Forms;
-
     /// <summary>
     /// Plug-in control that ties one device manager to the shared device tree, device grid and log
     /// grid. It routes numbered device messages to handlers, keeps one desktop form per opened

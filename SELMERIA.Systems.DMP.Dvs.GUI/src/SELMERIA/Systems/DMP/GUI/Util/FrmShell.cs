@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using SELMERIA.Systems.DMP.Comm;
-using SELMERIA.Systems.DMP.GUI.Util;
 using SELMERIA.Systems.Util;
 
 namespace SELMERIA.Systems.DMP.GUI.Util
