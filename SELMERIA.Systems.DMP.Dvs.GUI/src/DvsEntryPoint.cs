@@ -260,7 +260,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     StatusChangedHandler(da.DeviceInfo);
 
                     // preprare the response to DMC's input request:
-                    da.RegisterGuiHandler("" + 27, 
+                    da.RegisterGuiHandler("" + (int)EnumDmpMessageID.MSG_PROXY_LOGIN_FAIL, 
                         this, LoginFailHandler, false);
                     subfrmLogin sfrmLogin = new subfrmLogin();
                     sfrmLogin.Text = aRecvMsg.DeviceID + "-- Login";
@@ -286,7 +286,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 
                     // send out the information:
                     string sendMsg = id + " " + pwd;
-                    da.SendMsgToDeviceNoWait(25, sendMsg);
+                    da.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_PROXY_LOGIN, sendMsg);
                 }
                 catch (Exception ex)
                 {
@@ -414,11 +414,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 {
                     switch (Convert.ToInt32(aRecvMsg.Key))
                     {
-                        case 211: // single device function
+                        case (int)EnumDmpMessageID.MSG_FMENU_INFO: // single device function
                             FuncMenuElement funcElement = new FuncMenuElement(aRecvMsg);
                             addToDeviceFuncList(funcElement);
                             break;
-                        case 212: // end of device function list
+                        case (int)EnumDmpMessageID.MSG_FMENU_INFO_END: // end of device function list
                             if ((null == aRecvMsg.DeviceID) || (aRecvMsg.DeviceID.Length < 1))
                             {
                                 aTrace.WriteErrorLine("recvive empty device id");
@@ -489,7 +489,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     FTPFileStatusElement ftp = null;
                     switch (Convert.ToInt32(aRecvMsg.Key))
                     {
-                        case 332: // 332 for upload
+                        case (int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_REQUEST: // 332 for upload
                             ftp = new FTPFileStatusElement(aRecvMsg);
                             DeviceAppAgent da = mDeviceManager.GetDeviceAgentByDeviceID(ftp.DeviceID);
                             if (null == da)
@@ -518,7 +518,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                                     getStatusString(da.DeviceInfo.Status) + statusString;
                             }
                             break;
-                        case 123: // 123 for upload done
+                        case (int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_ALL_COMPLETE: // 123 for upload done
                             if (null != mFrmFtpStatus)
                             {
                                 setButtonsMenus(true);
@@ -532,7 +532,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                                 Resources.GUI_DMP_LOG_UPLOAD_A_FILE_DONE, LogStatus.Success, "",
                                 mDeviceManager, mDgvLogViewer);
                             break;
-                        case 122: // upload progress
+                        case (int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_MULTI_END: // upload progress
                             ftp = new FTPFileStatusElement(aRecvMsg);
                             if (null == mFrmFtpStatus)
                             {
@@ -578,7 +578,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     DeviceAppAgent da = null;
                     switch (Convert.ToInt32(aRecvMsg.Key))
                     {
-                        case 51: // upfirm request
+                        case (int)EnumDmpMessageID.MSG_UPFIRM_GET_TARGET_REPLY: // upfirm request
                             if (alist.Count != 2)
                             {
                                 aTrace.WriteErrorLine("wrong message content");
@@ -608,12 +608,12 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                                 }
                             }
                             break;
-                        case 53: // upfirm prepared
+                        case (int)EnumDmpMessageID.MSG_UPFIRM_REPLY: // upfirm prepared
                             DmpGuiUtil.WriteGuiAndFileLog(LogType.Message, aRecvMsg.DeviceID,
                                 DateTime.Now, Resources.GUI_DMP_LOG_UPFIRM_REPLY, LogStatus.Doing, "",
                                 mDeviceManager, mDgvLogViewer);
                             break;
-                        case 54: // upfirm done
+                        case (int)EnumDmpMessageID.MSG_UPFIRM_REPLY_END: // upfirm done
                             if (alist.Count == 0)
                             {
                                 aTrace.WriteErrorLine("wrong message content");
@@ -732,35 +732,35 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         /// </summary>
         void registerHandlers()
         {
-            mDeviceManager.RegisterGuiHandler("", "" + 332,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_REQUEST,
                 this, RecvFtpHandler, false); // upload to DVS case
 
-            mDeviceManager.RegisterGuiHandler("", "" + 123,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_ALL_COMPLETE,
                 this, RecvFtpHandler, false);  // upload to DVS done
 
-            mDeviceManager.RegisterGuiHandler("", "" + 51,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_UPFIRM_GET_TARGET_REPLY,
                 this, UpfirmHandler, false);  // device upfirm: after tell DD 1st time to read the BIN from the file
-            mDeviceManager.RegisterGuiHandler("", "" + 53,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_UPFIRM_REPLY,
                 this, UpfirmHandler, false);  // device upfirm: DD read BIN file to (SD)RAM ready.
-            mDeviceManager.RegisterGuiHandler("", "" + 54,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_UPFIRM_REPLY_END,
                 this, UpfirmHandler, false);  // device upfirm: complete
 
-            mDeviceManager.RegisterGuiHandler("", "" + 211,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_FMENU_INFO,
                 this, DeviceFuncHandler, false);
 
-            mDeviceManager.RegisterGuiHandler("", "" + 212,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_FMENU_INFO_END,
                 this, DeviceFuncHandler, false);
 
-            mDeviceManager.RegisterGuiHandler("", "" + 29,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_PROXY_REQUIRE_PASSWORD,
                 this, PwdRequiredHandler, false);
 
-            mDeviceManager.RegisterGuiHandler("", "" + 122,   //122
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_MULTI_END,   //122
                 this, RecvFtpHandler, false); // return upload process
 
-            mDeviceManager.RegisterGuiHandler("", "" + 100,    // 100
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_DEVICE_ERROR,    // 100
                 this, ErrorMsgHandler, false); // general error handler
 
-            mDeviceManager.RegisterGuiHandler("", "" + 425,   //425 reboot 
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_SYSMGR_REBOOT_OK,   //425 reboot 
                 this, RebootOkHandler, false);
         } // registerHandlers
 
@@ -999,7 +999,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
             if (checkIfCanActiveOneNode(DeviceStatus.FirmwareUpgraded | DeviceStatus.Close , aNode, ref da))
             {
                 string connectString = "\"" + da.DeviceInfo.DeviceID + "\"";
-                mDeviceManager.SendToLocalGateway(20, connectString);
+                mDeviceManager.SendToLocalGateway((int)EnumDmpMessageID.MSG_PROXY_CONNECT, connectString);
             }
             else if (checkIfCanActiveOneNode(DeviceStatus.Open, aNode, ref da))
             {
@@ -1072,7 +1072,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
             foreach (TreeNode tn in aNodeList)
             {
                 di = (DeviceInfo)tn.Tag;
-                mDeviceManager.SendToLocalGateway(121, di.DeviceID);
+                mDeviceManager.SendToLocalGateway((int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_MULTI, di.DeviceID);
             }
 
             string msg = "\"" + aDeviceDir + "\" \"" + aFilename + "\" \"" + aLocalDir + "\"";
@@ -1082,7 +1082,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 msg += " \"\"";
 
             setButtonsMenus(false);
-            mDeviceManager.SendToLocalGateway(122, msg);
+            mDeviceManager.SendToLocalGateway((int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_MULTI_END, msg);
         } // sendUploadMsg
 
         /// <summary>
@@ -1110,7 +1110,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 setButtonsMenus(false);
 
                 // signal DD to read file
-                da.SendMsgToDeviceNoWait(52, msg.Trim());
+                da.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_UPFIRM_START, msg.Trim());
             } // foreach
         } // sendUpfirmExecMsg
 
@@ -1118,7 +1118,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         {
             DeviceAppAgent da = mDeviceManager.GetDeviceAgentByDeviceID(aDID);            
             // signal DD to change hostname
-            da.SendMsgToDeviceNoWait(440, "\"" + aHostname + "\"");
+            da.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_SYSTEM_HOSTNAME_SET, "\"" + aHostname + "\"");
         } // sendModifyHostnameMsg
 
         void uploadFileByNodeList(ArrayList aNodeList)
@@ -1233,7 +1233,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 
                 // prepare the send-nodes list
                 record.DeviceNodeList.Add(tn);
-                da.SendMsgToDeviceNoWait(50, "" + mUpfirmID);
+                da.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_UPFIRM_GET_TARGET, "" + mUpfirmID);
             } // foreach
 
             mUpfirmRecordList.Add(record);
