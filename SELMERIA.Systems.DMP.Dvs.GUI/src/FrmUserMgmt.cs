@@ -373,15 +373,15 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 			// Each reply code is routed to its handler. Codes 249 and 250 both go to
 			// GroupQueryHandler, and 243 and 244 both go to GroupUsersQueryHandler, which then
 			// switch on the key.
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(249), this, new RecvDeviceMsgHandler(GroupQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(250), this, new RecvDeviceMsgHandler(GroupQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(243), this, new RecvDeviceMsgHandler(GroupUsersQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(244), this, new RecvDeviceMsgHandler(GroupUsersQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(246), this, new RecvDeviceMsgHandler(GroupAddHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(247), this, new RecvDeviceMsgHandler(GroupDeleteHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(240), this, new RecvDeviceMsgHandler(UserUpdateHandler), false);
-		    mDeviceAgent.RegisterGuiHandler (Convert.ToString(241), this, new RecvDeviceMsgHandler(UserUpdateHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(251), this, new RecvDeviceMsgHandler(UserSetPwdHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_UMNGR_GROUP_INFO), this, new RecvDeviceMsgHandler(GroupQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_UMNGR_GROUP_INFO_END), this, new RecvDeviceMsgHandler(GroupQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_UMNGR_USER_INFO), this, new RecvDeviceMsgHandler(GroupUsersQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_UMNGR_USER_INFO_END), this, new RecvDeviceMsgHandler(GroupUsersQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_UMNGR_GROUP_ADD), this, new RecvDeviceMsgHandler(GroupAddHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_UMNGR_GROUP_DELETE), this, new RecvDeviceMsgHandler(GroupDeleteHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_UMNGR_USER_ADD), this, new RecvDeviceMsgHandler(UserUpdateHandler), false);
+		    mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_UMNGR_USER_DELETE), this, new RecvDeviceMsgHandler(UserUpdateHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_CHANGE_PASSWORD), this, new RecvDeviceMsgHandler(UserSetPwdHandler), false);
 			// Code 100 only re-enables the buttons, so the form can recover after a failed
 			// request.
 			mDeviceAgent.RegisterGuiHandler ("100", this, new RecvDeviceMsgHandler(ErrorMsgHandler), false);
@@ -415,7 +415,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				try {
 					switch (Convert.ToInt32(aRecvMsg.Key))
 					{
-						case 249:
+						case (int)EnumDmpMessageID.MSG_UMNGR_GROUP_INFO:
 							GroupInfoElement aGIE = new GroupInfoElement(aRecvMsg);
 							UserGroupElement aUGE = new UserGroupElement();
 							aUGE.GroupName = aGIE.GroupName;
@@ -424,10 +424,10 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 							// before any requests go out.
 							mGroupsUsers.AddUGENode(aUGE);
 							break;
-						case 250:
+						case (int)EnumDmpMessageID.MSG_UMNGR_GROUP_INFO_END:
 							foreach (UserGroupElement aUGElement in mGroupsUsers.GetUGEArray())
 							{
-								mDeviceAgent.SendMsgToDeviceNoWait(242, aUGElement.GroupName);
+								mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_UMNGR_USER_LIST, aUGElement.GroupName);
 							}
 							// Each 242 request sent above should get one 244 reply, and
 							// GroupUsersQueryHandler counts those replies down from this value.
@@ -459,14 +459,14 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				try {
 					switch (Convert.ToInt32(aRecvMsg.Key))
 					{
-						case 243:
+						case (int)EnumDmpMessageID.MSG_UMNGR_USER_INFO:
 							UserInfoElement aUIE = new UserInfoElement(aRecvMsg);
 							// Users arrive one message at a time and are attached to their group
 							// inside mGroupsUsers. Nothing is drawn until the final 244.
 							mGroupsUsers.AddUserInfoElement(aUIE);
 							break;
 
-						case 244:
+						case (int)EnumDmpMessageID.MSG_UMNGR_USER_INFO_END:
 							// The tabs are rebuilt only when the last outstanding 244 arrives.
 							// With three groups, the first two replies bring the count to 2 and
 							// then 1, and the third brings it to 0 and triggers the display. A
@@ -498,7 +498,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				// The local copy is emptied before the full query is sent again. Otherwise the 249
 				// and 243 replies would add duplicates of every existing group and user.
 				mGroupsUsers.ClearList();
-				mDeviceAgent.SendMsgToDeviceNoWait(248, "");
+				mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_UMNGR_GROUP_LIST, "");
 			}
 		}
 
@@ -509,7 +509,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				// As after an add, the whole group and user list is fetched again, not patched
 				// locally.
 				mGroupsUsers.ClearList();
-				mDeviceAgent.SendMsgToDeviceNoWait(248, "");
+				mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_UMNGR_GROUP_LIST, "");
 			}
 		}
 
@@ -519,7 +519,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 			{
 				// Both the add-user and delete-user replies end here and trigger a full reload.
 				mGroupsUsers.ClearList();
-				mDeviceAgent.SendMsgToDeviceNoWait(248, "");
+				mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_UMNGR_GROUP_LIST, "");
 			}
 		}
 
@@ -619,7 +619,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 			resetGUI();
 			mGroupsUsers.ClearList();
 			// send msg to get users info
-			mDeviceAgent.SendMsgToDeviceNoWait(248, "");
+			mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_UMNGR_GROUP_LIST, "");
 		}
 		#endregion
 
@@ -655,7 +655,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 // The buttons stay disabled until a reply arrives. ErrorMsgHandler also re-enables
                 // them when message 100 comes back.
                 SetupButtons(false);
-                mDeviceAgent.SendMsgToDeviceNoWait(246, aGroupName);
+                mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_UMNGR_GROUP_ADD, aGroupName);
 			}
 		}
 
@@ -678,7 +678,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                   // Clearing the selection makes the rebuild after the reply start from index 0,
                   // since the deleted tab will be gone.
                   tabGroups.SelectedTab = null;
-                  mDeviceAgent.SendMsgToDeviceNoWait(247, aGroupName);
+                  mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_UMNGR_GROUP_DELETE, aGroupName);
 			}
 		}
 
@@ -706,7 +706,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 SetupButtons(false);
                 // The user and group names are each wrapped in double quotes and separated by a
                 // single space.
-                mDeviceAgent.SendMsgToDeviceNoWait(240, "\"" + aUserName + "\" \"" + aGroupName + "\"");
+                mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_UMNGR_USER_ADD, "\"" + aUserName + "\" \"" + aGroupName + "\"");
                 aFrm.Dispose();
             }
 		}
@@ -742,7 +742,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     return;
 
                 SetupButtons(false);
-                mDeviceAgent.SendMsgToDeviceNoWait(241, "\"" + aUserName + "\" \"" + aGroupName + "\"");
+                mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_UMNGR_USER_DELETE, "\"" + aUserName + "\" \"" + aGroupName + "\"");
             }
 		}
 
@@ -772,7 +772,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                  
                 // The user name, old password and new password are each quoted, so an empty one
                 // keeps its place.
-                mDeviceAgent.SendMsgToDeviceNoWait(251, "\"" + aUserName + "\" \"" + aOldPwd + "\" \"" + aNewPwd + "\"");
+                mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_CHANGE_PASSWORD, "\"" + aUserName + "\" \"" + aOldPwd + "\" \"" + aNewPwd + "\"");
             }
 		}
 
