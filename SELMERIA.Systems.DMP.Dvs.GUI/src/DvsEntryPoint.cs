@@ -277,8 +277,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     }
                     else if (id.Length < 1)
                     {
-                        String msg = Resources.GUI_DMP_WARNING_INVALID_ID_PWD;
-                        System.Windows.Forms.MessageBox.Show(msg);
+                        System.Windows.Forms.MessageBox.Show(Resources.GUI_DMP_WARNING_INVALID_ID_PWD);
                         da.DeviceInfo.Status = (int)DeviceStatus.Close; // to allow login later....
                         StatusChangedHandler(da.DeviceInfo);
                         return;
@@ -526,7 +525,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                                 mFrmFtpStatus = null;
                             }
                             // check if this ftp is for upload firmware purpose.
-                            bool forFtp = checkAndHandleFtpPurpose(aRecvMsg.Content);
+                            checkAndHandleFtpPurpose(aRecvMsg.Content);
                             setButtonsMenus(true);
                             DmpGuiUtil.WriteGuiAndFileLog(LogType.Message, aRecvMsg.DeviceID, DateTime.Now,
                                 Resources.GUI_DMP_LOG_UPLOAD_A_FILE_DONE, LogStatus.Success, "",

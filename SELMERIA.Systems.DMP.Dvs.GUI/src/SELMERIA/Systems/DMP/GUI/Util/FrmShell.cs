@@ -149,13 +149,12 @@ namespace SELMERIA.Systems.DMP.GUI.Util
                         }
 
                         string sCmd = textLastLine.Substring(nSkipStartPromptLength-1);
-                        string subcmd = sCmd;
 
                         // Set before sending, so every key is blocked until the device replies
                         // with its current path. Only the CURRENT_DEVICE_PATH_INFO reply clears
                         // this flag; console output alone does not.
                         mInRecvResult = true;
-                        SendCmdExecMsg(subcmd);
+                        SendCmdExecMsg(sCmd);
                         break;
 
 
