@@ -694,10 +694,10 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 return false;
 
             // get file information:
-            string strTitle = openFileDialog1.FileName;
-            int idx1 = strTitle.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
-            filename = strTitle.Substring(idx1 + 1);
-            dirname = strTitle.Substring(0, idx1);
+            string filePath = openFileDialog1.FileName;
+            int idx1 = filePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+            filename = filePath.Substring(idx1 + 1);
+            dirname = filePath.Substring(0, idx1);
 
             if (!aAskTarget)
                 return true;
@@ -940,13 +940,13 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         {
             using (MxTrace aTrace = new MxTrace())
             {
-                Form ownerForm = getOpenedDeskopForm(aDA.DeviceInfo.DeviceID);
-                if (null == ownerForm)
+                Form desktopForm = getOpenedDeskopForm(aDA.DeviceInfo.DeviceID);
+                if (null == desktopForm)
                 {
                     string dll = mDeviceManager.GetDmpAppFormAttrConfig("DLL");
                     string name = mDeviceManager.GetDmpAppFormAttrConfig("ClassName");
                     MxUtil.DllInvokeStatus iStatus =
-                        DmpGuiUtil.InitAppMainFormByDLL(dll, aDA, mFrmDeviceManager, this, name, out ownerForm);
+                        DmpGuiUtil.InitAppMainFormByDLL(dll, aDA, mFrmDeviceManager, this, name, out desktopForm);
                     if (MxUtil.DllInvokeStatus.OK != iStatus)
                     {
                         System.Windows.Forms.MessageBox.Show(Resources.GUI_DMP_ERROR_APP_FORM_LOAD +
@@ -961,11 +961,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     {
                         bkIcon = mDeviceManager.GetDmpAppFormAttrConfig("Icon");
                         if (null != bkIcon && bkIcon.Length > 0 && System.IO.File.Exists(bkIcon))
-                            ownerForm.Icon = new Icon(bkIcon);
+                            desktopForm.Icon = new Icon(bkIcon);
 
                         bkWallpaper = mDeviceManager.GetDmpAppFormAttrConfig("Wallpaper");
                         if (null != bkWallpaper && bkWallpaper.Length > 0 && System.IO.File.Exists(bkWallpaper))
-                            ownerForm.BackgroundImage = Image.FromFile(bkWallpaper);
+                            desktopForm.BackgroundImage = Image.FromFile(bkWallpaper);
                     }
                     catch (Exception ex)
                     {
@@ -973,17 +973,17 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     }
                     string bkTitle = mDeviceManager.GetDmpAppFormAttrConfig("Title");
                     if (null != bkTitle && bkTitle.Length > 0)
-                        ownerForm.Text = bkTitle;
+                        desktopForm.Text = bkTitle;
 
-                    mOpenedFormList.Add(ownerForm);
+                    mOpenedFormList.Add(desktopForm);
                 }
                 else
                 {
-                    InterfaceDvsDesktopForm fdkForm = (InterfaceDvsDesktopForm)ownerForm;
+                    InterfaceDvsDesktopForm fdkForm = (InterfaceDvsDesktopForm)desktopForm;
                     fdkForm.SetDeviceAgent(aDA); // pass the thread agent to the form.
                 }
 
-                return ownerForm;
+                return desktopForm;
             }
         }
 
@@ -1134,11 +1134,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 }
             }
 
-            string msg2 = "Please make sure that the target computer has enough disk space for the file(s). Continue?";
-            string tile2 = "File Uploading";
-            MessageBoxButtons buttons2 = MessageBoxButtons.YesNo;
-            DialogResult result2 = MessageBox.Show(this, msg2, tile2, buttons2, MessageBoxIcon.Question);
-            if (result2 == DialogResult.No)
+            string message = "Please make sure that the target computer has enough disk space for the file(s). Continue?";
+            string caption = "File Uploading";
+            MessageBoxButtons buttons = MessageBoxButtons.YesNo;
+            DialogResult result = MessageBox.Show(this, message, caption, buttons, MessageBoxIcon.Question);
+            if (result == DialogResult.No)
                 return;
 
             string filename = null;
@@ -1198,11 +1198,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
             }
 
             // ask: reboot is needed after upfirm. Continue?
-            string msg2 = Resources.GUI_DMP_DIALOG_MSG_UPFIRM_REBOOT_WARN;
-            string tile2 = Resources.GUI_DMP_DIALOG_MSG_UPFIRM_TITLE;
-            MessageBoxButtons buttons2 = MessageBoxButtons.YesNo;
-            DialogResult result2 = MessageBox.Show(this, msg2, tile2, buttons2, MessageBoxIcon.Question);
-            if (result2 == DialogResult.No)
+            string message = Resources.GUI_DMP_DIALOG_MSG_UPFIRM_REBOOT_WARN;
+            string caption = Resources.GUI_DMP_DIALOG_MSG_UPFIRM_TITLE;
+            MessageBoxButtons buttons = MessageBoxButtons.YesNo;
+            DialogResult result = MessageBox.Show(this, message, caption, buttons, MessageBoxIcon.Question);
+            if (result == DialogResult.No)
                 return;
 
             // ask for filename
@@ -1281,11 +1281,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
             }
 
             // 3. confirm and send to device:
-            string msg2 = Resources.GUI_DMP_DIALOG_MSG_VALUE_CHANGED;
-            string tile2 = Resources.GUI_DMP_DIALOG_TITLE_CHANGE_HOSTNAME;
-            MessageBoxButtons buttons2 = MessageBoxButtons.YesNo;
-            DialogResult result2 = MessageBox.Show(this, msg2, tile2, buttons2, MessageBoxIcon.Question);
-            if (result2 == DialogResult.No)
+            string message = Resources.GUI_DMP_DIALOG_MSG_VALUE_CHANGED;
+            string caption = Resources.GUI_DMP_DIALOG_TITLE_CHANGE_HOSTNAME;
+            MessageBoxButtons buttons = MessageBoxButtons.YesNo;
+            DialogResult result = MessageBox.Show(this, message, caption, buttons, MessageBoxIcon.Question);
+            if (result == DialogResult.No)
             {
                 row.Cells["dicolHostname"].Value = mOldHostName;
                 return;

@@ -684,16 +684,16 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         {
             using (MxTrace trace = new MxTrace())
             {
-                bool bRet = false;
+                bool anyFailed = false;
                 tbcSerial.Controls.Clear();
                 foreach (SerialQueryElement sqe in aSeriList)
                 {
                     //Check if there is any error occurred
                     if (!ParseSeriInfoAndDisplay(sqe))
-                        bRet = true;
+                        anyFailed = true;
                 }
                 // The error message appears once per load, however many ports failed.
-                if (bRet)
+                if (anyFailed)
                 {
                     MessageBox.Show(Dvs.GUI.Properties.Resources.GUI_DVS_ERR_SERIAL_EMPTY);
                 }
