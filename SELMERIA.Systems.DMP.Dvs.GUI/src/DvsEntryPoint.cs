@@ -12,10 +12,6 @@ using SELMERIA.Systems.DMP.Comm;
 
 namespace SELMERIA.Systems.DMP.Dvs.GUI
 {
-    using System.Collections.Generic;
-    using System.Drawing;
-    using System.Windows.Forms;
-
     /// <summary>
     /// Plug-in control that ties one device manager to the shared device tree, device grid and log
     /// grid. It routes numbered device messages to handlers, keeps one desktop form per opened
@@ -264,7 +260,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     StatusChangedHandler(da.DeviceInfo);
 
                     // preprare the response to DMC's input request:
-                    da.RegisterGuiHandler("" + 27, 
+                    da.RegisterGuiHandler("" + (int)EnumDmpMessageID.MSG_PROXY_LOGIN_FAIL, 
                         this, LoginFailHandler, false);
                     subfrmLogin sfrmLogin = new subfrmLogin();
                     sfrmLogin.Text = aRecvMsg.DeviceID + "-- Login";
@@ -281,8 +277,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     }
                     else if (id.Length < 1)
                     {
-                        String msg = Resources.GUI_DMP_WARNING_INVALID_ID_PWD;
-                        System.Windows.Forms.MessageBox.Show(msg);
+                        System.Windows.Forms.MessageBox.Show(Resources.GUI_DMP_WARNING_INVALID_ID_PWD);
                         da.DeviceInfo.Status = (int)DeviceStatus.Close; // to allow login later....
                         StatusChangedHandler(da.DeviceInfo);
                         return;
@@ -290,7 +285,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 
                     // send out the information:
                     string sendMsg = id + " " + pwd;
-                    da.SendMsgToDeviceNoWait(25, sendMsg);
+                    da.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_PROXY_LOGIN, sendMsg);
                 }
                 catch (Exception ex)
                 {
@@ -418,11 +413,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 {
                     switch (Convert.ToInt32(aRecvMsg.Key))
                     {
-                        case 211: // single device function
+                        case (int)EnumDmpMessageID.MSG_FMENU_INFO: // single device function
                             FuncMenuElement funcElement = new FuncMenuElement(aRecvMsg);
                             addToDeviceFuncList(funcElement);
                             break;
-                        case 212: // end of device function list
+                        case (int)EnumDmpMessageID.MSG_FMENU_INFO_END: // end of device function list
                             if ((null == aRecvMsg.DeviceID) || (aRecvMsg.DeviceID.Length < 1))
                             {
                                 aTrace.WriteErrorLine("recvive empty device id");
@@ -493,7 +488,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     FTPFileStatusElement ftp = null;
                     switch (Convert.ToInt32(aRecvMsg.Key))
                     {
-                        case 332: // 332 for upload
+                        case (int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_REQUEST: // 332 for upload
                             ftp = new FTPFileStatusElement(aRecvMsg);
                             DeviceAppAgent da = mDeviceManager.GetDeviceAgentByDeviceID(ftp.DeviceID);
                             if (null == da)
@@ -522,7 +517,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                                     getStatusString(da.DeviceInfo.Status) + statusString;
                             }
                             break;
-                        case 123: // 123 for upload done
+                        case (int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_ALL_COMPLETE: // 123 for upload done
                             if (null != mFrmFtpStatus)
                             {
                                 setButtonsMenus(true);
@@ -530,13 +525,13 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                                 mFrmFtpStatus = null;
                             }
                             // check if this ftp is for upload firmware purpose.
-                            bool forFtp = checkAndHandleFtpPurpose(aRecvMsg.Content);
+                            checkAndHandleFtpPurpose(aRecvMsg.Content);
                             setButtonsMenus(true);
                             DmpGuiUtil.WriteGuiAndFileLog(LogType.Message, aRecvMsg.DeviceID, DateTime.Now,
                                 Resources.GUI_DMP_LOG_UPLOAD_A_FILE_DONE, LogStatus.Success, "",
                                 mDeviceManager, mDgvLogViewer);
                             break;
-                        case 122: // upload progress
+                        case (int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_MULTI_END: // upload progress
                             ftp = new FTPFileStatusElement(aRecvMsg);
                             if (null == mFrmFtpStatus)
                             {
@@ -582,7 +577,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     DeviceAppAgent da = null;
                     switch (Convert.ToInt32(aRecvMsg.Key))
                     {
-                        case 51: // upfirm request
+                        case (int)EnumDmpMessageID.MSG_UPFIRM_GET_TARGET_REPLY: // upfirm request
                             if (alist.Count != 2)
                             {
                                 aTrace.WriteErrorLine("wrong message content");
@@ -612,12 +607,12 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                                 }
                             }
                             break;
-                        case 53: // upfirm prepared
+                        case (int)EnumDmpMessageID.MSG_UPFIRM_REPLY: // upfirm prepared
                             DmpGuiUtil.WriteGuiAndFileLog(LogType.Message, aRecvMsg.DeviceID,
                                 DateTime.Now, Resources.GUI_DMP_LOG_UPFIRM_REPLY, LogStatus.Doing, "",
                                 mDeviceManager, mDgvLogViewer);
                             break;
-                        case 54: // upfirm done
+                        case (int)EnumDmpMessageID.MSG_UPFIRM_REPLY_END: // upfirm done
                             if (alist.Count == 0)
                             {
                                 aTrace.WriteErrorLine("wrong message content");
@@ -699,10 +694,10 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 return false;
 
             // get file information:
-            string strTitle = openFileDialog1.FileName;
-            int idx1 = strTitle.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
-            filename = strTitle.Substring(idx1 + 1);
-            dirname = strTitle.Substring(0, idx1);
+            string filePath = openFileDialog1.FileName;
+            int idx1 = filePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+            filename = filePath.Substring(idx1 + 1);
+            dirname = filePath.Substring(0, idx1);
 
             if (!aAskTarget)
                 return true;
@@ -736,35 +731,35 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         /// </summary>
         void registerHandlers()
         {
-            mDeviceManager.RegisterGuiHandler("", "" + 332,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_REQUEST,
                 this, RecvFtpHandler, false); // upload to DVS case
 
-            mDeviceManager.RegisterGuiHandler("", "" + 123,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_ALL_COMPLETE,
                 this, RecvFtpHandler, false);  // upload to DVS done
 
-            mDeviceManager.RegisterGuiHandler("", "" + 51,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_UPFIRM_GET_TARGET_REPLY,
                 this, UpfirmHandler, false);  // device upfirm: after tell DD 1st time to read the BIN from the file
-            mDeviceManager.RegisterGuiHandler("", "" + 53,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_UPFIRM_REPLY,
                 this, UpfirmHandler, false);  // device upfirm: DD read BIN file to (SD)RAM ready.
-            mDeviceManager.RegisterGuiHandler("", "" + 54,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_UPFIRM_REPLY_END,
                 this, UpfirmHandler, false);  // device upfirm: complete
 
-            mDeviceManager.RegisterGuiHandler("", "" + 211,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_FMENU_INFO,
                 this, DeviceFuncHandler, false);
 
-            mDeviceManager.RegisterGuiHandler("", "" + 212,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_FMENU_INFO_END,
                 this, DeviceFuncHandler, false);
 
-            mDeviceManager.RegisterGuiHandler("", "" + 29,
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_PROXY_REQUIRE_PASSWORD,
                 this, PwdRequiredHandler, false);
 
-            mDeviceManager.RegisterGuiHandler("", "" + 122,   //122
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_MULTI_END,   //122
                 this, RecvFtpHandler, false); // return upload process
 
-            mDeviceManager.RegisterGuiHandler("", "" + 100,    // 100
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_DEVICE_ERROR,    // 100
                 this, ErrorMsgHandler, false); // general error handler
 
-            mDeviceManager.RegisterGuiHandler("", "" + 425,   //425 reboot 
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_SYSMGR_REBOOT_OK,   //425 reboot 
                 this, RebootOkHandler, false);
         } // registerHandlers
 
@@ -945,13 +940,13 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         {
             using (MxTrace aTrace = new MxTrace())
             {
-                Form ownerForm = getOpenedDeskopForm(aDA.DeviceInfo.DeviceID);
-                if (null == ownerForm)
+                Form desktopForm = getOpenedDeskopForm(aDA.DeviceInfo.DeviceID);
+                if (null == desktopForm)
                 {
                     string dll = mDeviceManager.GetDmpAppFormAttrConfig("DLL");
                     string name = mDeviceManager.GetDmpAppFormAttrConfig("ClassName");
                     MxUtil.DllInvokeStatus iStatus =
-                        DmpGuiUtil.InitAppMainFormByDLL(dll, aDA, mFrmDeviceManager, this, name, out ownerForm);
+                        DmpGuiUtil.InitAppMainFormByDLL(dll, aDA, mFrmDeviceManager, this, name, out desktopForm);
                     if (MxUtil.DllInvokeStatus.OK != iStatus)
                     {
                         System.Windows.Forms.MessageBox.Show(Resources.GUI_DMP_ERROR_APP_FORM_LOAD +
@@ -966,11 +961,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     {
                         bkIcon = mDeviceManager.GetDmpAppFormAttrConfig("Icon");
                         if (null != bkIcon && bkIcon.Length > 0 && System.IO.File.Exists(bkIcon))
-                            ownerForm.Icon = new Icon(bkIcon);
+                            desktopForm.Icon = new Icon(bkIcon);
 
                         bkWallpaper = mDeviceManager.GetDmpAppFormAttrConfig("Wallpaper");
                         if (null != bkWallpaper && bkWallpaper.Length > 0 && System.IO.File.Exists(bkWallpaper))
-                            ownerForm.BackgroundImage = Image.FromFile(bkWallpaper);
+                            desktopForm.BackgroundImage = Image.FromFile(bkWallpaper);
                     }
                     catch (Exception ex)
                     {
@@ -978,17 +973,17 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                     }
                     string bkTitle = mDeviceManager.GetDmpAppFormAttrConfig("Title");
                     if (null != bkTitle && bkTitle.Length > 0)
-                        ownerForm.Text = bkTitle;
+                        desktopForm.Text = bkTitle;
 
-                    mOpenedFormList.Add(ownerForm);
+                    mOpenedFormList.Add(desktopForm);
                 }
                 else
                 {
-                    InterfaceDvsDesktopForm fdkForm = (InterfaceDvsDesktopForm)ownerForm;
+                    InterfaceDvsDesktopForm fdkForm = (InterfaceDvsDesktopForm)desktopForm;
                     fdkForm.SetDeviceAgent(aDA); // pass the thread agent to the form.
                 }
 
-                return ownerForm;
+                return desktopForm;
             }
         }
 
@@ -1003,7 +998,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
             if (checkIfCanActiveOneNode(DeviceStatus.FirmwareUpgraded | DeviceStatus.Close , aNode, ref da))
             {
                 string connectString = "\"" + da.DeviceInfo.DeviceID + "\"";
-                mDeviceManager.SendToLocalGateway(20, connectString);
+                mDeviceManager.SendToLocalGateway((int)EnumDmpMessageID.MSG_PROXY_CONNECT, connectString);
             }
             else if (checkIfCanActiveOneNode(DeviceStatus.Open, aNode, ref da))
             {
@@ -1076,7 +1071,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
             foreach (TreeNode tn in aNodeList)
             {
                 di = (DeviceInfo)tn.Tag;
-                mDeviceManager.SendToLocalGateway(121, di.DeviceID);
+                mDeviceManager.SendToLocalGateway((int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_MULTI, di.DeviceID);
             }
 
             string msg = "\"" + aDeviceDir + "\" \"" + aFilename + "\" \"" + aLocalDir + "\"";
@@ -1086,7 +1081,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 msg += " \"\"";
 
             setButtonsMenus(false);
-            mDeviceManager.SendToLocalGateway(122, msg);
+            mDeviceManager.SendToLocalGateway((int)EnumDmpMessageID.MSG_MXFTP_UPLOAD_MULTI_END, msg);
         } // sendUploadMsg
 
         /// <summary>
@@ -1114,7 +1109,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 setButtonsMenus(false);
 
                 // signal DD to read file
-                da.SendMsgToDeviceNoWait(52, msg.Trim());
+                da.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_UPFIRM_START, msg.Trim());
             } // foreach
         } // sendUpfirmExecMsg
 
@@ -1122,7 +1117,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         {
             DeviceAppAgent da = mDeviceManager.GetDeviceAgentByDeviceID(aDID);            
             // signal DD to change hostname
-            da.SendMsgToDeviceNoWait(440, "\"" + aHostname + "\"");
+            da.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_SYSTEM_HOSTNAME_SET, "\"" + aHostname + "\"");
         } // sendModifyHostnameMsg
 
         void uploadFileByNodeList(ArrayList aNodeList)
@@ -1139,11 +1134,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 }
             }
 
-            string msg2 = "Please make sure that the target computer has enough disk space for the file(s). Continue?";
-            string tile2 = "File Uploading";
-            MessageBoxButtons buttons2 = MessageBoxButtons.YesNo;
-            DialogResult result2 = MessageBox.Show(this, msg2, tile2, buttons2, MessageBoxIcon.Question);
-            if (result2 == DialogResult.No)
+            string message = "Please make sure that the target computer has enough disk space for the file(s). Continue?";
+            string caption = "File Uploading";
+            MessageBoxButtons buttons = MessageBoxButtons.YesNo;
+            DialogResult result = MessageBox.Show(this, message, caption, buttons, MessageBoxIcon.Question);
+            if (result == DialogResult.No)
                 return;
 
             string filename = null;
@@ -1203,11 +1198,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
             }
 
             // ask: reboot is needed after upfirm. Continue?
-            string msg2 = Resources.GUI_DMP_DIALOG_MSG_UPFIRM_REBOOT_WARN;
-            string tile2 = Resources.GUI_DMP_DIALOG_MSG_UPFIRM_TITLE;
-            MessageBoxButtons buttons2 = MessageBoxButtons.YesNo;
-            DialogResult result2 = MessageBox.Show(this, msg2, tile2, buttons2, MessageBoxIcon.Question);
-            if (result2 == DialogResult.No)
+            string message = Resources.GUI_DMP_DIALOG_MSG_UPFIRM_REBOOT_WARN;
+            string caption = Resources.GUI_DMP_DIALOG_MSG_UPFIRM_TITLE;
+            MessageBoxButtons buttons = MessageBoxButtons.YesNo;
+            DialogResult result = MessageBox.Show(this, message, caption, buttons, MessageBoxIcon.Question);
+            if (result == DialogResult.No)
                 return;
 
             // ask for filename
@@ -1237,7 +1232,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 
                 // prepare the send-nodes list
                 record.DeviceNodeList.Add(tn);
-                da.SendMsgToDeviceNoWait(50, "" + mUpfirmID);
+                da.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_UPFIRM_GET_TARGET, "" + mUpfirmID);
             } // foreach
 
             mUpfirmRecordList.Add(record);
@@ -1286,11 +1281,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
             }
 
             // 3. confirm and send to device:
-            string msg2 = Resources.GUI_DMP_DIALOG_MSG_VALUE_CHANGED;
-            string tile2 = Resources.GUI_DMP_DIALOG_TITLE_CHANGE_HOSTNAME;
-            MessageBoxButtons buttons2 = MessageBoxButtons.YesNo;
-            DialogResult result2 = MessageBox.Show(this, msg2, tile2, buttons2, MessageBoxIcon.Question);
-            if (result2 == DialogResult.No)
+            string message = Resources.GUI_DMP_DIALOG_MSG_VALUE_CHANGED;
+            string caption = Resources.GUI_DMP_DIALOG_TITLE_CHANGE_HOSTNAME;
+            MessageBoxButtons buttons = MessageBoxButtons.YesNo;
+            DialogResult result = MessageBox.Show(this, message, caption, buttons, MessageBoxIcon.Question);
+            if (result == DialogResult.No)
             {
                 row.Cells["dicolHostname"].Value = mOldHostName;
                 return;
