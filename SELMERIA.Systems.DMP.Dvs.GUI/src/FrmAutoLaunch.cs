@@ -261,10 +261,10 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		#region Register Handler
 		public void RegisterHandlers()
 		{
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(572), this, new RecvDeviceMsgHandler(AutoLaunchQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(573), this, new RecvDeviceMsgHandler(AutoLaunchQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(575), this, new RecvDeviceMsgHandler(AutoLaunchUpdateHandler), false);
-			mDeviceAgent.RegisterGuiHandler ("100", this, new RecvDeviceMsgHandler(ErrorMsgHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_LAUNCHMGR_INFO), this, new RecvDeviceMsgHandler(AutoLaunchQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_LAUNCHMGR_INFO_END), this, new RecvDeviceMsgHandler(AutoLaunchQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_LAUNCHMGR_INFO_UPDATE_END), this, new RecvDeviceMsgHandler(AutoLaunchUpdateHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_DEVICE_ERROR), this, new RecvDeviceMsgHandler(ErrorMsgHandler), false);
 		}
 		#endregion
 
@@ -276,7 +276,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		{
 			resetGUI();
 			mAppList.Clear();
-			mDeviceAgent.SendMsgToDeviceNoWait(571, "");
+			mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_LAUNCHMGR_INFO_GET, "");
 		}
 		#endregion
 
@@ -296,11 +296,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				try {
 					switch (Convert.ToInt32(aRecvMsg.Key))
 					{
-						case 572:
+						case (int)EnumDmpMessageID.MSG_LAUNCHMGR_INFO:
 							// Programs are only collected here and listed, in their order, at 573.
 							mAppList.Add(new AutoLaunchElement(aRecvMsg));
 							break;
-						case 573:
+						case (int)EnumDmpMessageID.MSG_LAUNCHMGR_INFO_END:
 							mAppList.Sort();
 							ParseAppListAndDisplay(mAppList);
 							lblStatus.Text = Properties.Resources.GUI_FUNC_LABEL_DATA_QUERY_END;
@@ -397,7 +397,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		{
 			using (SELMERIA.Systems.Util.MxTrace trc = new SELMERIA.Systems.Util.MxTrace())
 			{
-				sendAppMsg(576);
+				sendAppMsg((int)EnumDmpMessageID.MSG_LAUNCHMGR_ADD_APP);
 			}
 		}
 
@@ -406,7 +406,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 			using (SELMERIA.Systems.Util.MxTrace trc = new SELMERIA.Systems.Util.MxTrace())
 			{
 				// The device finds the program to update by its path.
-				sendAppMsg(574);
+				sendAppMsg((int)EnumDmpMessageID.MSG_LAUNCHMGR_INFO_UPDATE);
 			}
 		}
 

@@ -227,11 +227,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		#region Register Handler
 		public void RegisterHandlers()
 		{
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(431), this, new RecvDeviceMsgHandler(ClockQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(434), this, new RecvDeviceMsgHandler(ClockQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(435), this, new RecvDeviceMsgHandler(ClockQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(438), this, new RecvDeviceMsgHandler(ClockQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler ("100", this, new RecvDeviceMsgHandler(ErrorMsgHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_SYSTEM_TIME_CPU), this, new RecvDeviceMsgHandler(ClockQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_SYSTEM_TIME_ZONE), this, new RecvDeviceMsgHandler(ClockQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_SYSTEM_TIME_ZONE_END), this, new RecvDeviceMsgHandler(ClockQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_SYSTEM_TIME_RTC), this, new RecvDeviceMsgHandler(ClockQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_DEVICE_ERROR), this, new RecvDeviceMsgHandler(ErrorMsgHandler), false);
 		}
 		#endregion
 
@@ -243,9 +243,9 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		{
 			resetGUI();
 			mZoneList.Clear();
-			mDeviceAgent.SendMsgToDeviceNoWait(430, "");
-			mDeviceAgent.SendMsgToDeviceNoWait(433, "");
-			mDeviceAgent.SendMsgToDeviceNoWait(437, "");
+			mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_SYSTEM_TIME_CPU_GET, "");
+			mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_SYSTEM_TIME_ZONE_GET, "");
+			mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_SYSTEM_TIME_RTC_GET, "");
 		}
 		#endregion
 
@@ -265,14 +265,14 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				try {
 					switch (Convert.ToInt32(aRecvMsg.Key))
 					{
-						case 431:
+						case (int)EnumDmpMessageID.MSG_SYSTEM_TIME_CPU:
 							dtpSystemTime.Value = new DateTimeElement(aRecvMsg).ToDateTime();
 							SetupButtons(true);
 							break;
-						case 434:
+						case (int)EnumDmpMessageID.MSG_SYSTEM_TIME_ZONE:
 							mZoneList.Add(new TimeZoneElement(aRecvMsg));
 							break;
-						case 435:
+						case (int)EnumDmpMessageID.MSG_SYSTEM_TIME_ZONE_END:
 							// Ends the list, or answers a setting; either way it names the device's
 							// time zone.
 							if (mZoneList.Count > 0)
@@ -287,7 +287,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 							cboTimeZone.SelectedIndex = cboTimeZone.FindStringExact(new TimeZoneElement(aRecvMsg).ToDisplayString());
 							SetupButtons(true);
 							break;
-						case 438:
+						case (int)EnumDmpMessageID.MSG_SYSTEM_TIME_RTC:
 							dtpRtc.Value = new DateTimeElement(aRecvMsg).ToDateTime();
 							lblStatus.Text = Properties.Resources.GUI_FUNC_LABEL_DATA_QUERY_END;
 							SetupButtons(true);
@@ -327,7 +327,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 			{
 				SetupButtons(false);
 				// year month day hour minute second
-				mDeviceAgent.SendMsgToDeviceNoWait(432, dtpSystemTime.Value.ToString("yyyy M d H m s"));
+				mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_SYSTEM_TIME_CPU_SET, dtpSystemTime.Value.ToString("yyyy M d H m s"));
 			}
 		}
 
@@ -337,7 +337,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 			{
 				TimeZoneElement aTZE = new TimeZoneElement(cboTimeZone.Text);
 				SetupButtons(false);
-				mDeviceAgent.SendMsgToDeviceNoWait(436, "\"" + aTZE.BiasString + "\" \"" + aTZE.ZoneName + "\"");
+				mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_SYSTEM_TIME_ZONE_SET, "\"" + aTZE.BiasString + "\" \"" + aTZE.ZoneName + "\"");
 			}
 		}
 
@@ -346,7 +346,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 			using (SELMERIA.Systems.Util.MxTrace trc = new SELMERIA.Systems.Util.MxTrace())
 			{
 				SetupButtons(false);
-				mDeviceAgent.SendMsgToDeviceNoWait(439, dtpRtc.Value.ToString("yyyy M d H m s"));
+				mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_SYSTEM_TIME_RTC_SET, dtpRtc.Value.ToString("yyyy M d H m s"));
 			}
 		}
 

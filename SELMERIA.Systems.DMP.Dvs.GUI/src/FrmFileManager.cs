@@ -298,14 +298,14 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		#region Register Handler
 		public void RegisterHandlers()
 		{
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(301), this, new RecvDeviceMsgHandler(DirQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(302), this, new RecvDeviceMsgHandler(DirQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_FMNGR_REMOTE_FDIR_INFO), this, new RecvDeviceMsgHandler(DirQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_FMNGR_REMOTE_FDIR_INFO_END), this, new RecvDeviceMsgHandler(DirQueryHandler), false);
 			// The answers to mkdir, rmdir, delete and rename all list the directory again.
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(304), this, new RecvDeviceMsgHandler(DirUpdateHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(306), this, new RecvDeviceMsgHandler(DirUpdateHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(308), this, new RecvDeviceMsgHandler(DirUpdateHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(310), this, new RecvDeviceMsgHandler(DirUpdateHandler), false);
-			mDeviceAgent.RegisterGuiHandler ("100", this, new RecvDeviceMsgHandler(ErrorMsgHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_FMNGR_REMOTE_MKDIR_OK), this, new RecvDeviceMsgHandler(DirUpdateHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_FMNGR_REMOTE_RMDIR_OK), this, new RecvDeviceMsgHandler(DirUpdateHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_FMNGR_REMOTE_DELETE_OK), this, new RecvDeviceMsgHandler(DirUpdateHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_FMNGR_REMOTE_RENAME_OK), this, new RecvDeviceMsgHandler(DirUpdateHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_DEVICE_ERROR), this, new RecvDeviceMsgHandler(ErrorMsgHandler), false);
 		}
 		#endregion
 
@@ -335,11 +335,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				try {
 					switch (Convert.ToInt32(aRecvMsg.Key))
 					{
-						case 301:
+						case (int)EnumDmpMessageID.MSG_FMNGR_REMOTE_FDIR_INFO:
 							// Entries are only collected here and listed, sorted by name, at 302.
 							mDirList.Add(new DirQueryElement(aRecvMsg));
 							break;
-						case 302:
+						case (int)EnumDmpMessageID.MSG_FMNGR_REMOTE_FDIR_INFO_END:
 							mDirList.Sort();
 							ParseDirListAndDisplay(mDirList);
 							lblStatus.Text = Properties.Resources.GUI_FUNC_LABEL_DATA_QUERY_END;
@@ -409,7 +409,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 			mCurrentPath = aPath;
 			txtPath.Text = aPath;
 			mDirList.Clear();
-			mDeviceAgent.SendMsgToDeviceNoWait(300, "\"" + aPath + "\"");
+			mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_FMNGR_REMOTE_BROWSE, "\"" + aPath + "\"");
 		}
 
 		// The name typed for a new folder or a rename; null, after telling the user, when it is
@@ -475,7 +475,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				if (aName == null)
 					return;
 				SetupButtons(false);
-				mDeviceAgent.SendMsgToDeviceNoWait(303, "\"" + getPathOf(aName) + "\"");
+				mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_FMNGR_REMOTE_MKDIR, "\"" + getPathOf(aName) + "\"");
 			}
 		}
 
@@ -490,7 +490,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				if (aName == null)
 					return;
 				SetupButtons(false);
-				mDeviceAgent.SendMsgToDeviceNoWait(309, "\"" + getPathOf(aDQE.ElementName) + "\" \"" + getPathOf(aName) + "\"");
+				mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_FMNGR_REMOTE_RENAME, "\"" + getPathOf(aDQE.ElementName) + "\" \"" + getPathOf(aName) + "\"");
 			}
 		}
 
@@ -503,7 +503,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 					return;
 				SetupButtons(false);
 				// A folder is removed with rmdir, which fails for a folder that is not empty.
-				mDeviceAgent.SendMsgToDeviceNoWait(aDQE.IsFolder() ? 305 : 307, "\"" + getPathOf(aDQE.ElementName) + "\"");
+				mDeviceAgent.SendMsgToDeviceNoWait(aDQE.IsFolder() ? (int)EnumDmpMessageID.MSG_FMNGR_REMOTE_RMDIR : (int)EnumDmpMessageID.MSG_FMNGR_REMOTE_DELETE, "\"" + getPathOf(aDQE.ElementName) + "\"");
 			}
 		}
 

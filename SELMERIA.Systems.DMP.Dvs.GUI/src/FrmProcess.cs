@@ -176,10 +176,10 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		#region Register Handler
 		public void RegisterHandlers()
 		{
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(402), this, new RecvDeviceMsgHandler(ProcQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(403), this, new RecvDeviceMsgHandler(ProcQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(405), this, new RecvDeviceMsgHandler(ProcKillHandler), false);
-			mDeviceAgent.RegisterGuiHandler ("100", this, new RecvDeviceMsgHandler(ErrorMsgHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_PROCMGR_QUERY_REPLY), this, new RecvDeviceMsgHandler(ProcQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_PROCMGR_QUERY_REPLY_END), this, new RecvDeviceMsgHandler(ProcQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_PROCMGR_KILL_PROC_OK), this, new RecvDeviceMsgHandler(ProcKillHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_DEVICE_ERROR), this, new RecvDeviceMsgHandler(ErrorMsgHandler), false);
 		}
 		#endregion
 
@@ -191,7 +191,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		{
 			resetGUI();
 			mProcList.Clear();
-			mDeviceAgent.SendMsgToDeviceNoWait(401, "");
+			mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_PROCMGR_QUERY_REQ, "");
 		}
 		#endregion
 
@@ -211,11 +211,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				try {
 					switch (Convert.ToInt32(aRecvMsg.Key))
 					{
-						case 402:
+						case (int)EnumDmpMessageID.MSG_PROCMGR_QUERY_REPLY:
 							// Processes are only collected here and listed, sorted by name, at 403.
 							mProcList.Add(new ProcQueryElement(aRecvMsg));
 							break;
-						case 403:
+						case (int)EnumDmpMessageID.MSG_PROCMGR_QUERY_REPLY_END:
 							mProcList.Sort();
 							ParseProcListAndDisplay(mProcList);
 							lblStatus.Text = Properties.Resources.GUI_FUNC_LABEL_DATA_QUERY_END;
@@ -281,7 +281,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				}
 				ProcQueryElement aPQE = (ProcQueryElement)lvwProcs.SelectedItems[0].Tag;
 				SetupButtons(false);
-				mDeviceAgent.SendMsgToDeviceNoWait(404, aPQE.ProcID);
+				mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_PROCMGR_KILL_PROC, aPQE.ProcID);
 			}
 		}
 

@@ -182,10 +182,10 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		#region Register Handler
 		public void RegisterHandlers()
 		{
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(472), this, new RecvDeviceMsgHandler(ServiceQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(473), this, new RecvDeviceMsgHandler(ServiceQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(475), this, new RecvDeviceMsgHandler(ServiceSetupHandler), false);
-			mDeviceAgent.RegisterGuiHandler ("100", this, new RecvDeviceMsgHandler(ErrorMsgHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_SVRICEMGR_QUERY_REPLY), this, new RecvDeviceMsgHandler(ServiceQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_SVRICEMGR_QUERY_REPLY_END), this, new RecvDeviceMsgHandler(ServiceQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_SVRICEMGR_SETUP_SERVICE_OK), this, new RecvDeviceMsgHandler(ServiceSetupHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_DEVICE_ERROR), this, new RecvDeviceMsgHandler(ErrorMsgHandler), false);
 		}
 		#endregion
 
@@ -197,7 +197,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		{
 			resetGUI();
 			mServiceList.Clear();
-			mDeviceAgent.SendMsgToDeviceNoWait(471, "");
+			mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_SVRICEMGR_QUERY_REQ, "");
 		}
 		#endregion
 
@@ -217,11 +217,11 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				try {
 					switch (Convert.ToInt32(aRecvMsg.Key))
 					{
-						case 472:
+						case (int)EnumDmpMessageID.MSG_SVRICEMGR_QUERY_REPLY:
 							// Services are only collected here and listed, sorted, at 473.
 							mServiceList.Add(new ServiceQueryElement(aRecvMsg));
 							break;
-						case 473:
+						case (int)EnumDmpMessageID.MSG_SVRICEMGR_QUERY_REPLY_END:
 							mServiceList.Sort();
 							ParseServiceListAndDisplay(mServiceList);
 							lblStatus.Text = Properties.Resources.GUI_FUNC_LABEL_DATA_QUERY_END;
@@ -291,7 +291,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 			}
 			ServiceQueryElement aSQE = (ServiceQueryElement)lvwServices.SelectedItems[0].Tag;
 			SetupButtons(false);
-			mDeviceAgent.SendMsgToDeviceNoWait(474, "\"" + aSQE.Prefix + "\" " + aState);
+			mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_SVRICEMGR_SETUP_SERVICE, "\"" + aSQE.Prefix + "\" " + aState);
 		}
 		#endregion
 

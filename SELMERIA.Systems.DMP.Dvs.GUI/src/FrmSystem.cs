@@ -160,9 +160,9 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		{
 			// 422 and 426 both go to SysInfoQueryHandler, which switches on the key. 425, the
 			// reboot answer, is DvsEntryPoint's.
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(422), this, new RecvDeviceMsgHandler(SysInfoQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler (Convert.ToString(426), this, new RecvDeviceMsgHandler(SysInfoQueryHandler), false);
-			mDeviceAgent.RegisterGuiHandler ("100", this, new RecvDeviceMsgHandler(ErrorMsgHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_SYSMGR_QUERY_REPLY), this, new RecvDeviceMsgHandler(SysInfoQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_SYSMGR_QUERY_REPLY_END), this, new RecvDeviceMsgHandler(SysInfoQueryHandler), false);
+			mDeviceAgent.RegisterGuiHandler (Convert.ToString((int)EnumDmpMessageID.MSG_DEVICE_ERROR), this, new RecvDeviceMsgHandler(ErrorMsgHandler), false);
 		}
 		#endregion
 
@@ -173,7 +173,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 		public override void Reload()
 		{
 			resetGUI();
-			mDeviceAgent.SendMsgToDeviceNoWait(421, "");
+			mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_SYSMGR_QUERY_REQ, "");
 		}
 		#endregion
 
@@ -193,12 +193,12 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 				try {
 					switch (Convert.ToInt32(aRecvMsg.Key))
 					{
-						case 422:
+						case (int)EnumDmpMessageID.MSG_SYSMGR_QUERY_REPLY:
 							// One item a message: its name and its value, each quoted.
 							ArrayList aItem = DvsMsgUtil.GetParamsArray(aRecvMsg.Content);
 							lvwSysInfo.Items.Add(new ListViewItem(new string[] { (string)aItem[0], (string)aItem[1] }));
 							break;
-						case 426:
+						case (int)EnumDmpMessageID.MSG_SYSMGR_QUERY_REPLY_END:
 							lblStatus.Text = Properties.Resources.GUI_FUNC_LABEL_DATA_QUERY_END;
 							SetupButtons(true);
 							break;
@@ -239,7 +239,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 					return;
 
 				SetupButtons(false);
-				mDeviceAgent.SendMsgToDeviceNoWait(424, "");
+				mDeviceAgent.SendMsgToDeviceNoWait((int)EnumDmpMessageID.MSG_SYSMGR_REBOOT, "");
 			}
 		}
 
