@@ -32,8 +32,8 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         /// </summary>
         public void RegisterHandlers()
         {
-            mDeviceManager.RegisterGuiHandler("", "" + 53, this, UpfirmResultHandler, false);
-            mDeviceManager.RegisterGuiHandler("", "" + 54, this, UpfirmResultHandler, false);
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_UPFIRM_REPLY, this, UpfirmResultHandler, false);
+            mDeviceManager.RegisterGuiHandler("", "" + (int)EnumDmpMessageID.MSG_UPFIRM_REPLY_END, this, UpfirmResultHandler, false);
         }
 
         public void ResetGUI()
@@ -60,7 +60,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 try
                 {
                     string result;
-                    if (Convert.ToInt32(aRecvMsg.Key) == 53)
+                    if (Convert.ToInt32(aRecvMsg.Key) == (int)EnumDmpMessageID.MSG_UPFIRM_REPLY)
                         result = "Firmware file read";
                     else if ((string)DvsMsgUtil.GetParamsArrayFixSize(aRecvMsg.Content, 1)[0] == "1")
                         result = "Upgraded";
