@@ -312,8 +312,8 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         /// <summary>
         /// Allocate available spaces for displaying each adapter in the TabControl.
         /// </summary>
-        /// <param name="aProcList"></param>
-        private void ParseAdapterListAndDisplay(ArrayList aProcList)
+        /// <param name="aAdapterList"></param>
+        private void ParseAdapterListAndDisplay(ArrayList aAdapterList)
         {
             using (MxTrace stk = new MxTrace())
             {
@@ -323,7 +323,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
                 tabIPConfig.Controls.Clear();
 
                 //Begining to query each adapter information.
-                foreach (NetworkAdapterNameElement net in aProcList)
+                foreach (NetworkAdapterNameElement net in aAdapterList)
                 {
                     //Just keep querying until all the adapters are rendered on the UI
                     mDeviceAgent.SendMsgToDeviceNoWait((int)NetworkMsgKey.QUERY_ADAPTER_INFO,
@@ -373,13 +373,13 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         /// </summary>
         private void AskAndRestartNetwork()
         {
-            string caption = "It needs restarting network to take effect.\nWould you like to restart network now?";
-            string string_caption = "Network Restart";
+            string message = "It needs restarting network to take effect.\nWould you like to restart network now?";
+            string caption = "Network Restart";
             MessageBoxButtons buttons = MessageBoxButtons.YesNo;
             DialogResult result;
 
             // Displays the MessageBox.
-            result = MessageBox.Show(this, caption, string_caption,
+            result = MessageBox.Show(this, message, caption,
                                                          buttons, MessageBoxIcon.Question);
 
             if (result == DialogResult.No)
@@ -401,9 +401,6 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
             Panel pnlDhcpOpt;
             Button btnApply;
             int x, y = 0;
-            // This value is assigned but never read.
-            int dvsFuncFormWidth = this.pnlFunc.Width;
-
 
             tempTabPage = this.tabIPConfig.SelectedTab;
             if (tempTabPage == null)
@@ -484,7 +481,7 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
             string mask = "";
             string gtw = "";
             string isDhcp = "";
-            string safeMsg;
+            string errMsg;
 
             tempTabPage = this.tabIPConfig.SelectedTab;
 
@@ -509,26 +506,26 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
 
                 // ParseIPAddress returns null on success and a message on failure. Any failure
                 // reloads from the device, which discards what the user typed.
-                safeMsg = MxUtil.ParseIPAddress(txtIpAddr.Text, ref addr);
-                if (safeMsg != null)
+                errMsg = MxUtil.ParseIPAddress(txtIpAddr.Text, ref addr);
+                if (errMsg != null)
                 {
-                    MessageBox.Show("Invalid IP: " + safeMsg);
+                    MessageBox.Show("Invalid IP: " + errMsg);
                     SendQueryAdapterNameMsg();
                     return;
                 }
-                safeMsg = MxUtil.ParseIPAddress(txtSubMask.Text, ref mask);
-                if (safeMsg != null)
+                errMsg = MxUtil.ParseIPAddress(txtSubMask.Text, ref mask);
+                if (errMsg != null)
                 {
-                    MessageBox.Show("Invalid Submask: " + safeMsg);
+                    MessageBox.Show("Invalid Submask: " + errMsg);
                     SendQueryAdapterNameMsg();
                     return;
                 }
                 // An empty gateway is allowed even when parsing reports an error. gtw then keeps
                 // whatever ParseIPAddress left in it.
-                safeMsg = MxUtil.ParseIPAddress(txtGateway.Text, ref gtw);
-                if (txtGateway.Text.Trim().Length > 0 &&  safeMsg!= null)
+                errMsg = MxUtil.ParseIPAddress(txtGateway.Text, ref gtw);
+                if (txtGateway.Text.Trim().Length > 0 &&  errMsg!= null)
                 {
-                    MessageBox.Show("Invalid Gateway: " + safeMsg);
+                    MessageBox.Show("Invalid Gateway: " + errMsg);
                     SendQueryAdapterNameMsg();
                     return;
                 }
@@ -539,20 +536,20 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
             NetworkAdapterInfoElement adapter_info =
                 (NetworkAdapterInfoElement)tempTabPage.Tag;
 
-            string caption;
+            string message;
             // The address being changed is compared with DeviceID. When they are equal, the user
             // is warned that the manager's own connection is affected.
             if (adapter_info.Addr == this.mDeviceAgent.DeviceInfo.DeviceID)
-                caption = "You are changing the network settings which Device Manager is using. Device Manager may take several minutes to refresh. Are you sure to update?";
+                message = "You are changing the network settings which Device Manager is using. Device Manager may take several minutes to refresh. Are you sure to update?";
             else
-                caption = "The new setting will take effect now. Are you sure to update?";
+                message = "The new setting will take effect now. Are you sure to update?";
 
-            string string_caption = "Update Network";
+            string caption = "Update Network";
             MessageBoxButtons buttons = MessageBoxButtons.YesNo;
             DialogResult result;
 
             // Displays the MessageBox.
-            result = MessageBox.Show(this, caption, string_caption,
+            result = MessageBox.Show(this, message, caption,
                                                          buttons, MessageBoxIcon.Question);
 
             if (result == DialogResult.No)
