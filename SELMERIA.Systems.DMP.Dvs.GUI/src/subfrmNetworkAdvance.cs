@@ -4,13 +4,10 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using SELMERIA.Systems.DMP;
 using SELMERIA.Systems.DMP.Comm;
 using SELMERIA.Systems.DMP.GUI.Util;
 using SELMERIA.Systems.Util;
 using SELMERIA.Systems.Util.Logging;
-
-using SELMERIA.Systems.DMP.Dvs.GUI;
 
 namespace SELMERIA.Systems.DMP.Dvs.GUI
 {
@@ -125,8 +122,8 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         }
         private void SendDnsInfoMsg()
         {
-            string adpaterName = GetSelectAdapterName();
-            if (adpaterName == null || adpaterName.Length < 1) return;
+            string adapterName = GetSelectAdapterName();
+            if (adapterName == null || adapterName.Length < 1) return;
             // The list is cleared and the editing buttons disabled until DnsQueryHandler gets the
             // reply. This stops edits to a list that is about to be replaced.
             listbDns.Items.Clear();
