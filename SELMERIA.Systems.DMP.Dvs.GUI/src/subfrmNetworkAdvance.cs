@@ -17,10 +17,10 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         /// The keys are sent as numbers but registered as decimal strings; DnsQueryHandler turns
         /// them back with Convert.ToInt32, so both sides must use the same value.
         /// </summary>
-        private const int KEY_DNS_QUERY_REQUEST = 510;
-        private const int KEY_DNS_QUERY_RESPONSE = 511;
-        private const int KEY_DNS_UPDATE = 512;
-        private const int ERROR_BASE_NET = 100;
+        private const int KEY_DNS_QUERY_REQUEST = (int)EnumDmpMessageID.MSG_NETMGR_DNS_INFO_GET;
+        private const int KEY_DNS_QUERY_RESPONSE = (int)EnumDmpMessageID.MSG_NETMGR_DNS_INFO;
+        private const int KEY_DNS_UPDATE = (int)EnumDmpMessageID.MSG_NETMGR_DNS_INFO_UPDATE;
+        private const int ERROR_BASE_NET = (int)EnumDmpMessageID.MSG_DEVICE_ERROR;
         private const int ADA_ATTR_LINUX = 1;
 
         private DeviceAppAgent mDeviceAgent = null;
