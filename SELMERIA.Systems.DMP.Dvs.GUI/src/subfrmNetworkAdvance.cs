@@ -4,13 +4,10 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using SELMERIA.Systems.DMP;
 using SELMERIA.Systems.DMP.Comm;
 using SELMERIA.Systems.DMP.GUI.Util;
 using SELMERIA.Systems.Util;
 using SELMERIA.Systems.Util.Logging;
-
-using SELMERIA.Systems.DMP.Dvs.GUI;
 
 namespace SELMERIA.Systems.DMP.Dvs.GUI
 {
@@ -20,10 +17,10 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         /// The keys are sent as numbers but registered as decimal strings; DnsQueryHandler turns
         /// them back with Convert.ToInt32, so both sides must use the same value.
         /// </summary>
-        private const int KEY_DNS_QUERY_REQUEST = 510;
-        private const int KEY_DNS_QUERY_RESPONSE = 511;
-        private const int KEY_DNS_UPDATE = 512;
-        private const int ERROR_BASE_NET = 100;
+        private const int KEY_DNS_QUERY_REQUEST = (int)EnumDmpMessageID.MSG_NETMGR_DNS_INFO_GET;
+        private const int KEY_DNS_QUERY_RESPONSE = (int)EnumDmpMessageID.MSG_NETMGR_DNS_INFO;
+        private const int KEY_DNS_UPDATE = (int)EnumDmpMessageID.MSG_NETMGR_DNS_INFO_UPDATE;
+        private const int ERROR_BASE_NET = (int)EnumDmpMessageID.MSG_DEVICE_ERROR;
         private const int ADA_ATTR_LINUX = 1;
 
         private DeviceAppAgent mDeviceAgent = null;
@@ -125,8 +122,8 @@ namespace SELMERIA.Systems.DMP.Dvs.GUI
         }
         private void SendDnsInfoMsg()
         {
-            string adpaterName = GetSelectAdapterName();
-            if (adpaterName == null || adpaterName.Length < 1) return;
+            string adapterName = GetSelectAdapterName();
+            if (adapterName == null || adapterName.Length < 1) return;
             // The list is cleared and the editing buttons disabled until DnsQueryHandler gets the
             // reply. This stops edits to a list that is about to be replaced.
             listbDns.Items.Clear();
