@@ -86,11 +86,11 @@ namespace SELMERIA.Systems.DMP.GUI
 		/// </summary>
 		public void RegisterHandlers()
 		{
-			mDmpDeviceManager.RegisterGuiHandler(101, this, this.DeviceStateHandler, false);
-			mDmpDeviceManager.RegisterGuiHandler(100, this, this.ErrorMsgHandler, false);
-			mDmpDeviceManager.RegisterGuiHandler(23, this, this.DisconnectionHandler, false);
-			mDmpDeviceManager.RegisterGuiHandler(91, this, this.RecvDeviceInfoHandler, false);
-			mDmpDeviceManager.RegisterGuiHandler(92, this, this.RecvDeviceInfoHandler, false);
+			mDmpDeviceManager.RegisterGuiHandler((int)EnumDmpMessageID.MSG_DEVICE_STATE, this, this.DeviceStateHandler, false);
+			mDmpDeviceManager.RegisterGuiHandler((int)EnumDmpMessageID.MSG_DEVICE_ERROR, this, this.ErrorMsgHandler, false);
+			mDmpDeviceManager.RegisterGuiHandler((int)EnumDmpMessageID.MSG_PROXY_DISCONNECT, this, this.DisconnectionHandler, false);
+			mDmpDeviceManager.RegisterGuiHandler((int)EnumDmpMessageID.MSG_DEVICE_INFO, this, this.RecvDeviceInfoHandler, false);
+			mDmpDeviceManager.RegisterGuiHandler((int)EnumDmpMessageID.MSG_DEVICE_INFO_END, this, this.RecvDeviceInfoHandler, false);
 		}
 
 		//
@@ -112,13 +112,13 @@ namespace SELMERIA.Systems.DMP.GUI
 				// share this handler because both were registered to it.
 				switch(Convert.ToInt32(aRecvMsg.Key))
 				{
-					case 91:
+					case (int)EnumDmpMessageID.MSG_DEVICE_INFO:
 					{
 						// aRecvMsg.Content = "AppID:DeviceID:OS:FirmwareVersion:MAC:Model:Hostname:...."
 						mTempDeviceInfoList.Add(new DeviceInfo(aRecvMsg));
 					}
 					break;
-					case 92:
+					case (int)EnumDmpMessageID.MSG_DEVICE_INFO_END:
 					{
 						// For example:
 						//   When DeviceManager GUI understand to search AppID == "DVS", 
@@ -772,9 +772,8 @@ namespace SELMERIA.Systems.DMP.GUI
 		private void sendAgentIpSetMsg(String aDeviceID, String aIp)
 		{
 			String msg = "\"" + aDeviceID + "\" " +
-				427 + " \"" + aIp + "\"";
-			int cmdkey =  99;
-			mDmpDeviceManager.SendToLocalGateway(cmdkey, msg);
+				(int)EnumDmpMessageID.MSG_SYSMGR_SET_MDM_AGENT_IP + " \"" + aIp + "\"";
+			mDmpDeviceManager.SendToLocalGateway((int)EnumDmpMessageID.MSG_AGENT_TO_PROXY, msg);
 		}
 #endregion private methods
 
@@ -909,7 +908,7 @@ namespace SELMERIA.Systems.DMP.GUI
 
 		private void mmuiRefreshDeviceList_Click(object sender, EventArgs e)
 		{
-			mDmpDeviceManager.SendToLocalGateway(90, "");
+			mDmpDeviceManager.SendToLocalGateway((int)EnumDmpMessageID.MSG_DEVICE_INFO_GET, "");
 		}
 
 		private void toolTip1_Popup(object sender, PopupEventArgs e)
@@ -952,7 +951,7 @@ namespace SELMERIA.Systems.DMP.GUI
 
 		private void btnRefresh_Click(object sender, EventArgs e)
 		{
-			mDmpDeviceManager.SendToLocalGateway(90, "");
+			mDmpDeviceManager.SendToLocalGateway((int)EnumDmpMessageID.MSG_DEVICE_INFO_GET, "");
 		}
 
 		private void FrmDeviceManager_ResizeBegin(object sender, EventArgs e)
