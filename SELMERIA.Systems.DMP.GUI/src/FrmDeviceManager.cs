@@ -30,7 +30,7 @@ namespace SELMERIA.Systems.DMP.GUI
 
 		public FrmDeviceManager(DmpDeviceManager aDM)
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 				try
 				{
@@ -74,7 +74,7 @@ namespace SELMERIA.Systems.DMP.GUI
 				}
 				catch (Exception e)
 				{
-					util.WriteErrorLine("exception:" + e.ToString() 
+					trace.WriteErrorLine("exception:" + e.ToString() 
 						+ "\nexceptoin stack:" + e.StackTrace);
 				}
 			}
@@ -104,7 +104,7 @@ namespace SELMERIA.Systems.DMP.GUI
 		// leave Communicator Thread.
 		public void RecvDeviceInfoHandler(object aSender,  DeviceAppMsgObj aRecvMsg)
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 				try
 				{
@@ -164,7 +164,7 @@ namespace SELMERIA.Systems.DMP.GUI
 				}
 				catch (Exception e)
 				{
-					util.WriteErrorLine("exception:" + e.ToString() 
+					trace.WriteErrorLine("exception:" + e.ToString() 
 						+ "\nexceptoin stack:" + e.StackTrace);
 				}
 			}// end_using MxTrace
@@ -236,7 +236,7 @@ namespace SELMERIA.Systems.DMP.GUI
 		//
 		public void AddOrUpdateDeviceInfoGUI(DeviceInfo aDI, String aAppID)
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 				// The group node's label comes from the app's "Show" attribute, while its Tag
 				// holds the AppID. GetAppGroupNodeByAppID and GetAppIDFromTreeNode rely on that
@@ -253,7 +253,7 @@ namespace SELMERIA.Systems.DMP.GUI
 					appGroupNode.Tag = aAppID;
 					tvwDevices.Nodes.Add(appGroupNode);
 
-					util.WriteInfoLine("New GroupNode name:" + appGroupNodeName);
+					trace.WriteInfoLine("New GroupNode name:" + appGroupNodeName);
 				}
 
 				TreeNode deviceNode = GetTreeNodeByDeviceID(aDI.DeviceID, appGroupNode.Nodes);
@@ -272,7 +272,7 @@ namespace SELMERIA.Systems.DMP.GUI
 						sendAgentIpSetMsg(aDI.DeviceID, aDI.DeviceID); // set ip = deviceID
 					}
 
-					util.WriteInfoLine("New DeviceNode name:" + aDI.DeviceID);
+					trace.WriteInfoLine("New DeviceNode name:" + aDI.DeviceID);
 
 					// Log to GUI (global) and/or File System 
 					DmpGuiUtil.WriteGuiAndFileLog(LogType.AGENT, aAppID, aDI.DeviceID, DateTime.Now,
@@ -361,7 +361,7 @@ namespace SELMERIA.Systems.DMP.GUI
 
 		private GuiAppRecord FindAppGuiRecordByTreeNode(TreeNode aNode)
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 				if (aNode == null) return null;
 
@@ -371,7 +371,7 @@ namespace SELMERIA.Systems.DMP.GUI
 
 				if(ar == null)
 				{
-					util.WriteErrorLine("Should not happened. Failed to get GuiAppRecord by AppID:" + appID);
+					trace.WriteErrorLine("Should not happened. Failed to get GuiAppRecord by AppID:" + appID);
 				}
 
 				return ar;
@@ -573,7 +573,7 @@ namespace SELMERIA.Systems.DMP.GUI
 		}
 		private void ConfigPicture()
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 				String fName = "";
 				try
@@ -584,7 +584,7 @@ namespace SELMERIA.Systems.DMP.GUI
 				}
 				catch (System.Exception ex)
 				{
-					util.WriteWarningLine("exception on open the image file: " + ex.Message);
+					trace.WriteWarningLine("exception on open the image file: " + ex.Message);
 				}
 			}
 		}
@@ -718,7 +718,7 @@ namespace SELMERIA.Systems.DMP.GUI
 
 		private void InvokeHandlerInAppEntryPoint(TreeNode aNode, String aHandlerName)
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 				// SelectedNode might be null while no selecting node
 				// For example: The node is unselected forcely because the wrong done....
@@ -730,7 +730,7 @@ namespace SELMERIA.Systems.DMP.GUI
 				GuiAppRecord ar = FindAppGuiRecordByTreeNode(aNode);
 				if (ar == null)
 				{
-					util.WriteWarningLine("failed to find AppGuiRecord");
+					trace.WriteWarningLine("failed to find AppGuiRecord");
 					return;
 				}
 
@@ -816,7 +816,7 @@ namespace SELMERIA.Systems.DMP.GUI
 		
 		private void tvwDevices_AfterSelect(object sender, TreeViewEventArgs e)
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 			try
 			{
@@ -835,7 +835,7 @@ namespace SELMERIA.Systems.DMP.GUI
 			    }
 				catch (Exception ex)
 				{
-						util.WriteErrorLine("exception:" + ex.ToString() 
+						trace.WriteErrorLine("exception:" + ex.ToString() 
 							+ "\nexceptoin stack:" + ex.StackTrace);
 				}
 			}// end_using_MxTrace
@@ -849,7 +849,7 @@ namespace SELMERIA.Systems.DMP.GUI
 
 		private void tvwDevices_MouseDown(object sender, MouseEventArgs e)
 		{
-			TreeNode aTn = null;
+			TreeNode tn = null;
 
 			// make sure only selected the wanted node
 			if (e.Button == MouseButtons.Right)
@@ -859,20 +859,20 @@ namespace SELMERIA.Systems.DMP.GUI
 				// opens.
 				tvwDevices.SelectedNode = null;
 
-				aTn = tvwDevices.GetNodeAt(e.X, e.Y);
-				if (aTn != null)
+				tn = tvwDevices.GetNodeAt(e.X, e.Y);
+				if (tn != null)
 				{
-					tvwDevices.SelectedNode = aTn;
+					tvwDevices.SelectedNode = tn;
 				}
 			}
 
-			if(aTn != null)
-				SetupContextMenu(aTn);
+			if(tn != null)
+				SetupContextMenu(tn);
 		}
 
 		private void tvwDevices_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 				try
 				{
@@ -880,7 +880,7 @@ namespace SELMERIA.Systems.DMP.GUI
 				}
 				catch (Exception ex)
 				{
-					util.WriteErrorLine("exception:" + ex.ToString() 
+					trace.WriteErrorLine("exception:" + ex.ToString() 
 						+ "\nexceptoin stack:" + ex.StackTrace);
 				}
 			}
