@@ -30,7 +30,7 @@ namespace SELMERIA.Systems.DMP.GUI
 
 		public FrmDeviceManager(DmpDeviceManager aDM)
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 				try
 				{
@@ -74,7 +74,7 @@ namespace SELMERIA.Systems.DMP.GUI
 				}
 				catch (Exception e)
 				{
-					util.WriteErrorLine("exception:" + e.ToString() 
+					trace.WriteErrorLine("exception:" + e.ToString() 
 						+ "\nexceptoin stack:" + e.StackTrace);
 				}
 			}
@@ -86,11 +86,11 @@ namespace SELMERIA.Systems.DMP.GUI
 		/// </summary>
 		public void RegisterHandlers()
 		{
-			mDmpDeviceManager.RegisterGuiHandler(101, this, this.DeviceStateHandler, false);
-			mDmpDeviceManager.RegisterGuiHandler(100, this, this.ErrorMsgHandler, false);
-			mDmpDeviceManager.RegisterGuiHandler(23, this, this.DisconnectionHandler, false);
-			mDmpDeviceManager.RegisterGuiHandler(91, this, this.RecvDeviceInfoHandler, false);
-			mDmpDeviceManager.RegisterGuiHandler(92, this, this.RecvDeviceInfoHandler, false);
+			mDmpDeviceManager.RegisterGuiHandler((int)EnumDmpMessageID.MSG_DEVICE_STATE, this, this.DeviceStateHandler, false);
+			mDmpDeviceManager.RegisterGuiHandler((int)EnumDmpMessageID.MSG_DEVICE_ERROR, this, this.ErrorMsgHandler, false);
+			mDmpDeviceManager.RegisterGuiHandler((int)EnumDmpMessageID.MSG_PROXY_DISCONNECT, this, this.DisconnectionHandler, false);
+			mDmpDeviceManager.RegisterGuiHandler((int)EnumDmpMessageID.MSG_DEVICE_INFO, this, this.RecvDeviceInfoHandler, false);
+			mDmpDeviceManager.RegisterGuiHandler((int)EnumDmpMessageID.MSG_DEVICE_INFO_END, this, this.RecvDeviceInfoHandler, false);
 		}
 
 		//
@@ -104,7 +104,7 @@ namespace SELMERIA.Systems.DMP.GUI
 		// leave Communicator Thread.
 		public void RecvDeviceInfoHandler(object aSender,  DeviceAppMsgObj aRecvMsg)
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 				try
 				{
@@ -112,13 +112,13 @@ namespace SELMERIA.Systems.DMP.GUI
 				// share this handler because both were registered to it.
 				switch(Convert.ToInt32(aRecvMsg.Key))
 				{
-					case 91:
+					case (int)EnumDmpMessageID.MSG_DEVICE_INFO:
 					{
 						// aRecvMsg.Content = "AppID:DeviceID:OS:FirmwareVersion:MAC:Model:Hostname:...."
 						mTempDeviceInfoList.Add(new DeviceInfo(aRecvMsg));
 					}
 					break;
-					case 92:
+					case (int)EnumDmpMessageID.MSG_DEVICE_INFO_END:
 					{
 						// For example:
 						//   When DeviceManager GUI understand to search AppID == "DVS", 
@@ -164,7 +164,7 @@ namespace SELMERIA.Systems.DMP.GUI
 				}
 				catch (Exception e)
 				{
-					util.WriteErrorLine("exception:" + e.ToString() 
+					trace.WriteErrorLine("exception:" + e.ToString() 
 						+ "\nexceptoin stack:" + e.StackTrace);
 				}
 			}// end_using MxTrace
@@ -236,7 +236,7 @@ namespace SELMERIA.Systems.DMP.GUI
 		//
 		public void AddOrUpdateDeviceInfoGUI(DeviceInfo aDI, String aAppID)
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 				// The group node's label comes from the app's "Show" attribute, while its Tag
 				// holds the AppID. GetAppGroupNodeByAppID and GetAppIDFromTreeNode rely on that
@@ -253,7 +253,7 @@ namespace SELMERIA.Systems.DMP.GUI
 					appGroupNode.Tag = aAppID;
 					tvwDevices.Nodes.Add(appGroupNode);
 
-					util.WriteInfoLine("New GroupNode name:" + appGroupNodeName);
+					trace.WriteInfoLine("New GroupNode name:" + appGroupNodeName);
 				}
 
 				TreeNode deviceNode = GetTreeNodeByDeviceID(aDI.DeviceID, appGroupNode.Nodes);
@@ -272,7 +272,7 @@ namespace SELMERIA.Systems.DMP.GUI
 						sendAgentIpSetMsg(aDI.DeviceID, aDI.DeviceID); // set ip = deviceID
 					}
 
-					util.WriteInfoLine("New DeviceNode name:" + aDI.DeviceID);
+					trace.WriteInfoLine("New DeviceNode name:" + aDI.DeviceID);
 
 					// Log to GUI (global) and/or File System 
 					DmpGuiUtil.WriteGuiAndFileLog(LogType.AGENT, aAppID, aDI.DeviceID, DateTime.Now,
@@ -361,7 +361,7 @@ namespace SELMERIA.Systems.DMP.GUI
 
 		private GuiAppRecord FindAppGuiRecordByTreeNode(TreeNode aNode)
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 				if (aNode == null) return null;
 
@@ -371,7 +371,7 @@ namespace SELMERIA.Systems.DMP.GUI
 
 				if(ar == null)
 				{
-					util.WriteErrorLine("Should not happened. Failed to get GuiAppRecord by AppID:" + appID);
+					trace.WriteErrorLine("Should not happened. Failed to get GuiAppRecord by AppID:" + appID);
 				}
 
 				return ar;
@@ -573,7 +573,7 @@ namespace SELMERIA.Systems.DMP.GUI
 		}
 		private void ConfigPicture()
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 				String fName = "";
 				try
@@ -584,7 +584,7 @@ namespace SELMERIA.Systems.DMP.GUI
 				}
 				catch (System.Exception ex)
 				{
-					util.WriteWarningLine("exception on open the image file: " + ex.Message);
+					trace.WriteWarningLine("exception on open the image file: " + ex.Message);
 				}
 			}
 		}
@@ -718,7 +718,7 @@ namespace SELMERIA.Systems.DMP.GUI
 
 		private void InvokeHandlerInAppEntryPoint(TreeNode aNode, String aHandlerName)
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 				// SelectedNode might be null while no selecting node
 				// For example: The node is unselected forcely because the wrong done....
@@ -730,7 +730,7 @@ namespace SELMERIA.Systems.DMP.GUI
 				GuiAppRecord ar = FindAppGuiRecordByTreeNode(aNode);
 				if (ar == null)
 				{
-					util.WriteWarningLine("failed to find AppGuiRecord");
+					trace.WriteWarningLine("failed to find AppGuiRecord");
 					return;
 				}
 
@@ -772,9 +772,8 @@ namespace SELMERIA.Systems.DMP.GUI
 		private void sendAgentIpSetMsg(String aDeviceID, String aIp)
 		{
 			String msg = "\"" + aDeviceID + "\" " +
-				427 + " \"" + aIp + "\"";
-			int cmdkey =  99;
-			mDmpDeviceManager.SendToLocalGateway(cmdkey, msg);
+				(int)EnumDmpMessageID.MSG_SYSMGR_SET_MDM_AGENT_IP + " \"" + aIp + "\"";
+			mDmpDeviceManager.SendToLocalGateway((int)EnumDmpMessageID.MSG_AGENT_TO_PROXY, msg);
 		}
 #endregion private methods
 
@@ -817,7 +816,7 @@ namespace SELMERIA.Systems.DMP.GUI
 		
 		private void tvwDevices_AfterSelect(object sender, TreeViewEventArgs e)
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 			try
 			{
@@ -836,7 +835,7 @@ namespace SELMERIA.Systems.DMP.GUI
 			    }
 				catch (Exception ex)
 				{
-						util.WriteErrorLine("exception:" + ex.ToString() 
+						trace.WriteErrorLine("exception:" + ex.ToString() 
 							+ "\nexceptoin stack:" + ex.StackTrace);
 				}
 			}// end_using_MxTrace
@@ -850,7 +849,7 @@ namespace SELMERIA.Systems.DMP.GUI
 
 		private void tvwDevices_MouseDown(object sender, MouseEventArgs e)
 		{
-			TreeNode aTn = null;
+			TreeNode tn = null;
 
 			// make sure only selected the wanted node
 			if (e.Button == MouseButtons.Right)
@@ -860,20 +859,20 @@ namespace SELMERIA.Systems.DMP.GUI
 				// opens.
 				tvwDevices.SelectedNode = null;
 
-				aTn = tvwDevices.GetNodeAt(e.X, e.Y);
-				if (aTn != null)
+				tn = tvwDevices.GetNodeAt(e.X, e.Y);
+				if (tn != null)
 				{
-					tvwDevices.SelectedNode = aTn;
+					tvwDevices.SelectedNode = tn;
 				}
 			}
 
-			if(aTn != null)
-				SetupContextMenu(aTn);
+			if(tn != null)
+				SetupContextMenu(tn);
 		}
 
 		private void tvwDevices_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
 		{
-			using (MxTrace util = new MxTrace())
+			using (MxTrace trace = new MxTrace())
 			{
 				try
 				{
@@ -881,7 +880,7 @@ namespace SELMERIA.Systems.DMP.GUI
 				}
 				catch (Exception ex)
 				{
-					util.WriteErrorLine("exception:" + ex.ToString() 
+					trace.WriteErrorLine("exception:" + ex.ToString() 
 						+ "\nexceptoin stack:" + ex.StackTrace);
 				}
 			}
@@ -909,7 +908,7 @@ namespace SELMERIA.Systems.DMP.GUI
 
 		private void mmuiRefreshDeviceList_Click(object sender, EventArgs e)
 		{
-			mDmpDeviceManager.SendToLocalGateway(90, "");
+			mDmpDeviceManager.SendToLocalGateway((int)EnumDmpMessageID.MSG_DEVICE_INFO_GET, "");
 		}
 
 		private void toolTip1_Popup(object sender, PopupEventArgs e)
@@ -952,7 +951,7 @@ namespace SELMERIA.Systems.DMP.GUI
 
 		private void btnRefresh_Click(object sender, EventArgs e)
 		{
-			mDmpDeviceManager.SendToLocalGateway(90, "");
+			mDmpDeviceManager.SendToLocalGateway((int)EnumDmpMessageID.MSG_DEVICE_INFO_GET, "");
 		}
 
 		private void FrmDeviceManager_ResizeBegin(object sender, EventArgs e)
