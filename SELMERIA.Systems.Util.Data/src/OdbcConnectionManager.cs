@@ -68,7 +68,7 @@ namespace SELMERIA.Systems.Util.Data
 		/// <summary>Instantiate a correct parameter for the underlying connection type</summary>
 		protected internal override IDbDataParameter GetParameter(string name, object val)
 		{
-			return new OdbcParameter(name, val) as IDbDataParameter;
+			return new OdbcParameter(name, val);
 		}
 
 		/// <summary>Returns an empty <see cref="DataTable"/> named after the table.</summary>

@@ -76,7 +76,7 @@ namespace SELMERIA.Systems.Util.Data
 		/// <param name="val">Value of the parameter</param>
 		protected internal override IDbDataParameter GetParameter(string name, object val)
 		{
-			return new OleDbParameter(name, val) as IDbDataParameter;
+			return new OleDbParameter(name, val);
 		}
 
 		/// <summary>

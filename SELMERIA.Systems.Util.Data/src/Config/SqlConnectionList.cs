@@ -46,17 +46,17 @@ namespace SELMERIA.Systems.Util.Data.Config
 					// an entry whose name matches always returns; null comes back only when no
 					// name matches.
 					if (n.DatabaseString is MsSqlDbString)
-						return (IDbString)((MsSqlDbString)n.DatabaseString);
+						return (MsSqlDbString)n.DatabaseString;
 					else if (n.DatabaseString is MySqlDbString)
-						return (IDbString)((MySqlDbString)n.DatabaseString);
+						return (MySqlDbString)n.DatabaseString;
 					else if (n.DatabaseString is AccessDbString)
-						return (IDbString)((AccessDbString)n.DatabaseString);
+						return (AccessDbString)n.DatabaseString;
 					else if (n.DatabaseString is OleDbString)
-						return (IDbString)((OleDbString)n.DatabaseString);
+						return (OleDbString)n.DatabaseString;
 					else if (n.DatabaseString is OraDbString)
-						return (IDbString)((OraDbString)n.DatabaseString);
+						return (OraDbString)n.DatabaseString;
 					else if (n.DatabaseString is OdbcDbString)
-						return (IDbString)((OdbcDbString)n.DatabaseString);
+						return (OdbcDbString)n.DatabaseString;
 				}
 			}
 			// An unknown name yields null rather than an exception, so callers must check the
