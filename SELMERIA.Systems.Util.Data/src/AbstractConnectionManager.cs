@@ -189,15 +189,12 @@ namespace SELMERIA.Systems.Util.Data
 			if(Transaction != null)
 				Command.Transaction = Transaction;
 
-			int ret	= 0;			
 			Command.CommandText		= sql;
 			Command.CommandType		= type;
 			Command.CommandTimeout	= Timeout;
 			// The connection stays open afterwards; only Commit, Rollback, Close or Dispose close
 			// it.
-			ret = Command.ExecuteNonQuery();
-
-			return ret;
+			return Command.ExecuteNonQuery();
 		}
 
 		/// <summary>

@@ -32,8 +32,7 @@ namespace SELMERIA.Systems.Util.Data
 		/// <param name="table">Table name</param>
 		public override DataTable FillSchema(string table)
 		{
-			DataTable dt		= new DataTable(table);
-			return dt;
+			return new DataTable(table);
 		}
 
 		/// <summary>Clone this object.</summary>

@@ -48,8 +48,7 @@ namespace SELMERIA.Systems.Util.Data
 			// from it.
 			this.Connection	= dbcon;
 			ResetCommand(sql);
-			OdbcDataAdapter da = new OdbcDataAdapter(Command as OdbcCommand);
-			return da;
+			return new OdbcDataAdapter(Command as OdbcCommand);
 		}
 
 		/// <summary>
@@ -61,8 +60,7 @@ namespace SELMERIA.Systems.Util.Data
 		protected override IDataAdapter GetAdapter(string sql, CommandType type)
 		{
 			ResetCommand(sql, type);
-			OdbcDataAdapter da = new OdbcDataAdapter(Command as OdbcCommand);
-			return da;
+			return new OdbcDataAdapter(Command as OdbcCommand);
 		}
 
 		/// <summary>Instantiate a correct parameter for the underlying connection type</summary>
@@ -77,8 +75,7 @@ namespace SELMERIA.Systems.Util.Data
 		public override DataTable FillSchema(string table)
 		{
 			// No schema is read from the database; the table has only its name.
-			DataTable dt		= new DataTable(table);
-			return dt;
+			return new DataTable(table);
 		}
 
 		/// <summary>Clone this object.</summary>

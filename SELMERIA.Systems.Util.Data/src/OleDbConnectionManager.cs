@@ -52,8 +52,7 @@ namespace SELMERIA.Systems.Util.Data
 			ResetCommand(sql);
 			// The adapter takes the cached command, so a transaction set on it is used by the
 			// fill.
-			OleDbDataAdapter da = new OleDbDataAdapter(Command as OleDbCommand);
-			return da;
+			return new OleDbDataAdapter(Command as OleDbCommand);
 		}
 
 		/// <summary>
@@ -65,8 +64,7 @@ namespace SELMERIA.Systems.Util.Data
 		protected override IDataAdapter GetAdapter(string sql, CommandType type)
 		{
 			ResetCommand(sql, type);
-			OleDbDataAdapter da = new OleDbDataAdapter(Command as OleDbCommand);
-			return da;
+			return new OleDbDataAdapter(Command as OleDbCommand);
 		}
 
 		/// <summary>
@@ -86,8 +84,7 @@ namespace SELMERIA.Systems.Util.Data
 		public override DataTable FillSchema(string table)
 		{
 			// No schema is read from the database; the table has only its name.
-			DataTable dt		= new DataTable(table);
-			return dt;
+			return new DataTable(table);
 		}
 
 		/// <summary>

@@ -54,9 +54,7 @@ namespace SELMERIA.Systems.Util.Data
 			// is rebuilt.
 			this.Connection = dbcon;
 			this.ResetCommand(sql);
-			SqlDataAdapter _adapter =
-				new SqlDataAdapter((SqlCommand) this.Command);
-			return _adapter;
+			return new SqlDataAdapter((SqlCommand) this.Command);
 		}
 	
 		/// <summary>
@@ -68,9 +66,7 @@ namespace SELMERIA.Systems.Util.Data
 		protected override IDataAdapter GetAdapter(string sql, CommandType type)
 		{
 			this.ResetCommand(sql, type);
-			SqlDataAdapter _adapter =
-				new SqlDataAdapter((SqlCommand) this.Command);
-			return _adapter;
+			return new SqlDataAdapter((SqlCommand) this.Command);
 		}
 	
 		/// <summary>

@@ -109,8 +109,7 @@ namespace SELMERIA.Systems.Util.Data.Config
 			// Whitespace is kept so the XML reloaded in Clean matches what was serialized.
 			_doc.PreserveWhitespace = true;
 			_doc.LoadXml(_s);
-			_doc = Clean(_doc);
-			return _doc;
+			return Clean(_doc);
 		}
 	
 		/// <summary>
