@@ -90,7 +90,7 @@ namespace SELMERIA.Systems.Util.Data
 		/// <returns></returns>
 		public static AccessDbString Parse(string dbs)
 		{
-			string __host = null;
+			string __filename = null;
 			string __uid = null;
 			string __pwd = null;
 	
@@ -108,13 +108,13 @@ namespace SELMERIA.Systems.Util.Data
 					switch (__arr[0].Trim().ToLower())
 					{
 						case "data source":
-							__host = __arr[1].Trim();
+							__filename = __arr[1].Trim();
 							break;
 						case "database":
-							__host = __arr[1].Trim();
+							__filename = __arr[1].Trim();
 							break;
 						case "dbq":
-							__host = __arr[1].Trim();
+							__filename = __arr[1].Trim();
 							break;
 						case "user id":
 							__uid = __arr[1].Trim();
@@ -138,7 +138,7 @@ namespace SELMERIA.Systems.Util.Data
 				}
 			}
 	
-			return new AccessDbString(__host, __uid, __pwd);
+			return new AccessDbString(__filename, __uid, __pwd);
 		}
 	}
 }

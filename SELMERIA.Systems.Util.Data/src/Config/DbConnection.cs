@@ -96,15 +96,15 @@ namespace SELMERIA.Systems.Util.Data.Config
 		/// <summary>
 		/// Serialize to an xml document
 		/// </summary>
-		/// <param name="loggerconfig">
+		/// <param name="config">
 		/// <see cref="DbConnectionList"/>
 		/// </param>
 		/// <returns>
 		/// <see cref="System.Xml.XmlDocument"/>
 		/// </returns>
-		public XmlDocument Serialize(DbConnectionList loggerconfig)
+		public XmlDocument Serialize(DbConnectionList config)
 		{
-			string _s = StringSerialize(loggerconfig);
+			string _s = StringSerialize(config);
 			XmlDocument _doc = new XmlDocument();
 			// Whitespace is kept so the XML reloaded in Clean matches what was serialized.
 			_doc.PreserveWhitespace = true;
@@ -115,15 +115,15 @@ namespace SELMERIA.Systems.Util.Data.Config
 		/// <summary>
 		/// Serialize to a string
 		/// </summary>
-		/// <param name="loggerconfig">
+		/// <param name="config">
 		/// <see cref="DbConnectionList"/>
 		/// </param>
 		/// <returns>
 		/// <see cref="String"/>
 		/// </returns>
-		private string StringSerialize(DbConnectionList loggerconfig)
+		private string StringSerialize(DbConnectionList config)
 		{
-			TextWriter _writer = WriterSerialize(loggerconfig);
+			TextWriter _writer = WriterSerialize(config);
 			string _s = _writer.ToString();
 			_writer.Close();
 			return _s;
@@ -132,17 +132,17 @@ namespace SELMERIA.Systems.Util.Data.Config
 		/// <summary>
 		/// Serialize to a text writer
 		/// </summary>
-		/// <param name="loggerconfig">
+		/// <param name="config">
 		/// <see cref="DbConnectionList"/>
 		/// </param>
 		/// <returns>
 		/// <see cref="System.IO.TextWriter"/>
 		/// </returns>
-		private TextWriter WriterSerialize(DbConnectionList loggerconfig)
+		private TextWriter WriterSerialize(DbConnectionList config)
 		{
 			TextWriter _writer = new StringWriter();
 			s = new XmlSerializer(type);
-			s.Serialize(_writer, loggerconfig);
+			s.Serialize(_writer, config);
 			_writer.Flush();
 			return _writer;
 		}

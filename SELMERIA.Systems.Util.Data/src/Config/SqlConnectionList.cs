@@ -10,7 +10,7 @@ namespace SELMERIA.Systems.Util.Data.Config
 	public class SqlConnectionList
 	{
 		private DbConnectionList config;				// contains the source loaded from the config file
-		private ArrayList	conmen;					// list of NamedConnection objects
+		private ArrayList	namedConnections;		// list of NamedConnection objects
 
 		/// <summary>
 		/// Construct using the specified configuration file
@@ -37,9 +37,9 @@ namespace SELMERIA.Systems.Util.Data.Config
 		{
 			// Names are compared with ordinal, case-sensitive Equals, and the first match in file
 			// order wins, so a later duplicate name is never reached.
-			for(int i=0; i<conmen.Count; i++)
+			for(int i=0; i<namedConnections.Count; i++)
 			{
-				NamedConnection n =((NamedConnection)conmen[i]);
+				NamedConnection n =((NamedConnection)namedConnections[i]);
 				if(n.Name.Equals(name))
 				{
 					// Every value in the list is built by LoadList as one of these six kinds, so
@@ -70,9 +70,9 @@ namespace SELMERIA.Systems.Util.Data.Config
 		/// <param name="name">The name of the connection string</param>
 		public IConnectionManager GetConnection(string name)
 		{
-			for(int i=0; i<conmen.Count; i++)
+			for(int i=0; i<namedConnections.Count; i++)
 			{
-				NamedConnection n =((NamedConnection)conmen[i]);
+				NamedConnection n =((NamedConnection)namedConnections[i]);
 				if(n.Name.Equals(name))
 				{
 					// An Oracle entry is served by the OLE DB manager, since its string formats as
@@ -123,7 +123,7 @@ namespace SELMERIA.Systems.Util.Data.Config
 			// load.
 			config = serializer.Deserialize(xml);
 
-			conmen = new ArrayList();
+			namedConnections = new ArrayList();
 
 			for(int i=0; i<config.NamedConnections.DbConnections.Length; i++)
 			{
@@ -181,7 +181,7 @@ namespace SELMERIA.Systems.Util.Data.Config
 					}
 
 					NamedConnection nc = new NamedConnection(dbconfig.Name, dbs);
-					conmen.Add(nc);
+					namedConnections.Add(nc);
 				}
 			}
 		}
