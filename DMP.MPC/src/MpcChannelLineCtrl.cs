@@ -471,7 +471,7 @@ namespace DMP.MPC
             {
                 mDriverCtrlList[i].Width = drvSize;
                 mDriverCtrlList[i].Height = drvSize;
-                mDriverCtrlList[i].Location = new Point( ( int )( horiLineStartX + 5 + ( i + 1 ) * drvDist - drvSize / 2 ), mPortCtrl1.Location.Y - this.Location.Y + ( ( int )mPortCtrl1.Height - drvSize ) / 2 );
+                mDriverCtrlList[i].Location = new Point( ( int )( horiLineStartX + 5 + ( i + 1 ) * drvDist - drvSize / 2 ), mPortCtrl1.Location.Y - this.Location.Y + ( mPortCtrl1.Height - drvSize ) / 2 );
                 mDriverCtrlList[i].Visible = true;
                 mDriverCtrlList[i].BringToFront();
             }
@@ -523,7 +523,7 @@ namespace DMP.MPC
                     }
                     else
                     {
-                        mDriverCtrlList[i].Location = new Point( loctionX, ( ( int )mPortCtrl1.Height - drvSize ) / 2 );
+                        mDriverCtrlList[i].Location = new Point( loctionX, ( mPortCtrl1.Height - drvSize ) / 2 );
                     }
                 }
                 else
@@ -739,22 +739,22 @@ namespace DMP.MPC
 
                 lblHorizontalLine1.Height = standardLineWidth;
                 lblHorizontalLine2.Height = standardLineWidth;
-                lblVerticalLine.Height = this.Height - ( (int)mPortCtrl1.Height - standardLineWidth );
+                lblVerticalLine.Height = this.Height - ( mPortCtrl1.Height - standardLineWidth );
                 lblHorizontalLine1.Width = this.Width;
                 lblHorizontalLine2.Width = this.Width;
                 lblVerticalLine.Width = standardLineWidth;
 
-                lblHorizontalLine1.Location = new Point( 0, ( (int)mPortCtrl1.Height - standardLineWidth ) / 2 );
-                lblHorizontalLine2.Location = new Point( 0, this.Height - ( standardLineWidth + (int)mPortCtrl1.Height ) / 2 );
+                lblHorizontalLine1.Location = new Point( 0, ( mPortCtrl1.Height - standardLineWidth ) / 2 );
+                lblHorizontalLine2.Location = new Point( 0, this.Height - ( standardLineWidth + mPortCtrl1.Height ) / 2 );
                 if( mPortCtrl1 is MpcUartCtrl )
                 {
-                    lblVerticalLine.Location = new Point( 0, ( (int)mPortCtrl1.Height - standardLineWidth ) / 2 );
+                    lblVerticalLine.Location = new Point( 0, ( mPortCtrl1.Height - standardLineWidth ) / 2 );
                     this.Location = new Point( mPortCtrl1.Location.X - standardHeight, mPortCtrl1.Location.Y );
                     mLayoutType = LayoutType.OpenRight;
                 }
                 else if( mPortCtrl1 is MpcEthernetCtrl )
                 {
-                    lblVerticalLine.Location = new Point( this.Width - standardLineWidth, ( (int)mPortCtrl1.Height - standardLineWidth ) / 2 );
+                    lblVerticalLine.Location = new Point( this.Width - standardLineWidth, ( mPortCtrl1.Height - standardLineWidth ) / 2 );
                     this.Location = new Point( mPortCtrl1.Location.X + mPortCtrl1.Width, mPortCtrl1.Location.Y );
                     mLayoutType = LayoutType.OpenLeft;
                 }
@@ -777,7 +777,7 @@ namespace DMP.MPC
                 lblHorizontalLine2.Width = this.Width / 2;
                 lblVerticalLine.Width = standardLineWidth;
 
-                int halfLineWidth = ( (int)mPortCtrl1.Height - standardLineWidth ) / 2;
+                int halfLineWidth = ( mPortCtrl1.Height - standardLineWidth ) / 2;
                 // Each line sits at its port's offset from this control's top, the upper port's Y.
                 int topY = Math.Min( mPortCtrl1.Location.Y, mPortCtrl2.Location.Y );
                 lblHorizontalLine1.Location = new Point( 0, mPortCtrl1.Location.Y - topY + halfLineWidth );
@@ -806,11 +806,11 @@ namespace DMP.MPC
                     drawHorizontalDriversBySize( driverSize );
                     break;
                 case LayoutType.OpenLeft:
-                    driverSize = ( int )( driverSize * 4 / 5 );
+                    driverSize = driverSize * 4 / 5;
                     drawHorseshoelDriversBySize( driverSize );
                     break;
                 case LayoutType.OpenRight:
-                    driverSize = ( int )( driverSize * 4 / 5 );
+                    driverSize = driverSize * 4 / 5;
                     drawHorseshoelDriversBySize( driverSize );
                     break;
             }//switch

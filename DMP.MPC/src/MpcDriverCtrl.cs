@@ -26,7 +26,7 @@ namespace DMP.MPC
             {
                 // Callers must only read this on an assigned tile, since index -1 or a null list
                 // throws here.
-                return (PtcvDriver)mDriverList[mDriverIndex];
+                return mDriverList[mDriverIndex];
             }
         }
         public int DriverIndex
