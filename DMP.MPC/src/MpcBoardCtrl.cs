@@ -1318,12 +1318,9 @@ namespace DMP.MPC
 
             // First swap two locations.
             Point p1 = temp1.Location;
-            // p2 equals p1 and p4 equals p3, so the two ctrls simply trade locations.
-            Point p2 = new Point(p1.X, temp1.Location.Y);
-            Point p3 = temp2.Location;
-            Point p4 = new Point(p3.X, temp2.Location.Y);
-            temp1.Location = p4;
-            temp2.Location = p2;
+            Point p2 = temp2.Location;
+            temp1.Location = p2;
+            temp2.Location = p1;
 
             // Save back.
             mEthernetCtrlList[index1] = temp2;

@@ -579,34 +579,31 @@ namespace DMP.MPC
         //find tcp server object in aList by given port name
         private PtcvTcpServer findTcpsObjByPortFromList(string aValue, List<PtcvTcpServer> aList)
         {
-            PtcvTcpServer result = aList.Find(new Predicate<PtcvTcpServer>(
+            return aList.Find(new Predicate<PtcvTcpServer>(
                                             delegate(PtcvTcpServer tcs)
                                             {
                                                 return (tcs.Port==aValue);
                                             }));
-            return result;
         }//private PtcvTcpServer findTcpsObjByPortFromList(string aValue, List<PtcvTcpServer> aList)
 
         //find tcp client object in aList by given port name
         private PtcvTcpClient findTcpcObjByPortFromList(string aValue, List<PtcvTcpClient> aList)
         {
-            PtcvTcpClient result = aList.Find(new Predicate<PtcvTcpClient>(
+            return aList.Find(new Predicate<PtcvTcpClient>(
                                             delegate(PtcvTcpClient tcc)
                                             {
                                                 return (tcc.Port==aValue);
                                             }));
-            return result;
         }//private PtcvTcpClient findTcpcObjByPortFromList(string aValue, List<PtcvTcpClient> aList)
         
         //find uart object in aList by given port name
         private PtcvUart findUartObjByPortFromList(string aValue, List<PtcvUart> aList)
         {
-            PtcvUart result = aList.Find(new Predicate<PtcvUart>(
+            return aList.Find(new Predicate<PtcvUart>(
                                             delegate(PtcvUart ua)
                                             {
                                                 return (ua.Port==aValue);
                                             }));
-            return result;
         }//private PtcvUart findUartObjByPortFromList(string aValue, List<PtcvUart> aList)
         //-------end of common functions parsing xml---------------------
         
