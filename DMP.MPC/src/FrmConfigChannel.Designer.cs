@@ -33,7 +33,7 @@ namespace DMP.MPC
             this.btnCancel = new System.Windows.Forms.Button();
             this.pnlChannel = new System.Windows.Forms.Panel();
             this.myGroupBox1 = new DMP.MPC.MyGroupBox();
-            this.lblRTTimeout = new System.Windows.Forms.Label();
+            this.lblChannelName = new System.Windows.Forms.Label();
             this.mgrpPortA = new DMP.MPC.MyGroupBox();
             this.rdbPortA1 = new System.Windows.Forms.RadioButton();
             this.rdbPortA2 = new System.Windows.Forms.RadioButton();
@@ -96,7 +96,7 @@ namespace DMP.MPC
             this.myGroupBox1.BackgroundGradientMode = DMP.MPC.MyGroupBox.GroupBoxGradientMode.None;
             this.myGroupBox1.BorderColor = System.Drawing.Color.DarkGray;
             this.myGroupBox1.BorderThickness = 1F;
-            this.myGroupBox1.Controls.Add(this.lblRTTimeout);
+            this.myGroupBox1.Controls.Add(this.lblChannelName);
             this.myGroupBox1.Controls.Add(this.mgrpPortA);
             this.myGroupBox1.Controls.Add(this.txtChannelName);
             this.myGroupBox1.Controls.Add(this.mgrpPortB);
@@ -115,17 +115,17 @@ namespace DMP.MPC
             this.myGroupBox1.Size = new System.Drawing.Size(290, 194);
             this.myGroupBox1.TabIndex = 24;
             // 
-            // lblRTTimeout
+            // lblChannelName
             // 
-            this.lblRTTimeout.AutoSize = true;
-            this.lblRTTimeout.Font = new System.Drawing.Font("Arial", 9F);
-            this.lblRTTimeout.ForeColor = System.Drawing.Color.Black;
-            this.lblRTTimeout.Location = new System.Drawing.Point(11, 31);
-            this.lblRTTimeout.Name = "lblRTTimeout";
-            this.lblRTTimeout.Size = new System.Drawing.Size(44, 15);
-            this.lblRTTimeout.TabIndex = 19;
-            this.lblRTTimeout.Text = "Name:";
-            this.lblRTTimeout.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.lblChannelName.AutoSize = true;
+            this.lblChannelName.Font = new System.Drawing.Font("Arial", 9F);
+            this.lblChannelName.ForeColor = System.Drawing.Color.Black;
+            this.lblChannelName.Location = new System.Drawing.Point(11, 31);
+            this.lblChannelName.Name = "lblChannelName";
+            this.lblChannelName.Size = new System.Drawing.Size(44, 15);
+            this.lblChannelName.TabIndex = 19;
+            this.lblChannelName.Text = "Name:";
+            this.lblChannelName.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
             // mgrpPortA
             // 
@@ -248,7 +248,7 @@ namespace DMP.MPC
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Panel pnlChannel;
         private System.Windows.Forms.TextBox txtChannelName;
-        private System.Windows.Forms.Label lblRTTimeout;
+        private System.Windows.Forms.Label lblChannelName;
         private System.Windows.Forms.RadioButton rdbPortA2;
         private System.Windows.Forms.RadioButton rdbPortA1;
         private MyGroupBox mgrpPortA;

@@ -511,7 +511,7 @@ namespace DMP.MPC
         /// <summary>
         /// Method for initialize empty GUI.
         /// </summary>
-        private void reInitBoradGui()
+        private void reInitBoardGui()
         {
             // Setup the drawings of arrow 1 and arrow 2.
             picArrow2.Visible = false;
@@ -1193,18 +1193,17 @@ namespace DMP.MPC
                 return -1;
             }
             bool ethernetForShow = false; // true:show the ether net selected Ctrl, false:show the uart selected Ctrl.
-            int retEthCtrlIdx = -1;
             int ethernetCtrlIndex = -1;
-            MpcUartCtrl uartCtrct = null;
-            MpcEthernetCtrl etherNetCtrct = null;
+            MpcUartCtrl uartCtrl = null;
+            MpcEthernetCtrl etherCtrl = null;
 
             // Check what the correct ethernet_ctrl and uart_ctrl are.
             if (picArrow1.Tag is MpcUartCtrl)
             {
-                uartCtrct = (MpcUartCtrl)picArrow1.Tag;
+                uartCtrl = (MpcUartCtrl)picArrow1.Tag;
                 if (picArrow2.Tag is MpcEthernetCtrl)
                 {
-                    etherNetCtrct = (MpcEthernetCtrl)picArrow2.Tag;
+                    etherCtrl = (MpcEthernetCtrl)picArrow2.Tag;
                     ethernetForShow = false;
                 }
                 else
@@ -1214,31 +1213,31 @@ namespace DMP.MPC
             }
             else if (picArrow1.Tag is MpcEthernetCtrl)
             {
-                etherNetCtrct = (MpcEthernetCtrl)picArrow1.Tag;
+                etherCtrl = (MpcEthernetCtrl)picArrow1.Tag;
                 ethernetForShow = true;
                 if (picArrow2.Tag is MpcUartCtrl)
                 {
-                    uartCtrct = (MpcUartCtrl)picArrow2.Tag;
+                    uartCtrl = (MpcUartCtrl)picArrow2.Tag;
                 }
                 else
                 {
                     return -1;
                 }
             }
-            if (uartCtrct == null || etherNetCtrct == null)
+            if (uartCtrl == null || etherCtrl == null)
             {
                 MessageBox.Show("Error! Both uart_ctrl and ethernet_ctrl should not be empty!");
                 return -1;
             }
 
             // Keep the correct index for moving ethernet_ctrl.
-            int retUartCtrlIdx = Convert.ToInt16(uartCtrct.UartObject.Port) - 1;
+            int retUartCtrlIdx = Convert.ToInt16(uartCtrl.UartObject.Port) - 1;
 
             // Check if uart_ctrl port location is different from ethernet_port, if so, we should swap both ethernet_port and uart_port locations.
-            if (uartCtrct.Location.X != etherNetCtrct.Location.X)
+            if (uartCtrl.Location.X != etherCtrl.Location.X)
             {
                 // Swap ethernet_port position.
-                ethernetCtrlIndex = getIndexByCtrl(etherNetCtrct);
+                ethernetCtrlIndex = getIndexByCtrl(etherCtrl);
                 // Moves the chosen ethernet ctrl into the row of the selected uart. For example,
                 // uart port "3" gives index 2, so an ethernet ctrl at index 0 trades both its list
                 // slot and its location with the ctrl at index 2.
@@ -1370,7 +1369,7 @@ namespace DMP.MPC
             {
                 mNonUsedIndexList.Add(i);
             }            
-            reInitBoradGui();
+            reInitBoardGui();
             reLocateBoardPic();
             reLocatePortCtrls();
             // Port ctrls must be sized and placed before the lines are built from them. Applied
@@ -1463,9 +1462,9 @@ namespace DMP.MPC
         public void RedrawEthernetPortCtrl(MpcEthernetCtrl ethernetCtrl)
         {
             // Update and redraw.
-            int ethernetLabel = getIndexByCtrl(ethernetCtrl);
+            int ethernetIndex = getIndexByCtrl(ethernetCtrl);
             // The index found for the ctrl is also the index of its name label.
-            updateAndDrawEthernetCtrlByObject(ethernetLabel, ethernetCtrl.EthernetObject, ethernetCtrl.CtrlStatus);           
+            updateAndDrawEthernetCtrlByObject(ethernetIndex, ethernetCtrl.EthernetObject, ethernetCtrl.CtrlStatus);           
         }
 
         /// <summary>

@@ -503,39 +503,39 @@ namespace DMP.MPC
                 mDriverCtrlList[i].Height = drvSize;
                 if( i < leftCount )
                 {
-                    int loctionX;
+                    int locationX;
                     if( mLayoutType == LayoutType.OpenRight )
                     {
                         // In OpenRight the top row is counted from the right edge of this control,
                         // so its first driver sits nearest the right end.
-                        loctionX = ( int )( this.Width - ( i + 1 ) * leftDrvDist - drvSize / 2 );
+                        locationX = ( int )( this.Width - ( i + 1 ) * leftDrvDist - drvSize / 2 );
                     }
                     else
                     {
-                        loctionX = ( int )( offsetX + ( i + 1 ) * leftDrvDist - drvSize / 2 );
+                        locationX = ( int )( offsetX + ( i + 1 ) * leftDrvDist - drvSize / 2 );
                     }
 
                     // The same control as both ports means a loop beside one port. Drivers then
                     // hug the top and bottom edges instead of centring on the port's midline.
                     if( mPortCtrl1 == mPortCtrl2 ) //Independent driver
                     {
-                        mDriverCtrlList[i].Location = new Point( loctionX, 0 );
+                        mDriverCtrlList[i].Location = new Point( locationX, 0 );
                     }
                     else
                     {
-                        mDriverCtrlList[i].Location = new Point( loctionX, ( mPortCtrl1.Height - drvSize ) / 2 );
+                        mDriverCtrlList[i].Location = new Point( locationX, ( mPortCtrl1.Height - drvSize ) / 2 );
                     }
                 }
                 else
                 {
-                    int loctionX = ( int )( offsetX + ( i - leftCount + 1 ) * rightDrvDist - drvSize / 2 );
+                    int locationX = ( int )( offsetX + ( i - leftCount + 1 ) * rightDrvDist - drvSize / 2 );
                     if( mPortCtrl1 == mPortCtrl2 ) //Independent driver
                     {
-                        mDriverCtrlList[i].Location = new Point( loctionX, this.Height - mDriverCtrlList[i].Height );
+                        mDriverCtrlList[i].Location = new Point( locationX, this.Height - mDriverCtrlList[i].Height );
                     }
                     else
                     {
-                        mDriverCtrlList[i].Location = new Point( loctionX, lblHorizontalLine2.Location.Y + ( lblHorizontalLine2.Height - mDriverCtrlList[i].Height ) / 2 );
+                        mDriverCtrlList[i].Location = new Point( locationX, lblHorizontalLine2.Location.Y + ( lblHorizontalLine2.Height - mDriverCtrlList[i].Height ) / 2 );
                     }
                 }
                 mDriverCtrlList[i].Visible = true;
