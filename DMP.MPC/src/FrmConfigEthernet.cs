@@ -300,12 +300,12 @@ namespace DMP.MPC
 
 				// Blank lines are skipped. Any other line is rejected when
 				// MpcUtil.GetValidIPv4String returns an empty string for it.
-				foreach( string validIPv4 in rchAcceptIP.Lines )
+				foreach( string ipLine in rchAcceptIP.Lines )
 				{
-					if( validIPv4.Trim().Length > 0 && 
-						MpcUtil.GetValidIPv4String( validIPv4.Trim() ).Length < 1 )
+					if( ipLine.Trim().Length > 0 && 
+						MpcUtil.GetValidIPv4String( ipLine.Trim() ).Length < 1 )
 					{
-						MessageBox.Show( "Invalid value of accepted ip: " + validIPv4 );
+						MessageBox.Show( "Invalid value of accepted ip: " + ipLine );
 						return false;
 					}
 				}
@@ -339,8 +339,8 @@ namespace DMP.MPC
 					try
 					{
 						// Reconnect period in seconds, accepted in 0..32767.
-						int re = Convert.ToInt16( retryInterval );
-						if( re < 0 )
+						int period = Convert.ToInt16( retryInterval );
+						if( period < 0 )
 						{
 							MessageBox.Show( "Invalid value of reconnect period.");
 							return false;
@@ -366,8 +366,8 @@ namespace DMP.MPC
 					try
 					{
 						// Reconnect times, accepted in 0..32767.
-						int re = Convert.ToInt16( retryTimes );
-						if( re < 0 )
+						int times = Convert.ToInt16( retryTimes );
+						if( times < 0 )
 						{
 							MessageBox.Show( "Invalid value of reconnect times.");
 							return false;

@@ -49,16 +49,16 @@ namespace DMP.MPC
         {
             get
             {
-                String[] array = mPort.Split(new Char[] { ':' });
-                return array[0];
+                String[] ipPort = mPort.Split(new Char[] { ':' });
+                return ipPort[0];
             }
         }
         public string ServerPort
         {
             get
             {
-                String[] array = mPort.Split(new Char[] { ':' });
-                return array[1];
+                String[] ipPort = mPort.Split(new Char[] { ':' });
+                return ipPort[1];
             }
         }
 
@@ -101,22 +101,22 @@ namespace DMP.MPC
             try
             {
                 // Both timeouts must fit Int16 and be non-negative.
-                int aDummy = 0;
+                int number = 0;
                 // check RTTIMEOUT
-                aDummy = Convert.ToInt16(mRTTimeout);
-                if (aDummy < 0)
+                number = Convert.ToInt16(mRTTimeout);
+                if (number < 0)
                     return false;
                 // check RETRYINTERVAL
-                aDummy = Convert.ToInt16(mRetryInterval);
-                if (aDummy < 0)
+                number = Convert.ToInt16(mRetryInterval);
+                if (number < 0)
                     return false;
                 // check port
                 String[] ip_port = mPort.Split(new char[] { ':' });
                 // portNumber
-                aDummy = Convert.ToInt32(ip_port[1]);
+                number = Convert.ToInt32(ip_port[1]);
                 // Ports 0 to 65535 pass. A missing ':' or a non-numeric port throws and is caught
                 // as invalid.
-                if (aDummy < 0 || aDummy > 65535)
+                if (number < 0 || number > 65535)
                     return false;
                 // ip
                 IPAddress.Parse(ip_port[0]);

@@ -122,20 +122,20 @@ namespace DMP.MPC
             // check values
             try
             {
-                int aDummy = 0;
+                int number = 0;
                 // check port
-                aDummy = Convert.ToInt32(mPort);
-                if (aDummy < 1 || aDummy > 65535)
+                number = Convert.ToInt32(mPort);
+                if (number < 1 || number > 65535)
                     return false;
                 // check max connections
-                aDummy = Convert.ToInt32(mMaxConnections);
-                if (aDummy < 1 || aDummy > 65535)
+                number = Convert.ToInt32(mMaxConnections);
+                if (number < 1 || number > 65535)
                     return false;
                 // check RTTIMEOUT
-                aDummy = Convert.ToInt16(mRTTimeout);
+                number = Convert.ToInt16(mRTTimeout);
                 // RTTimeout must fit Int16 and not be negative, and Broadcast must be exactly
                 // "YES" or "NO".
-                if (aDummy < 0)
+                if (number < 0)
                     return false;
                 // check broadcast
                 if (mBroadcast == null || (mBroadcast != "YES" && mBroadcast != "NO"))

@@ -109,20 +109,20 @@ namespace DMP.MPC
         /// </summary>
         private int getPortNum(Object portObj)
         {
-            int aDummy = 0;
+            int portNum = 0;
             if (portObj is PtcvTcpServer)
             {
-                aDummy = Convert.ToInt32(((PtcvTcpServer)portObj).Port);
+                portNum = Convert.ToInt32(((PtcvTcpServer)portObj).Port);
             }
             else if (portObj is PtcvTcpClient)
             {
-                aDummy = Convert.ToInt32(((PtcvTcpClient)portObj).ServerPort);
+                portNum = Convert.ToInt32(((PtcvTcpClient)portObj).ServerPort);
             }
             else if (portObj is PtcvUart)
             {
-                aDummy = Convert.ToInt16(((PtcvUart)portObj).Port);
+                portNum = Convert.ToInt16(((PtcvUart)portObj).Port);
             }
-            return aDummy;
+            return portNum;
         }
 
         public int PortA_Port

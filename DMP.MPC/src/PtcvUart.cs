@@ -128,21 +128,21 @@ namespace DMP.MPC
                 // Each field is parsed in turn. Text that is not a number, or that lies outside
                 // the target type's range (Int16 stops at 32767), throws and is caught below as
                 // invalid.
-                int aDummy = 0;
+                int number = 0;
                 // check port
-                aDummy = Convert.ToInt16(mPort);
-                if (aDummy < 1)
+                number = Convert.ToInt16(mPort);
+                if (number < 1)
                     return false;
                 // check baudrate
-                aDummy = Convert.ToInt32(mBaudRate);
+                number = Convert.ToInt32(mBaudRate);
                 // Accepts 50 to 921600 baud, e.g. 9600 or 115200.
-                if (aDummy < 50 || aDummy > 921600)
+                if (number < 50 || number > 921600)
                     return false;
                 // check DataBit
-                aDummy = Convert.ToInt16(mDataBit);
+                number = Convert.ToInt16(mDataBit);
                 // 5 to 8 data bits. The text checks below match exactly and are case-sensitive, so
                 // "none" or "rs232" fail.
-                if (aDummy < 5 || aDummy > 8)
+                if (number < 5 || number > 8)
                     return false;
                 // check Parity
                 if (mParity != "None" && mParity != "Even" &&
@@ -150,8 +150,8 @@ namespace DMP.MPC
                     mParity != "Space")
                     return false;
                 // check StopBit
-                aDummy = Convert.ToInt16(mStopBits);
-                if (aDummy < 1 || aDummy > 2)
+                number = Convert.ToInt16(mStopBits);
+                if (number < 1 || number > 2)
                     return false;
                 // check interface
                 if (mInterface != "RS232" && mInterface != "RS422" &&
@@ -162,9 +162,9 @@ namespace DMP.MPC
                     mFlowControl != "Software")
                     return false;
                 // check timeout
-                aDummy = Convert.ToInt16(mTimeout);
+                number = Convert.ToInt16(mTimeout);
                 // Zero passes, and the only upper bound is the Int16 limit.
-                if (aDummy < 0)
+                if (number < 0)
                     return false;
             }
             catch (Exception)
