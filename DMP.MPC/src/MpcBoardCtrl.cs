@@ -978,7 +978,7 @@ namespace DMP.MPC
             foreach (MpcChannelLineCtrl channelCtrl in mChannelLineCtrlList)
             {
                 channelCtrl.ReLocateLines();
-                channelCtrl.ReLocateDrviersByCtrlList();
+                channelCtrl.ReLocateDriversByCtrlList();
             }
         }
 
@@ -1262,7 +1262,7 @@ namespace DMP.MPC
                         if (channelLine.PortCtrl1 == mEthernetCtrlList[ethernetCtrlIndex] || channelLine.PortCtrl2 == mEthernetCtrlList[ethernetCtrlIndex])
                         {
                             channelLine.ReLocateLines();
-                            channelLine.ReLocateDrviersByCtrlList();
+                            channelLine.ReLocateDriversByCtrlList();
                             this.Refresh();
                             break;
                         }

@@ -393,7 +393,7 @@ namespace DMP.MPC
                     return mDriverCtrlList.Count;
 
                 case LayoutType.OpenLeft:
-                    // The top/bottom split must match drawHorseshoelDriversBySize: the top row
+                    // The top/bottom split must match drawHorseshoeDriversBySize: the top row
                     // holds indices below Count / 2, with at least one there. For example, 3
                     // drivers put index 0 on top and indices 1 and 2 on the bottom.
                     int leftCount = mDriverCtrlList.Count / 2;
@@ -428,7 +428,7 @@ namespace DMP.MPC
                     int rightCount = mDriverCtrlList.Count / 2;
                     if( rightCount < 1 )
                         rightCount = 1;
-                    // The top row runs right to left here (see drawHorseshoelDriversBySize), so its
+                    // The top row runs right to left here (see drawHorseshoeDriversBySize), so its
                     // slot is the first driver whose right edge lies left of the click.
                     if( loc.Y <= this.Height / 2 )
                     {
@@ -477,7 +477,7 @@ namespace DMP.MPC
             }
         }
 
-        private void drawHorseshoelDriversBySize( int drvSize )
+        private void drawHorseshoeDriversBySize( int drvSize )
         {
             // With 1 driver, leftCount is 1 and rightCount is 0, so a single driver always goes on
             // the top line.
@@ -571,7 +571,7 @@ namespace DMP.MPC
                     createAndAddNewDriverCtrl( mChannelObject.Drivers, i );
                 }
             }
-            this.ReLocateDrviersByCtrlList();
+            this.ReLocateDriversByCtrlList();
         }
 
         #endregion
@@ -789,7 +789,7 @@ namespace DMP.MPC
             }
         }
 
-        public void ReLocateDrviersByCtrlList()
+        public void ReLocateDriversByCtrlList()
         {
             if( mDriverCtrlList.Count < 1 )
                 return;
@@ -807,11 +807,11 @@ namespace DMP.MPC
                     break;
                 case LayoutType.OpenLeft:
                     driverSize = driverSize * 4 / 5;
-                    drawHorseshoelDriversBySize( driverSize );
+                    drawHorseshoeDriversBySize( driverSize );
                     break;
                 case LayoutType.OpenRight:
                     driverSize = driverSize * 4 / 5;
-                    drawHorseshoelDriversBySize( driverSize );
+                    drawHorseshoeDriversBySize( driverSize );
                     break;
             }//switch
             return;
