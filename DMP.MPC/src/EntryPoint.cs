@@ -236,8 +236,8 @@ namespace DMP.MPC
             {
                 for (int i = mOpenedFormList.Count; i > 0; i--)
                 {
-                    FrmMpcMainConfig aForm = (FrmMpcMainConfig)mOpenedFormList[i - 1];
-                    DeviceAppAgent daa = aForm.DeviceAgent;
+                    FrmMpcMainConfig mpcFrm = (FrmMpcMainConfig)mOpenedFormList[i - 1];
+                    DeviceAppAgent daa = mpcFrm.DeviceAgent;
                     if (aDeviceID.Equals(daa.DeviceInfo.DeviceID))
                     {
                         // The user is told only when the window is on screen. It is hidden before

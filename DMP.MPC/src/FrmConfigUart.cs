@@ -83,9 +83,9 @@ namespace DMP.MPC
             {
                 // Accepts 0 to 32767. Text that isn't a number, or is too large for Int16 (such as
                 // "40000"), throws and is handled by the catch below.
-                Int16 toData = Convert.ToInt16(txtUartTimeout.Text.Trim());
+                Int16 timeout = Convert.ToInt16(txtUartTimeout.Text.Trim());
 
-                if (toData < 0)
+                if (timeout < 0)
                 {
                     MessageBox.Show("Invalid Timeout value!");
                     return false;
