@@ -892,10 +892,9 @@ namespace DMP.MPC
         {
             // The dialog opens at the cursor's screen position.
             Point dlgLocation = MousePosition;
-            Point newLocation = new Point( dlgLocation.X, MousePosition.Y );
             PtcvDriver newDriver = new PtcvDriver();
             FrmConfigDriver dlg = new FrmConfigDriver( newDriver, mBuiltInDriverList, null );
-            dlg.Location = newLocation;
+            dlg.Location = dlgLocation;
             dlg.ShowDialog();
             if( dlg.PressCancel == true )
                 return;
