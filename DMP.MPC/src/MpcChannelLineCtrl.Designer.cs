@@ -30,7 +30,7 @@ namespace DMP.MPC
             this.lblHorizontalLine1 = new System.Windows.Forms.Label();
             this.cmsChannelLine = new System.Windows.Forms.ContextMenuStrip( this.components );
             this.tsmiDeleteChannel = new System.Windows.Forms.ToolStripMenuItem();
-            this.tsmiChannelProperties = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.tsmiConfigChannel = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.tsmiAddDriver = new System.Windows.Forms.ToolStripMenuItem();
@@ -39,7 +39,7 @@ namespace DMP.MPC
             this.cmsDriver = new System.Windows.Forms.ContextMenuStrip( this.components );
             this.tsmiDeleteDriver = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-            this.tsmiProperties = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiDriverProperties = new System.Windows.Forms.ToolStripMenuItem();
             this.timer1 = new System.Windows.Forms.Timer( this.components );
             this.cmsChannelLine.SuspendLayout();
             this.cmsDriver.SuspendLayout();
@@ -65,7 +65,7 @@ namespace DMP.MPC
             this.tsmiAddDriver,
             this.toolStripSeparator1,
             this.tsmiDeleteChannel,
-            this.tsmiChannelProperties,
+            this.toolStripSeparator3,
             this.tsmiConfigChannel} );
             this.cmsChannelLine.Name = "cmsChannelLine";
             this.cmsChannelLine.Size = new System.Drawing.Size( 153, 104 );
@@ -78,10 +78,10 @@ namespace DMP.MPC
             this.tsmiDeleteChannel.Text = "Delete Channel";
             this.tsmiDeleteChannel.Click += new System.EventHandler( this.tsmiDeleteChannel_Click );
             // 
-            // tsmiChannelProperties
+            // toolStripSeparator3
             // 
-            this.tsmiChannelProperties.Name = "tsmiChannelProperties";
-            this.tsmiChannelProperties.Size = new System.Drawing.Size( 149, 6 );
+            this.toolStripSeparator3.Name = "toolStripSeparator3";
+            this.toolStripSeparator3.Size = new System.Drawing.Size( 149, 6 );
             // 
             // tsmiConfigChannel
             // 
@@ -133,7 +133,7 @@ namespace DMP.MPC
             this.cmsDriver.Items.AddRange( new System.Windows.Forms.ToolStripItem[] {
             this.tsmiDeleteDriver,
             this.toolStripSeparator2,
-            this.tsmiProperties} );
+            this.tsmiDriverProperties} );
             this.cmsDriver.Name = "cmsDriver";
             this.cmsDriver.Size = new System.Drawing.Size( 133, 54 );
             this.cmsDriver.Region = null;
@@ -150,12 +150,12 @@ namespace DMP.MPC
             this.toolStripSeparator2.Name = "toolStripSeparator2";
             this.toolStripSeparator2.Size = new System.Drawing.Size( 129, 6 );
             // 
-            // tsmiProperties
+            // tsmiDriverProperties
             // 
-            this.tsmiProperties.Name = "tsmiProperties";
-            this.tsmiProperties.Size = new System.Drawing.Size( 132, 22 );
-            this.tsmiProperties.Text = "Properties";
-            this.tsmiProperties.Click += new System.EventHandler( this.tsmiDriverProperties_Click );
+            this.tsmiDriverProperties.Name = "tsmiDriverProperties";
+            this.tsmiDriverProperties.Size = new System.Drawing.Size( 132, 22 );
+            this.tsmiDriverProperties.Text = "Properties";
+            this.tsmiDriverProperties.Click += new System.EventHandler( this.tsmiDriverProperties_Click );
             // 
             // timer1
             // 
@@ -200,8 +200,8 @@ namespace DMP.MPC
         private System.Windows.Forms.ToolStripMenuItem tsmiDeleteChannel;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
-        private System.Windows.Forms.ToolStripMenuItem tsmiProperties;
-        private System.Windows.Forms.ToolStripSeparator tsmiChannelProperties;
+        private System.Windows.Forms.ToolStripMenuItem tsmiDriverProperties;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
         private System.Windows.Forms.Timer timer1;
 
     }
