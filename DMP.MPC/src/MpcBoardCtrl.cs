@@ -771,7 +771,7 @@ namespace DMP.MPC
             // This runs before the confirmation, so the ethernet ctrl has already been moved even
             // if the user declines. It returns -1 when both arrows point at ports of the same
             // kind, and in that case no ethernet row is reserved.
-            int uart1PortIdx = adjustSelectedArrowAndCtrl();
+            int ethernetCtrlIndex = adjustSelectedArrowAndCtrl();
 
             if (!pressOK && !MpcUtil.ConfirmContinue(this, "Do you want to link the two ports to be a new channel?", "Create New Channel"))
             {
@@ -779,17 +779,17 @@ namespace DMP.MPC
             }
 
             // Fill port a.
-            PtcvTrunk t_PtcvTrunkObj = new PtcvTrunk();
-            copyPortCtrlDataToChannelObject((MpcBaseCtrl)picArrow1.Tag, (MpcBaseCtrl)picArrow2.Tag, t_PtcvTrunkObj);
-            t_PtcvTrunkObj.Name = t_PtcvTrunkObj.GetDefaultNameByPorts();
+            PtcvTrunk channelObject = new PtcvTrunk();
+            copyPortCtrlDataToChannelObject((MpcBaseCtrl)picArrow1.Tag, (MpcBaseCtrl)picArrow2.Tag, channelObject);
+            channelObject.Name = channelObject.GetDefaultNameByPorts();
             // The channel is appended, so it is at index Count - 1.
-            mChannelList.Add(t_PtcvTrunkObj);
+            mChannelList.Add(channelObject);
 
             // Create line between port ctrl 1 and 2.
-            setupChannelCtrlByPortCtrl(mChannelList.Count - 1, t_PtcvTrunkObj, (MpcBaseCtrl)picArrow1.Tag, (MpcBaseCtrl)picArrow2.Tag, uart1PortIdx);
+            setupChannelCtrlByPortCtrl(mChannelList.Count - 1, channelObject, (MpcBaseCtrl)picArrow1.Tag, (MpcBaseCtrl)picArrow2.Tag, ethernetCtrlIndex);
 
             // Redraw.
-            redrawPortCtrlByChannelObject((MpcBaseCtrl)picArrow1.Tag, (MpcBaseCtrl)picArrow2.Tag, t_PtcvTrunkObj, MpcCtrlStatus.NonApplied);
+            redrawPortCtrlByChannelObject((MpcBaseCtrl)picArrow1.Tag, (MpcBaseCtrl)picArrow2.Tag, channelObject, MpcCtrlStatus.NonApplied);
             reLocateChannelLines();
             cleanArrowStatus();
             mLastSelectedCtrl = null;
@@ -821,23 +821,23 @@ namespace DMP.MPC
             // Redraw channel lines.
             for (int i = 0; i < mChannelList.Count; i++)
             {
-                PtcvTrunk t_PtcvTrunkObj = mChannelList[i];
-                if (t_PtcvTrunkObj.PortA is PtcvUart)
+                PtcvTrunk channelObject = mChannelList[i];
+                if (channelObject.PortA is PtcvUart)
                 {
-                    createUartLineByUartObject(i, ((PtcvUart)t_PtcvTrunkObj.PortA), t_PtcvTrunkObj.PortB, t_PtcvTrunkObj);
+                    createUartLineByUartObject(i, ((PtcvUart)channelObject.PortA), channelObject.PortB, channelObject);
                 }
                 else if (mChannelList[i].PortB is PtcvUart)
                 {
-                    createUartLineByUartObject(i, ((PtcvUart)t_PtcvTrunkObj.PortB), t_PtcvTrunkObj.PortA, t_PtcvTrunkObj);
+                    createUartLineByUartObject(i, ((PtcvUart)channelObject.PortB), channelObject.PortA, channelObject);
                 }
             }
             for (int i = 0; i < mChannelList.Count; i++)
             {
-                PtcvTrunk t_PtcvTrunkObj = mChannelList[i];
-                if ((t_PtcvTrunkObj.PortA is PtcvTcpServer || t_PtcvTrunkObj.PortA is PtcvTcpClient)
-                    && (t_PtcvTrunkObj.PortB is PtcvTcpServer || t_PtcvTrunkObj.PortB is PtcvTcpClient))
+                PtcvTrunk channelObject = mChannelList[i];
+                if ((channelObject.PortA is PtcvTcpServer || channelObject.PortA is PtcvTcpClient)
+                    && (channelObject.PortB is PtcvTcpServer || channelObject.PortB is PtcvTcpClient))
                 {
-                    createEthernetLineByEthernetObject(i, t_PtcvTrunkObj.PortA, t_PtcvTrunkObj.PortB, t_PtcvTrunkObj, MpcCtrlStatus.Applied);
+                    createEthernetLineByEthernetObject(i, channelObject.PortA, channelObject.PortB, channelObject, MpcCtrlStatus.Applied);
                 }
             }
         }
