@@ -73,9 +73,9 @@ namespace DMP.MPC
                 return true;
             }
 
-            foreach (PtcvTrunk obj in mChannelList)
+            foreach (PtcvTrunk channel in mChannelList)
             {
-                if (obj.Name == newName)
+                if (channel.Name == newName)
                 {
                     MessageBox.Show("The channel name has been used. Please use another one.");
                     return false;

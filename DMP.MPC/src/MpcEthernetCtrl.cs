@@ -26,13 +26,13 @@ namespace DMP.MPC
             // These are the default images passed to SetupBackImages. The lists are indexed by
             // (int)CtrlStatus, so their order must match the MpcCtrlStatus values. The fourth slot
             // is null.
-            Image[] tmpClientImageArray = new Image[] { Resources.tcpclient_empty, Resources.tcpclient_b4_apply,
+            Image[] defaultClientImageArray = new Image[] { Resources.tcpclient_empty, Resources.tcpclient_b4_apply,
                                                       Resources.tcpclient_conf, null };
-            Image[] tmpServerImageArray = new Image[] { Resources.tcpserver_empty, Resources.tcpserver_b4_apply,
+            Image[] defaultServerImageArray = new Image[] { Resources.tcpserver_empty, Resources.tcpserver_b4_apply,
                                                       Resources.tcpserver_conf, null };
 
-            SetupBackImages(backClientImageNameArray, mBackClientImageList, tmpClientImageArray);
-            SetupBackImages(backServerImageNameArray, mBackServerImageList, tmpServerImageArray);
+            SetupBackImages(backClientImageNameArray, mBackClientImageList, defaultClientImageArray);
+            SetupBackImages(backServerImageNameArray, mBackServerImageList, defaultServerImageArray);
 
             mParentTooltip = parentTooltip;
         }

@@ -18,10 +18,10 @@ namespace DMP.MPC
 
             // These are the default images for SetupBackImages, in the order read at
             // (int)CtrlStatus. The fourth slot is null.
-            Image[] tmpImageArray = new Image[] { Properties.Resources.serialport_empty, Properties.Resources.serialport_b4_apply,
+            Image[] defaultImageArray = new Image[] { Properties.Resources.serialport_empty, Properties.Resources.serialport_b4_apply,
                                                   Properties.Resources.serialport_conf, null };
 
-            SetupBackImages(backImageNameArray, mBackImageList, tmpImageArray);
+            SetupBackImages(backImageNameArray, mBackImageList, defaultImageArray);
 
             mParentTooltip = parentTooltip;
         }
