@@ -511,7 +511,7 @@ namespace DMP.MPC
         /// <summary>
         /// Method for initialize empty GUI.
         /// </summary>
-        private void reInitBoradGui()
+        private void reInitBoardGui()
         {
             // Setup the drawings of arrow 1 and arrow 2.
             picArrow2.Visible = false;
@@ -771,7 +771,7 @@ namespace DMP.MPC
             // This runs before the confirmation, so the ethernet ctrl has already been moved even
             // if the user declines. It returns -1 when both arrows point at ports of the same
             // kind, and in that case no ethernet row is reserved.
-            int uart1PortIdx = adjustSelectedArrowAndCtrl();
+            int ethernetCtrlIndex = adjustSelectedArrowAndCtrl();
 
             if (!pressOK && !MpcUtil.ConfirmContinue(this, "Do you want to link the two ports to be a new channel?", "Create New Channel"))
             {
@@ -779,17 +779,17 @@ namespace DMP.MPC
             }
 
             // Fill port a.
-            PtcvTrunk t_PtcvTrunkObj = new PtcvTrunk();
-            copyPortCtrlDataToChannelObject((MpcBaseCtrl)picArrow1.Tag, (MpcBaseCtrl)picArrow2.Tag, t_PtcvTrunkObj);
-            t_PtcvTrunkObj.Name = t_PtcvTrunkObj.GetDefaultNameByPorts();
+            PtcvTrunk channelObject = new PtcvTrunk();
+            copyPortCtrlDataToChannelObject((MpcBaseCtrl)picArrow1.Tag, (MpcBaseCtrl)picArrow2.Tag, channelObject);
+            channelObject.Name = channelObject.GetDefaultNameByPorts();
             // The channel is appended, so it is at index Count - 1.
-            mChannelList.Add(t_PtcvTrunkObj);
+            mChannelList.Add(channelObject);
 
             // Create line between port ctrl 1 and 2.
-            setupChannelCtrlByPortCtrl(mChannelList.Count - 1, t_PtcvTrunkObj, (MpcBaseCtrl)picArrow1.Tag, (MpcBaseCtrl)picArrow2.Tag, uart1PortIdx);
+            setupChannelCtrlByPortCtrl(mChannelList.Count - 1, channelObject, (MpcBaseCtrl)picArrow1.Tag, (MpcBaseCtrl)picArrow2.Tag, ethernetCtrlIndex);
 
             // Redraw.
-            redrawPortCtrlByChannelObject((MpcBaseCtrl)picArrow1.Tag, (MpcBaseCtrl)picArrow2.Tag, t_PtcvTrunkObj, MpcCtrlStatus.NonApplied);
+            redrawPortCtrlByChannelObject((MpcBaseCtrl)picArrow1.Tag, (MpcBaseCtrl)picArrow2.Tag, channelObject, MpcCtrlStatus.NonApplied);
             reLocateChannelLines();
             cleanArrowStatus();
             mLastSelectedCtrl = null;
@@ -821,23 +821,23 @@ namespace DMP.MPC
             // Redraw channel lines.
             for (int i = 0; i < mChannelList.Count; i++)
             {
-                PtcvTrunk t_PtcvTrunkObj = mChannelList[i];
-                if (t_PtcvTrunkObj.PortA is PtcvUart)
+                PtcvTrunk channelObject = mChannelList[i];
+                if (channelObject.PortA is PtcvUart)
                 {
-                    createUartLineByUartObject(i, ((PtcvUart)t_PtcvTrunkObj.PortA), t_PtcvTrunkObj.PortB, t_PtcvTrunkObj);
+                    createUartLineByUartObject(i, ((PtcvUart)channelObject.PortA), channelObject.PortB, channelObject);
                 }
                 else if (mChannelList[i].PortB is PtcvUart)
                 {
-                    createUartLineByUartObject(i, ((PtcvUart)t_PtcvTrunkObj.PortB), t_PtcvTrunkObj.PortA, t_PtcvTrunkObj);
+                    createUartLineByUartObject(i, ((PtcvUart)channelObject.PortB), channelObject.PortA, channelObject);
                 }
             }
             for (int i = 0; i < mChannelList.Count; i++)
             {
-                PtcvTrunk t_PtcvTrunkObj = mChannelList[i];
-                if ((t_PtcvTrunkObj.PortA is PtcvTcpServer || t_PtcvTrunkObj.PortA is PtcvTcpClient)
-                    && (t_PtcvTrunkObj.PortB is PtcvTcpServer || t_PtcvTrunkObj.PortB is PtcvTcpClient))
+                PtcvTrunk channelObject = mChannelList[i];
+                if ((channelObject.PortA is PtcvTcpServer || channelObject.PortA is PtcvTcpClient)
+                    && (channelObject.PortB is PtcvTcpServer || channelObject.PortB is PtcvTcpClient))
                 {
-                    createEthernetLineByEthernetObject(i, t_PtcvTrunkObj.PortA, t_PtcvTrunkObj.PortB, t_PtcvTrunkObj, MpcCtrlStatus.Applied);
+                    createEthernetLineByEthernetObject(i, channelObject.PortA, channelObject.PortB, channelObject, MpcCtrlStatus.Applied);
                 }
             }
         }
@@ -978,7 +978,7 @@ namespace DMP.MPC
             foreach (MpcChannelLineCtrl channelCtrl in mChannelLineCtrlList)
             {
                 channelCtrl.ReLocateLines();
-                channelCtrl.ReLocateDrviersByCtrlList();
+                channelCtrl.ReLocateDriversByCtrlList();
             }
         }
 
@@ -1193,18 +1193,17 @@ namespace DMP.MPC
                 return -1;
             }
             bool ethernetForShow = false; // true:show the ether net selected Ctrl, false:show the uart selected Ctrl.
-            int retEthCtrlIdx = -1;
             int ethernetCtrlIndex = -1;
-            MpcUartCtrl uartCtrct = null;
-            MpcEthernetCtrl etherNetCtrct = null;
+            MpcUartCtrl uartCtrl = null;
+            MpcEthernetCtrl etherCtrl = null;
 
             // Check what the correct ethernet_ctrl and uart_ctrl are.
             if (picArrow1.Tag is MpcUartCtrl)
             {
-                uartCtrct = (MpcUartCtrl)picArrow1.Tag;
+                uartCtrl = (MpcUartCtrl)picArrow1.Tag;
                 if (picArrow2.Tag is MpcEthernetCtrl)
                 {
-                    etherNetCtrct = (MpcEthernetCtrl)picArrow2.Tag;
+                    etherCtrl = (MpcEthernetCtrl)picArrow2.Tag;
                     ethernetForShow = false;
                 }
                 else
@@ -1214,31 +1213,31 @@ namespace DMP.MPC
             }
             else if (picArrow1.Tag is MpcEthernetCtrl)
             {
-                etherNetCtrct = (MpcEthernetCtrl)picArrow1.Tag;
+                etherCtrl = (MpcEthernetCtrl)picArrow1.Tag;
                 ethernetForShow = true;
                 if (picArrow2.Tag is MpcUartCtrl)
                 {
-                    uartCtrct = (MpcUartCtrl)picArrow2.Tag;
+                    uartCtrl = (MpcUartCtrl)picArrow2.Tag;
                 }
                 else
                 {
                     return -1;
                 }
             }
-            if (uartCtrct == null || etherNetCtrct == null)
+            if (uartCtrl == null || etherCtrl == null)
             {
                 MessageBox.Show("Error! Both uart_ctrl and ethernet_ctrl should not be empty!");
                 return -1;
             }
 
             // Keep the correct index for moving ethernet_ctrl.
-            int retUartCtrlIdx = Convert.ToInt16(uartCtrct.UartObject.Port) - 1;
+            int retUartCtrlIdx = Convert.ToInt16(uartCtrl.UartObject.Port) - 1;
 
             // Check if uart_ctrl port location is different from ethernet_port, if so, we should swap both ethernet_port and uart_port locations.
-            if (uartCtrct.Location.X != etherNetCtrct.Location.X)
+            if (uartCtrl.Location.X != etherCtrl.Location.X)
             {
                 // Swap ethernet_port position.
-                ethernetCtrlIndex = getIndexByCtrl(etherNetCtrct);
+                ethernetCtrlIndex = getIndexByCtrl(etherCtrl);
                 // Moves the chosen ethernet ctrl into the row of the selected uart. For example,
                 // uart port "3" gives index 2, so an ethernet ctrl at index 0 trades both its list
                 // slot and its location with the ctrl at index 2.
@@ -1263,7 +1262,7 @@ namespace DMP.MPC
                         if (channelLine.PortCtrl1 == mEthernetCtrlList[ethernetCtrlIndex] || channelLine.PortCtrl2 == mEthernetCtrlList[ethernetCtrlIndex])
                         {
                             channelLine.ReLocateLines();
-                            channelLine.ReLocateDrviersByCtrlList();
+                            channelLine.ReLocateDriversByCtrlList();
                             this.Refresh();
                             break;
                         }
@@ -1318,12 +1317,9 @@ namespace DMP.MPC
 
             // First swap two locations.
             Point p1 = temp1.Location;
-            // p2 equals p1 and p4 equals p3, so the two ctrls simply trade locations.
-            Point p2 = new Point(p1.X, temp1.Location.Y);
-            Point p3 = temp2.Location;
-            Point p4 = new Point(p3.X, temp2.Location.Y);
-            temp1.Location = p4;
-            temp2.Location = p2;
+            Point p2 = temp2.Location;
+            temp1.Location = p2;
+            temp2.Location = p1;
 
             // Save back.
             mEthernetCtrlList[index1] = temp2;
@@ -1373,7 +1369,7 @@ namespace DMP.MPC
             {
                 mNonUsedIndexList.Add(i);
             }            
-            reInitBoradGui();
+            reInitBoardGui();
             reLocateBoardPic();
             reLocatePortCtrls();
             // Port ctrls must be sized and placed before the lines are built from them. Applied
@@ -1466,9 +1462,9 @@ namespace DMP.MPC
         public void RedrawEthernetPortCtrl(MpcEthernetCtrl ethernetCtrl)
         {
             // Update and redraw.
-            int ethernetLabel = getIndexByCtrl(ethernetCtrl);
+            int ethernetIndex = getIndexByCtrl(ethernetCtrl);
             // The index found for the ctrl is also the index of its name label.
-            updateAndDrawEthernetCtrlByObject(ethernetLabel, ethernetCtrl.EthernetObject, ethernetCtrl.CtrlStatus);           
+            updateAndDrawEthernetCtrlByObject(ethernetIndex, ethernetCtrl.EthernetObject, ethernetCtrl.CtrlStatus);           
         }
 
         /// <summary>

@@ -393,7 +393,7 @@ namespace DMP.MPC
                     return mDriverCtrlList.Count;
 
                 case LayoutType.OpenLeft:
-                    // The top/bottom split must match drawHorseshoelDriversBySize: the top row
+                    // The top/bottom split must match drawHorseshoeDriversBySize: the top row
                     // holds indices below Count / 2, with at least one there. For example, 3
                     // drivers put index 0 on top and indices 1 and 2 on the bottom.
                     int leftCount = mDriverCtrlList.Count / 2;
@@ -428,7 +428,7 @@ namespace DMP.MPC
                     int rightCount = mDriverCtrlList.Count / 2;
                     if( rightCount < 1 )
                         rightCount = 1;
-                    // The top row runs right to left here (see drawHorseshoelDriversBySize), so its
+                    // The top row runs right to left here (see drawHorseshoeDriversBySize), so its
                     // slot is the first driver whose right edge lies left of the click.
                     if( loc.Y <= this.Height / 2 )
                     {
@@ -471,13 +471,13 @@ namespace DMP.MPC
             {
                 mDriverCtrlList[i].Width = drvSize;
                 mDriverCtrlList[i].Height = drvSize;
-                mDriverCtrlList[i].Location = new Point( ( int )( horiLineStartX + 5 + ( i + 1 ) * drvDist - drvSize / 2 ), mPortCtrl1.Location.Y - this.Location.Y + ( ( int )mPortCtrl1.Height - drvSize ) / 2 );
+                mDriverCtrlList[i].Location = new Point( ( int )( horiLineStartX + 5 + ( i + 1 ) * drvDist - drvSize / 2 ), mPortCtrl1.Location.Y - this.Location.Y + ( mPortCtrl1.Height - drvSize ) / 2 );
                 mDriverCtrlList[i].Visible = true;
                 mDriverCtrlList[i].BringToFront();
             }
         }
 
-        private void drawHorseshoelDriversBySize( int drvSize )
+        private void drawHorseshoeDriversBySize( int drvSize )
         {
             // With 1 driver, leftCount is 1 and rightCount is 0, so a single driver always goes on
             // the top line.
@@ -503,39 +503,39 @@ namespace DMP.MPC
                 mDriverCtrlList[i].Height = drvSize;
                 if( i < leftCount )
                 {
-                    int loctionX;
+                    int locationX;
                     if( mLayoutType == LayoutType.OpenRight )
                     {
                         // In OpenRight the top row is counted from the right edge of this control,
                         // so its first driver sits nearest the right end.
-                        loctionX = ( int )( this.Width - ( i + 1 ) * leftDrvDist - drvSize / 2 );
+                        locationX = ( int )( this.Width - ( i + 1 ) * leftDrvDist - drvSize / 2 );
                     }
                     else
                     {
-                        loctionX = ( int )( offsetX + ( i + 1 ) * leftDrvDist - drvSize / 2 );
+                        locationX = ( int )( offsetX + ( i + 1 ) * leftDrvDist - drvSize / 2 );
                     }
 
                     // The same control as both ports means a loop beside one port. Drivers then
                     // hug the top and bottom edges instead of centring on the port's midline.
                     if( mPortCtrl1 == mPortCtrl2 ) //Independent driver
                     {
-                        mDriverCtrlList[i].Location = new Point( loctionX, 0 );
+                        mDriverCtrlList[i].Location = new Point( locationX, 0 );
                     }
                     else
                     {
-                        mDriverCtrlList[i].Location = new Point( loctionX, ( ( int )mPortCtrl1.Height - drvSize ) / 2 );
+                        mDriverCtrlList[i].Location = new Point( locationX, ( mPortCtrl1.Height - drvSize ) / 2 );
                     }
                 }
                 else
                 {
-                    int loctionX = ( int )( offsetX + ( i - leftCount + 1 ) * rightDrvDist - drvSize / 2 );
+                    int locationX = ( int )( offsetX + ( i - leftCount + 1 ) * rightDrvDist - drvSize / 2 );
                     if( mPortCtrl1 == mPortCtrl2 ) //Independent driver
                     {
-                        mDriverCtrlList[i].Location = new Point( loctionX, this.Height - mDriverCtrlList[i].Height );
+                        mDriverCtrlList[i].Location = new Point( locationX, this.Height - mDriverCtrlList[i].Height );
                     }
                     else
                     {
-                        mDriverCtrlList[i].Location = new Point( loctionX, lblHorizontalLine2.Location.Y + ( lblHorizontalLine2.Height - mDriverCtrlList[i].Height ) / 2 );
+                        mDriverCtrlList[i].Location = new Point( locationX, lblHorizontalLine2.Location.Y + ( lblHorizontalLine2.Height - mDriverCtrlList[i].Height ) / 2 );
                     }
                 }
                 mDriverCtrlList[i].Visible = true;
@@ -571,7 +571,7 @@ namespace DMP.MPC
                     createAndAddNewDriverCtrl( mChannelObject.Drivers, i );
                 }
             }
-            this.ReLocateDrviersByCtrlList();
+            this.ReLocateDriversByCtrlList();
         }
 
         #endregion
@@ -739,22 +739,22 @@ namespace DMP.MPC
 
                 lblHorizontalLine1.Height = standardLineWidth;
                 lblHorizontalLine2.Height = standardLineWidth;
-                lblVerticalLine.Height = this.Height - ( (int)mPortCtrl1.Height - standardLineWidth );
+                lblVerticalLine.Height = this.Height - ( mPortCtrl1.Height - standardLineWidth );
                 lblHorizontalLine1.Width = this.Width;
                 lblHorizontalLine2.Width = this.Width;
                 lblVerticalLine.Width = standardLineWidth;
 
-                lblHorizontalLine1.Location = new Point( 0, ( (int)mPortCtrl1.Height - standardLineWidth ) / 2 );
-                lblHorizontalLine2.Location = new Point( 0, this.Height - ( standardLineWidth + (int)mPortCtrl1.Height ) / 2 );
+                lblHorizontalLine1.Location = new Point( 0, ( mPortCtrl1.Height - standardLineWidth ) / 2 );
+                lblHorizontalLine2.Location = new Point( 0, this.Height - ( standardLineWidth + mPortCtrl1.Height ) / 2 );
                 if( mPortCtrl1 is MpcUartCtrl )
                 {
-                    lblVerticalLine.Location = new Point( 0, ( (int)mPortCtrl1.Height - standardLineWidth ) / 2 );
+                    lblVerticalLine.Location = new Point( 0, ( mPortCtrl1.Height - standardLineWidth ) / 2 );
                     this.Location = new Point( mPortCtrl1.Location.X - standardHeight, mPortCtrl1.Location.Y );
                     mLayoutType = LayoutType.OpenRight;
                 }
                 else if( mPortCtrl1 is MpcEthernetCtrl )
                 {
-                    lblVerticalLine.Location = new Point( this.Width - standardLineWidth, ( (int)mPortCtrl1.Height - standardLineWidth ) / 2 );
+                    lblVerticalLine.Location = new Point( this.Width - standardLineWidth, ( mPortCtrl1.Height - standardLineWidth ) / 2 );
                     this.Location = new Point( mPortCtrl1.Location.X + mPortCtrl1.Width, mPortCtrl1.Location.Y );
                     mLayoutType = LayoutType.OpenLeft;
                 }
@@ -777,7 +777,7 @@ namespace DMP.MPC
                 lblHorizontalLine2.Width = this.Width / 2;
                 lblVerticalLine.Width = standardLineWidth;
 
-                int halfLineWidth = ( (int)mPortCtrl1.Height - standardLineWidth ) / 2;
+                int halfLineWidth = ( mPortCtrl1.Height - standardLineWidth ) / 2;
                 // Each line sits at its port's offset from this control's top, the upper port's Y.
                 int topY = Math.Min( mPortCtrl1.Location.Y, mPortCtrl2.Location.Y );
                 lblHorizontalLine1.Location = new Point( 0, mPortCtrl1.Location.Y - topY + halfLineWidth );
@@ -789,7 +789,7 @@ namespace DMP.MPC
             }
         }
 
-        public void ReLocateDrviersByCtrlList()
+        public void ReLocateDriversByCtrlList()
         {
             if( mDriverCtrlList.Count < 1 )
                 return;
@@ -806,12 +806,12 @@ namespace DMP.MPC
                     drawHorizontalDriversBySize( driverSize );
                     break;
                 case LayoutType.OpenLeft:
-                    driverSize = ( int )( driverSize * 4 / 5 );
-                    drawHorseshoelDriversBySize( driverSize );
+                    driverSize = driverSize * 4 / 5;
+                    drawHorseshoeDriversBySize( driverSize );
                     break;
                 case LayoutType.OpenRight:
-                    driverSize = ( int )( driverSize * 4 / 5 );
-                    drawHorseshoelDriversBySize( driverSize );
+                    driverSize = driverSize * 4 / 5;
+                    drawHorseshoeDriversBySize( driverSize );
                     break;
             }//switch
             return;
@@ -892,10 +892,9 @@ namespace DMP.MPC
         {
             // The dialog opens at the cursor's screen position.
             Point dlgLocation = MousePosition;
-            Point newLocation = new Point( dlgLocation.X, MousePosition.Y );
             PtcvDriver newDriver = new PtcvDriver();
             FrmConfigDriver dlg = new FrmConfigDriver( newDriver, mBuiltInDriverList, null );
-            dlg.Location = newLocation;
+            dlg.Location = dlgLocation;
             dlg.ShowDialog();
             if( dlg.PressCancel == true )
                 return;
