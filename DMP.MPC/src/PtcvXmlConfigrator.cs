@@ -179,22 +179,7 @@ namespace DMP.MPC
                     }//if(trunksList.Count>1)
                     // With no PORT_B, the channel gets a copy of its PORT_A definition with the
                     // same port name and settings.
-                    if(trunksList==null ||trunksList.Count<1)
-                    {   //no port_b, duplicate port_a
-                        if(portObj is PtcvTcpServer)
-                        {
-                            thisTrunk.PortB = new PtcvTcpServer((PtcvTcpServer)portObj);
-                        }
-                        else if(portObj is PtcvTcpClient)
-                        {
-                            thisTrunk.PortB = new PtcvTcpClient((PtcvTcpClient)portObj);
-                        }
-                        else if(portObj is PtcvUart)
-                        {
-                            thisTrunk.PortB = new PtcvUart((PtcvUart)portObj);
-                        }                        
-                    }
-                    else
+                    if(trunksList!=null && trunksList.Count>0)
                     {   //port_b exist
                         portElem = (XmlElement)trunksList[0];
                         portType = portElem.GetAttribute(PORTTYPE_ATTR);
@@ -210,26 +195,37 @@ namespace DMP.MPC
                         if(portType == TCPS_TAG)
                         {   //tcp server
                             portObj= findTcpsObjByPortFromList(portName,mTcpServerList);
-                            if(portObj==null) throw new Exception("Format error, failed to find the definition of "+portName);
-                            thisTrunk.PortB = new PtcvTcpServer((PtcvTcpServer)portObj);
                         }
                         else if(portType == TCPC_TAG)
                         {   //tcp client
                             portObj= findTcpcObjByPortFromList(portName,mTcpClientList);
-                            if(portObj==null) throw new Exception("Format error, failed to find the definition of "+portName);
-                            thisTrunk.PortB = new PtcvTcpClient((PtcvTcpClient)portObj);
                         }
                         else if(portType == UART_TAG)
                         {   //uart port
                             portObj= findUartObjByPortFromList(portName,mUartList);
-                            if(portObj==null) throw new Exception("Format error, failed to find the definition of "+portName);
-                            thisTrunk.PortB = new PtcvUart((PtcvUart)portObj);
                         }
                         else
                         {
                             throw new Exception("Format error ("+PORT_B_TAG+"), invalid <type> attribute");
                         }//if(portType == TCPS_TAG) ... 
-                    }//if(trunksList==null ...
+                        if(portObj==null)
+                        {
+                            throw new Exception("Format error, failed to find the definition of "+portName);
+                        }//if(portObj==null)
+                    }//if(trunksList!=null ...
+                    //port_b gets a copy of the definition found, port_a's when there is no port_b
+                    if(portObj is PtcvTcpServer)
+                    {
+                        thisTrunk.PortB = new PtcvTcpServer((PtcvTcpServer)portObj);
+                    }
+                    else if(portObj is PtcvTcpClient)
+                    {
+                        thisTrunk.PortB = new PtcvTcpClient((PtcvTcpClient)portObj);
+                    }
+                    else if(portObj is PtcvUart)
+                    {
+                        thisTrunk.PortB = new PtcvUart((PtcvUart)portObj);
+                    }
                     
                     //parse drivers for this trunk
                     XmlNodeList driList = trunkElem.GetElementsByTagName(DRIVER_TAG);
